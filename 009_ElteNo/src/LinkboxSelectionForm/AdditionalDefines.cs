@@ -1,0 +1,9 @@
+namespace LinkboxSelectionForm
+{
+    /// <summary>
+    /// Empty; it holds no members.
+    /// </summary>
+    class AdditionalDefines
+    {
+    }
+}

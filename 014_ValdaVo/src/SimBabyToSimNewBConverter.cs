@@ -1,0 +1,187 @@
+using System;
+using System.Collections;
+using System.Windows.Forms ;
+
+
+namespace ValdaVo
+{
+	/// <summary>
+	/// Converter to replace all actions in a frame with corresponding SimNewB actions.
+	/// </summary>
+	public class SimBabyToSimNewBConverter : TypeConverter
+	{
+		public SimBabyToSimNewBConverter(ScenEdit _se)
+			:base(_se)
+		{
+
+		}
+
+		/// <summary>
+		/// Convert all SimBaby type actions contained in the frame with associated SimNewB actions.
+		/// </summary>
+		/// <param name="fic">frame whose actions to convert</param>
+		public override void convert(FrameIconComponent fic)
+		{
+			//keep list of actions to remove because they have no SimNewB action equivalent
+			ArrayList al = new ArrayList();
+			//list of actions as stored in the frame
+            foreach (ActionListObject alo in fic.actionList)
+            {
+                //Type of the action
+                string type = alo.Name;
+                //Attributes of the action as a string
+                string attr = alo.Attributes;
+                //Additional ID attribute of the action as a string
+                string ID = alo.Identification;
+                // The table gives a converter for types that can be mapped; removeTable gives one
+                // for types that must be dropped; all other types pass through untouched.
+                if (table.ContainsKey(type))
+                {
+                    //retrieve the desired converter object from the table
+                    ItemConverter ic = (ItemConverter)table[type];
+                    SetProgressText(Params.resTranslate("ConvertingText") + type + Params.resTranslate("OfFrameText") +  fic.GetDisplayTitle() + "\"...");
+
+                    //perform the conversion of the attributes
+                    attr = ic.SimBaby_to_SimNewB(attr, ID);
+
+                    //if there is some notification about the conversion
+                    //list it
+                    if (ic.Notification != ConverterNotificationObject.NotificationTypes.NONE)
+                    {
+                        ActionConverterNotificationObject alert = new ActionConverterNotificationObject(fic.nativeID, fic.GetDisplayTitle(), MainApp.getActionToolTip(type), 
+                            ic.ConversionDescription, ic.IDBeforeConversion, ic.Notification, type);
+                        logWindow.addNotificationItem(alert);
+                    }
+
+                    //create an action of the desired SimNewB type
+                    ScenarioElement temp = ScenEdit.getScenarioElement(type);
+                    //Have the ScenarioElement unpack the attribute string
+                    temp.UnPackAttributes(attr);
+                    //This indicates that argument is invalid
+					string identification = temp.getIdentification();
+					// An empty identification means the target element rejected the attributes, so
+					// the action is queued for removal instead of being updated.
+					if (identification == null || identification == "")  {
+						al.Add(alo);
+					} else {
+						//store the resulting attributes in the alo
+						alo.Attributes = temp.getAttributes();
+						alo.AssociatedCode = temp.getAssociatedCode();
+						alo.Identification  = identification;
+					}
+                    //Make sure that the element is not attached to the ScenarioExplorer through "Handles"
+                    temp.Dispose();
+                }
+                //if tbhere is no SimNewB type forthis SimBaby type
+                //then remove the cation from the frame
+                else if (removeTable.ContainsKey(type))
+                {
+                    SetProgressText(Params.resTranslate("RemovingText") + type + Params.resTranslate("OfFrameText") +  fic.GetDisplayTitle() + "\"...");	
+                    ItemConverter ic = (ItemConverter)removeTable[type];
+                    // The empty attribute string only fills in the converter's notification data;
+                    // the result is not used.
+                    ic.SimBaby_to_SimNewB("", ID);
+
+                    ActionConverterNotificationObject alert = new ActionConverterNotificationObject(fic.nativeID, fic.GetDisplayTitle(), MainApp.getActionToolTip(type), 
+                        ic.ConversionDescription, ic.IDBeforeConversion, ic.Notification, type);
+                    logWindow.addNotificationItem(alert);
+                    // Queued here and removed after the loop so the collection is not changed
+                    // while it is enumerated.
+                    al.Add(alo);
+
+                }
+            }
+
+			//iterate throiugh the list of actions to remove
+			foreach (ActionListObject alo in al)
+			{
+				fic.actionList.Remove(alo);
+			}
+
+			//Now the Output events
+			foreach (MyCanvas fb in fic.outputEvents)
+			{
+				// Null type marks an unused output, which has nothing to convert.
+				if (fb.OutputType != null)
+				{
+					string type = fb.OutputType;
+					string attr = fb.OutputAttr;
+					string ID = fb.OutputText;
+
+					if (table.ContainsKey(type))
+					{
+						//retrieve the desired converter object from the table
+						ItemConverter ic = (ItemConverter)table[type];
+
+                        SetProgressText(Params.resTranslate("ConvertingText") + type + 
+                            Params.resTranslate("OfFrameText") +  fic.GetDisplayTitle() + 
+                            "\"...");
+
+						//perform the conversion of the attributes
+						attr = ic.SimBaby_to_SimNewB(attr, ID);
+
+						//if there is some notification about the conversion
+						//list it
+						if (ic.Notification != ConverterNotificationObject.NotificationTypes.NONE)
+						{
+							OutputConverterNotificationObject alert = new OutputConverterNotificationObject(fic.nativeID, fic.GetDisplayTitle(), MainApp.getActionToolTip(type), 
+								ic.ConversionDescription, ic.IDBeforeConversion, ic.Notification, fb.outputField);
+							logWindow.addNotificationItem(alert);
+						}
+
+
+						//create an action of the desired SimNewB type
+						ScenarioElement temp = ScenEdit.getScenarioElement(type);
+						//Have the ScenarioElement unpack the attribute string
+						temp.UnPackAttributes(attr);
+						//store the resulting attributes in the Output event
+						fb.OutputAttr = temp.getAttributes();
+						fb.OutputCode = temp.getAssociatedCode();
+						// No empty-identification check is made for outputs, so a rejected
+						// conversion still overwrites the output text.
+						fb.OutputText  = temp.getIdentification();
+						//Make sure that the element is not attached to the ScenarioExplorer through "Handles"
+						temp.Dispose();
+					}
+					//if tbhere is no SimNewB type forthis SimBaby type
+					//then remove the Output
+					else if (removeTable.ContainsKey(type))
+					{
+						SetProgressText(Params.resTranslate("RemovingText") + type + Params.resTranslate("OfFrameText") +  fic.GetDisplayTitle() + "\"...");	
+						ItemConverter ic = (ItemConverter)removeTable[type];
+						ic.SimBaby_to_SimNewB("", ID);
+
+
+						//list it
+						OutputConverterNotificationObject alert = new OutputConverterNotificationObject(fic.nativeID, fic.GetDisplayTitle(), MainApp.getActionToolTip(type), 
+							ic.ConversionDescription, ic.IDBeforeConversion, ic.Notification, fb.outputField);
+						logWindow.addNotificationItem(alert);
+
+						// All four fields are cleared together so no stale code or text survives
+						// with a null type.
+						fb.OutputType = null;
+						fb.OutputCode = null;
+						fb.OutputAttr = null;
+						fb.OutputText = null;
+
+						// The connection lookup runs only outside scenario mode, where the
+						// connected component's event label has to be cleared as well.
+						if (RuntimeModeController.IsScenarioMode()==false)
+						{
+							FrameIconComponent frame0 = MainApp.getFrame0();
+							Connection connect = frame0.getConnectionFromOutput(fb);
+
+							if ((null != connect) && (null != connect.destComponent)) {
+								connect.destComponent.SetEmptyEventLabelText();
+							}
+						}
+					}
+				}
+			}
+
+
+			//perform final computation to update visual display of actions in frame
+			fic.CallCalculateBoxSizeAndRedrawActions();
+		}
+	}
+}
