@@ -1,0 +1,52 @@
+/* Stand-in for the Windows API functions (kernel32, user32, gdi32, shell32, winmm) that the suite
+   P/Invokes. Built by the build into libwin32.so and mapped in by <dllmap> in each calling assembly's
+   .config. Only the functions the code calls, answered as Linux allows: window messages between
+   processes have no delivery here ("no window" / 0). */
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <stdint.h>
+
+/* kernel32: the system locale: en-US */
+unsigned int GetSystemDefaultLCID(void) { return 0x0409; }
+unsigned int GetUserDefaultLCID(void) { return 0x0409; }
+unsigned short GetSystemDefaultLangID(void) { return 0x0409; }
+
+/* kernel32: a debug print goes to stderr (strings arrive as UTF-8 under Mono) */
+void OutputDebugString(const char *text) { if (text) fprintf(stderr, "%s\n", text); }
+void OutputDebugStringA(const char *text) { OutputDebugString(text); }
+void OutputDebugStringW(const char *text) { OutputDebugString(text); }
+
+/* user32: a beep that does nothing */
+int MessageBeep(unsigned int type) { return 1; }
+int Beep(unsigned int freq, unsigned int duration) { return 1; }
+
+/* user32: no window of another process is found, and a message reaches none */
+intptr_t FindWindow(const char *className, const char *windowName) { return 0; }
+intptr_t FindWindowA(const char *className, const char *windowName) { return 0; }
+intptr_t FindWindowW(const char *className, const char *windowName) { return 0; }
+unsigned int RegisterWindowMessage(const char *name) { return 0xC000 + (name ? (unsigned int)strlen(name) : 0); }
+unsigned int RegisterWindowMessageA(const char *name) { return RegisterWindowMessage(name); }
+unsigned int RegisterWindowMessageW(const char *name) { return RegisterWindowMessage(name); }
+intptr_t SendMessage(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+intptr_t SendMessageA(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+intptr_t SendMessageW(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+int PostMessage(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+int PostMessageA(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+int PostMessageW(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
+int SetForegroundWindow(intptr_t hwnd) { return 0; }
+int OpenIcon(intptr_t hwnd) { return 0; }
+int IsWindow(intptr_t hwnd) { return 0; }
+
+/* gdi32: the screen is 96 DPI */
+int GetDeviceCaps(intptr_t hdc, int index) { return (index == 88 || index == 90) ? 96 : 0; }
+
+/* shell32: the shared documents folder (and every other asked for) lies under $HOME */
+int SHGetFolderPath(intptr_t hwnd, int folder, intptr_t token, unsigned int flags, char *path)
+{
+    const char *home = getenv("HOME");
+    snprintf(path, 260, "%s/Documents", home ? home : "/tmp");
+    return 0;
+}
+int SHGetFolderPathA(intptr_t hwnd, int folder, intptr_t token, unsigned int flags, char *path) { return SHGetFolderPath(hwnd, folder, token, flags, path); }
+int SHGetFolderPathW(intptr_t hwnd, int folder, intptr_t token, unsigned int flags, char *path) { return SHGetFolderPath(hwnd, folder, token, flags, path); }

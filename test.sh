@@ -1,0 +1,25 @@
+#!/bin/bash
+# Builds Program.sln and runs every test project under Mono on an Xvfb screen.
+# Ends with one line "N passed, N failed"; exits 0 only when all pass.
+set -u
+cd "$(dirname "$0")"
+. ./tools/env.sh
+
+dotnet build Program.sln -nologo -v q -clp:ErrorsOnly || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+
+runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
+passed=0; failed=0
+for dll in tests/*/bin/*.Tests.dll; do
+  name=$(basename "$dll" .dll)
+  mono "$runner" "$dll" -noshadow -xml "tests/$name/bin/results.xml" > "tests/$name/bin/results.txt" 2>&1
+  grep -E "^\s*\[FAIL\]|Exception|Assert" "tests/$name/bin/results.txt" | head -40
+  total=$(grep -o 'total="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
+  fail=$(grep -o 'failed="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
+  err=$(grep -o 'errors="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
+  skip=$(grep -o 'skipped="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
+  if [ -z "$total" ]; then tail -20 "tests/$name/bin/results.txt"; failed=$((failed + 1)); continue; fi
+  echo "$name: $((total - fail - skip)) passed, $fail failed, $err errors"
+  passed=$((passed + total - fail - skip)); failed=$((failed + fail + err))
+done
+echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ] && [ "$passed" -gt 0 ]
