@@ -552,7 +552,7 @@ namespace SapsCommonResources
 			if (sysLocale != Translator.Locale && Translator.Locale != "en") // never ask if english.
 			{
 				MessageBoxWithCheckbox myMesBox = new MessageBoxWithCheckbox(null, "QueryAboutChangingSystemLocale");
-				myMesBox.set(Translator.gettextTranslate("QueryAboutChangingSystemLocaleTitle"),
+				myMesBox.SetContent(Translator.gettextTranslate("QueryAboutChangingSystemLocaleTitle"),
 					Translator.gettextTranslate("QueryAboutChangingSystemLocaleText"),
 					Translator.gettextTranslate("QuitAndChangeLocale"),
 					Translator.gettextTranslate("UseEnglishInstead"),
