@@ -104,7 +104,7 @@ namespace CtgMonitor
                 }
                 catch (Exception e)
                 {
-                    System.Windows.MessageBox.Show("Exception: " + e.Message);
+                    System.Windows.Forms.MessageBox.Show("Exception: " + e.Message);
                 }
             }
         }
@@ -259,7 +259,7 @@ namespace CtgMonitor
             // data, after warning the user.
             if (currentFileFormatVersion > 1)
             {
-                System.Windows.MessageBox.Show(Resources.ErrorInvalidPresetFileFormat);
+                System.Windows.Forms.MessageBox.Show(Resources.ErrorInvalidPresetFileFormat);
                 CreateTables();
                 CreateFactoryData();
             }
@@ -743,7 +743,7 @@ namespace CtgMonitor
             {
                 // Any failure is shown to the user and gives an empty log text instead of
                 // propagating.
-                MessageBox.Show(e.ToString());
+                System.Windows.Forms.MessageBox.Show(e.ToString());
                 return "";
             }
         }
@@ -877,7 +877,7 @@ namespace CtgMonitor
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.ToString());
+                System.Windows.Forms.MessageBox.Show(e.ToString());
                 return "";
             }
         }

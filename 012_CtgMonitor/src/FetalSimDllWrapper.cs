@@ -26,7 +26,7 @@ namespace CtgMonitor
                 FetalSimInitialize();
             }
             catch (Exception) {
-                MessageBox.Show(Resources.ErrorMissingPreviewDll);
+                System.Windows.Forms.MessageBox.Show(Resources.ErrorMissingPreviewDll);
             }
         }
 
