@@ -36,6 +36,8 @@ namespace mDNSServiceUtils
                 Type myClass1TypeInfo;
                 myClass1TypeInfo = Type.GetTypeFromCLSID(
                     new Guid("18234F0E-CC1A-4B93-8C5B-BE244A979904")); //GUID for Linkbox selection tool
+                if (Type.GetType("Mono.Runtime") != null) // Mono has no COM activation: the class behind that CLSID (ProgId "progid_LinkboxSelectionDialog") by name
+                    myClass1TypeInfo = Type.GetType("LinkboxSelectionForm.LinkBoxSelectionFormWrapper, ElteNo", true);
 
                 myClassAdapterInstance = Activator.CreateInstance(myClass1TypeInfo);
 				

@@ -425,7 +425,7 @@ namespace ElteNo {
 
             switch (HandleService.getStatus)
             {
-               case HandleService.ServiceStatus_t.SERVICE_NOT_INSTALLED:
+               case HandleService.ServiceStatus_t.NotInstalled:
                   dialogResult = MessageBox.Show(Translator.gettextTranslate("BonjourServiceNotInstalled"), Translator.gettextTranslate("BonjourService"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   if (DialogResult.OK == dialogResult)
                   {
@@ -433,7 +433,7 @@ namespace ElteNo {
                   }
                   break;
 
-               case HandleService.ServiceStatus_t.SERVICE_STOPPED:
+               case HandleService.ServiceStatus_t.Stopped:
                   dialogResult = MessageBox.Show(Translator.gettextTranslate("BonjourServiceStopped"), Translator.gettextTranslate("BonjourService"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                   if (DialogResult.OK == dialogResult)
                   {
