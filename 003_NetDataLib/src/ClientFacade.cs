@@ -461,11 +461,11 @@ namespace NetDataLib
                 foreach (AliveData lAliveData in this.mAliveDataList)
                 {
                     AliveData lAlv = lAliveData;
-                    if (lAlv.mSender.Contains(aServerNameOrIp.ToUpper()))
+                    if (lAlv.mSender.Contains(aServerNameOrIp.ToLower()))
                     {
                         return lAlv;
                     }
-                    if (lAlv.mRPC.Contains(aServerNameOrIp))
+                    if (lAlv.mRPC != null && lAlv.mRPC.Contains(aServerNameOrIp))
                     {
                         return lAlv;
                     }
@@ -675,6 +675,8 @@ namespace NetDataLib
                 if (lAliveData.mIP.Equals("127.0.0.255"))
                     lAliveData.mIP = "127.0.0.1";
 
+                if (lAliveData.mRPC == null)
+                    continue;
                 String lWcfAdr = lAliveData.mRPC.Replace(IPAddress.Any.ToString(), lAliveData.mIP);
 
                 if (!rawUriList.Contains(lWcfAdr))

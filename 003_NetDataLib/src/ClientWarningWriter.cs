@@ -57,7 +57,7 @@ namespace NetDataLib
 
       // pathName ends with a backslash, because file names are appended to it directly.
       pathName = System.IO.Path.GetTempPath() + SIMSW_FOLDER_NAME + "\\" + target + "\\Logs\\";
-      pathName = pathName.Replace("/", "");
+      pathName = pathName.Replace('\\', Path.DirectorySeparatorChar);
 
       DateTime currentTime = DateTime.Now;
       // The name has minute precision, so two starts in the same minute share and overwrite one

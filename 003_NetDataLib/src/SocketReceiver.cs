@@ -167,7 +167,7 @@ namespace NetDataLib
             throw new Exception("Network packet does not end with EOT (0x04)!");
 
           // copy out packet data
-          tData = new Byte[mReceivePacketSize];
+          tData = new Byte[mReceivePacketSize - mFooterSize];
           Array.Copy(mReceiveBuffer, mReceiveBufferStart, tData, 0, mReceivePacketSize - mFooterSize);
 
           // move reception start (pretend that it was read from the start)

@@ -261,7 +261,7 @@ namespace NetDataLib
                             // With no mask, loopback is skipped when other adapters exist. This
                             // happens before snum++, so it shifts the mask index for later
                             // addresses.
-                            if ((ips.Count > 1) && (ep.Address == IPAddress.Loopback))
+                            if ((ips.Count > 1) && (ep.Address.Equals(IPAddress.Loopback)))
                             {
                                 continue;
                             }
