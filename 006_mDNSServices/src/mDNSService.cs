@@ -49,9 +49,9 @@ namespace mDNSServices
         /// </summary>
         public static ServiceStatus_t getStatus { get {
             ServiceController sc = new ServiceController();
-            sc.ServiceName = "Bonjour Service";
             try
             {
+                sc.ServiceName = "Bonjour Service"; // inside the try: Mono's ServiceController throws here already
                 switch (sc.Status)
                 {
                     case ServiceControllerStatus.ContinuePending:
