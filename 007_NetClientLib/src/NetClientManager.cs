@@ -35,7 +35,7 @@ namespace NetClientLib
             mServerDataUri = null;
             mServerRpcUri = null;
             mServerAliveData = null;
-            mDataEncodingFormatter = FormatterType.Compact;
+            mDataEncodingFormatter = FormatterType.C1;
             mClientFacade = ClientFacade.sGet();
             mParameterManager = ParameterManager.sGet();
             // The network exception is reported as soon as the instance is built, before any

@@ -53,7 +53,7 @@ namespace ElteNo {
       public string mSelectedMainTarget = null;
       public string mSelectedDataTarget = null;
       public NetworkInterface mSelectedNetworkInterface = null;
-      public FormatterType mSelectedEncoding = FormatterType.Binary;
+      public FormatterType mSelectedEncoding = FormatterType.BINARY;
       public ManikinNameEnum? mSelectedManikinType = null;
 
       public bool AllowStartingVirtualManikin  = true;
@@ -1179,7 +1179,7 @@ namespace ElteNo {
          }
 
          // we need to find out if it is an old or new manikin, and what url:s to use
-         mSelectedEncoding = FormatterType.Binary;
+         mSelectedEncoding = FormatterType.BINARY;
          mDNSServices.ServiceItem item;
          if (mDNSAliveData.ContainsKey(hostManikin)){
             item = mDNSAliveData[hostManikin];
@@ -1188,14 +1188,14 @@ namespace ElteNo {
 
             if (ips.Count >= 1)
             {
-                mSelectedEncoding = FormatterType.Binary;
+                mSelectedEncoding = FormatterType.BINARY;
                 mSelectedManikin = hostManikin;
                 mSelectedDataTarget = null;
                 // mDNS link boxes are always reached over the fixed WCF binary endpoint on port
                 // 15021 at their first resolved address. With no address, all targets are cleared.
                 mSelectedMainTarget = "net.tcp://" + ips[0].ToString() + ":15021/SapsServices/ManikinService/Binary";
             }else{
-               mSelectedEncoding = FormatterType.Binary;
+               mSelectedEncoding = FormatterType.BINARY;
                mSelectedManikin = null;
                mSelectedDataTarget = null;
                mSelectedMainTarget = null;
@@ -1345,7 +1345,7 @@ namespace ElteNo {
             else {
                this.mSelectedNetworkInterface = null;
             }
-            this.mSelectedEncoding = FormatterType.Binary;
+            this.mSelectedEncoding = FormatterType.BINARY;
          }
          else {
             selectBestChoices(this.mSelectedManikin);
