@@ -12,7 +12,6 @@ using System.Reflection;
 using System.Globalization;
 using System.Security.Permissions;
 using System.Threading;
-using ZedGraph;
 using Simbox;
 
 namespace TrendEditor
@@ -401,7 +400,7 @@ namespace TrendEditor
 		public TrendEditor(string _trendsFolder) : this()
 		{
 			strTrendsFolder = _trendsFolder;
-			if(strTrendsFolder.Equals(""))
+			if(string.IsNullOrEmpty(strTrendsFolder))
 			{
 				folderBrowserDialogSetTrendsFolder.Description = Translator.resTranslate("SelectTrendsFolder");
 				folderBrowserDialogSetTrendsFolder.SelectedPath = "C:\\";
@@ -1131,7 +1130,7 @@ namespace TrendEditor
 			{
 				editorMode=true;//Not really needed, cause this is default, but to counter the risk of changing it accidentally...
 
-				if(newTrendFileName != "")	//The caller sends param to decide. No need to open selector class.
+				if(!string.IsNullOrEmpty(newTrendFileName))	//The caller sends param to decide. No need to open selector class.
 				{
 					Application.Run(new TrendEditor(trendsFolder, callerWindow));
 				}
@@ -1144,7 +1143,7 @@ namespace TrendEditor
 					trendEditObj.Enabled = false;
 
 					//Encode the id of this frame file, so that it is distinguishable within the caller
-					if(callerWindow != "")
+					if(!string.IsNullOrEmpty(callerWindow))
 					{
 						Win32.SendMessage(	Convert.ToInt32(callerWindow),
 											windowMessageTrendEditReady ,

@@ -34,7 +34,7 @@ namespace TrendEditor
         protected int lastSelectedTrendIdx;
         protected string lastSelectedTrendName = "";
         protected string noTrendsString = "";
-        public int trendDataCriticalSection;
+        public object trendDataCriticalSection = new object();
         private bool jumpCursorEnabled;
         private double jumpCursorPosition = -1.0;
         private int hscrollLargeStep = 1;

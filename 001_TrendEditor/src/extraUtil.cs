@@ -86,7 +86,7 @@ namespace TrendEditor
                     }
                     else
                     {
-                        System.Windows.MessageBox.Show(message, Translator.resTranslate("WarningTest"), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);
+                        MessageBox.Show(message, Translator.resTranslate("WarningTest"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
                 return false;
