@@ -10,8 +10,11 @@ fi
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:${XVFB_DISPLAY:-97}
-  if [ ! -e "/tmp/.X11-unix/X${DISPLAY#:}" ]; then
+  # a dead Xvfb leaves its lock and socket behind: start one unless the lock's process lives
+  xpid=$(tr -d ' ' 2>/dev/null < "/tmp/.X${DISPLAY#:}-lock")
+  if [ -z "$xpid" ] || ! kill -0 "$xpid" 2>/dev/null; then
+    rm -f "/tmp/.X${DISPLAY#:}-lock" "/tmp/.X11-unix/X${DISPLAY#:}"
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 >/dev/null 2>&1 &
-    sleep 1
+    for _ in 1 2 3 4 5 6 7 8 9 10; do [ -e "/tmp/.X11-unix/X${DISPLAY#:}" ] && break; sleep 0.5; done
   fi
 fi
