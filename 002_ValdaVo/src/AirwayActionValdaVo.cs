@@ -7,9 +7,7 @@ using System.Resources;
 
 using OpenSaveLibrary;
 using GraphicControls;
-using ZalraRelUtils; 
 
-using ZalraRelControlsLibrary;
 
 namespace ValdaVo
 {

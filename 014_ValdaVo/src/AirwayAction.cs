@@ -9,7 +9,6 @@ namespace ValdaVo
 
 	using OpenSaveLibrary;
     using MaxMinControl;
-    using SendFunctions;
 
 	/// <summary>
 	/// Summary description for AirwayAction.

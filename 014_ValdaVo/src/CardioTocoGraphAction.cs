@@ -128,24 +128,24 @@ namespace ValdaVo
             // keeps one pattern at a time. A later pattern replaces the earlier one.
             switch (CtgMonitor.CtgPatternCollection.GetPatternType(obj))
             {
-                case CtgMonitor.CtgPatternType.OnlyFetalHeartRate:
-                case CtgMonitor.CtgPatternType.OnlyFetalHeartRateNoChange:
+                case CtgMonitor.CtgPatternType.SimpleFHR:
+                case CtgMonitor.CtgPatternType.CompositeFHR:
                     serializedSetupChangesFetalHeartRateProperties = obj;
                     break;
-                case CtgMonitor.CtgPatternType.OnlyFetalHeartRateVariability:
-                case CtgMonitor.CtgPatternType.OnlyFetalHeartRateVariabilityNoChange:
+                case CtgMonitor.CtgPatternType.SimpleBV:
+                case CtgMonitor.CtgPatternType.CompositeBV:
                     serializedSetupChangesBaselineVariabilityProperties = obj;
                     break;
-                case CtgMonitor.CtgPatternType.OnlyUterineActivity:
-                case CtgMonitor.CtgPatternType.OnlyUterineActivityNoChange:
+                case CtgMonitor.CtgPatternType.SimpleUA:
+                case CtgMonitor.CtgPatternType.CompositeUA:
                     serializedSetupChangesUterineActivityProperties = obj;
                     break;
-                case CtgMonitor.CtgPatternType.Simples:
+                case CtgMonitor.CtgPatternType.FetalHeartRateBaseLine:
                     serializedSetupChangesSimplesValuesProperties = obj;
                     break;
                 // A pattern covering all rhythms overwrites every panel field with the same
                 // string.
-                case CtgMonitor.CtgPatternType.AllRythms:
+                case CtgMonitor.CtgPatternType.LivePattern:
                     serializedSetupChangesFetalHeartRateProperties = obj;
                     serializedSetupChangesBaselineVariabilityProperties = obj;
                     serializedSetupChangesUterineActivityProperties = obj;
@@ -183,22 +183,22 @@ namespace ValdaVo
                 string nextPattern = tk.NextToken();
                 switch (CtgMonitor.CtgPatternCollection.GetPatternType(nextPattern))
                 {
-                    case CtgMonitor.CtgPatternType.OnlyFetalHeartRate:
-                    case CtgMonitor.CtgPatternType.OnlyFetalHeartRateNoChange:
+                    case CtgMonitor.CtgPatternType.SimpleFHR:
+                    case CtgMonitor.CtgPatternType.CompositeFHR:
                         serializedSetupChangesFetalHeartRateProperties = nextPattern;
                         break;
-                    case CtgMonitor.CtgPatternType.OnlyFetalHeartRateVariability:
-                    case CtgMonitor.CtgPatternType.OnlyFetalHeartRateVariabilityNoChange:
+                    case CtgMonitor.CtgPatternType.SimpleBV:
+                    case CtgMonitor.CtgPatternType.CompositeBV:
                         serializedSetupChangesBaselineVariabilityProperties = nextPattern;
                         break;
-                    case CtgMonitor.CtgPatternType.OnlyUterineActivity:
-                    case CtgMonitor.CtgPatternType.OnlyUterineActivityNoChange:
+                    case CtgMonitor.CtgPatternType.SimpleUA:
+                    case CtgMonitor.CtgPatternType.CompositeUA:
                         serializedSetupChangesUterineActivityProperties = nextPattern;
                         break;
-                    case CtgMonitor.CtgPatternType.Simples:
+                    case CtgMonitor.CtgPatternType.FetalHeartRateBaseLine:
                         serializedSetupChangesSimplesValuesProperties = nextPattern;
                         break;
-                    case CtgMonitor.CtgPatternType.AllRythms:
+                    case CtgMonitor.CtgPatternType.LivePattern:
                         serializedSetupChangesFetalHeartRateProperties = nextPattern;
                         serializedSetupChangesBaselineVariabilityProperties = nextPattern;
                         serializedSetupChangesUterineActivityProperties = nextPattern;

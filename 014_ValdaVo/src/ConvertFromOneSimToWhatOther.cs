@@ -3,8 +3,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using SimBabyNp;
-using SimBabyNp.classes.robot;
 
 namespace ValdaVo
 {

@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Ost;
 using GraphicControls;
 
 namespace ValdaVo

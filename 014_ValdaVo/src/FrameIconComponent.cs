@@ -4,9 +4,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using SupportClass;
 using OpenSaveLibrary;
-using Tips;
 namespace ValdaVo
 {
 	

@@ -6,13 +6,10 @@ using System.IO;
 
 using GraphicControls;
 
-using ValdaVo.Menu;
 
-using HSpot;
 
 using MaxMinControl;
 using System.Collections.Generic;
-using ValdaVo.SettingsProviders;
 
 namespace ValdaVo
 {

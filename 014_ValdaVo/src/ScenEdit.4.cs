@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using MaxMinControl;
 using GraphicControls;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 using System.IO;
 using System.Collections.Specialized;
 using System.Xml.Serialization;
-using simbox_client_lib;
 
 namespace ValdaVo
 {

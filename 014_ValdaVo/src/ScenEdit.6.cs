@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 using Microsoft.Win32;
-using GraphicClass;
 using ICSharpCode.SharpZipLib.Zip;
 using OpenSaveLibrary;
 using CtgMonitor;
@@ -17,46 +16,6 @@ namespace ValdaVo
 {
     public partial class ScenEdit : System.Windows.Forms.Form
     {
-        public const string NoVersion = "NoVersion";
-
-        private System.Windows.Forms.MenuItem scale50MenuItem;
-        private System.Windows.Forms.MenuItem scale100MenuItem;
-        private System.Windows.Forms.MenuItem scale150MenuItem;
-        private System.Windows.Forms.MenuItem scale200MenuItem;
-        public BigPanel panel2;
-        internal PatientDescriptionStruct patientDescStruct;
-        public UndoRedoManager undoRedoManager;
-        private EventsAndTrends eventsAndTrends; // trends/events dialog 
-        public ScenarioPrintDocument printDoc;
-        public CommentPrintDocument commentPrintDoc;
-        public Label labelScenarioName;
-        private MenuItem convertToFromMenuItem;
-
-        // Delegate routines
-        private OpenSaveLibrary.ScenarioSaveDialog.SaveMenusDelegate OnSaveMenusClickHandler;
-        private OpenSaveLibrary.ScenarioSaveDialog.OKDelegate OnSaveClickHandler;
-        private String filename;
-        private String scenarioComment;
-        internal String patientDescriptionData;
-        internal String monitorLayoutData;
-        internal String monitorLayoutDescription;
-        private bool conversionMode;
-        private bool SavedAsPerformed;
-        private bool saveMenus;
-        private MenuItem convertToSimNewB;
-        private MenuItem convertAlsToSimMomMenuItem;
-        private MenuItem convertAlsToSimJuniorMenuItem;
-        private MenuItem convertValdaVoToSimMomMenuItem;
-        private MenuItem convertValdaVoToSimJuniorMenuItem;
-        private MenuItem convertValdaVoToALSmenuItem;
-        private ArrayList userEvents;
-        private static bool file_changed;
-
-
-        public bool OnlyDoConversion
-        {
-            get { return (conversionMode); }
-        }
 
         private void OnSaveMenusClicked(EventArgs e)
         {

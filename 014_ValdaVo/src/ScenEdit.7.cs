@@ -7,7 +7,6 @@ using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
-using HSpot;
 using GraphicControls;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing.Printing;
-using CTG_Monitor;
 using System.Media;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -10,7 +10,6 @@ using System.Threading;
 using System.IO;
 using Simbox.Client;
 using Microsoft.Win32;
-using OpenLibrary;
 
 namespace ValdaVo
 {

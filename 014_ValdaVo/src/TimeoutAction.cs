@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using ICSharpCode.SharpZipLib.Checksums;
 using OpenSaveLibrary;
 
 namespace ValdaVo

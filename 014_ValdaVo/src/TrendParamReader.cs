@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
+using TrendEditor;
 
 namespace ValdaVo {
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using ValdaVo;
-using HSpot;
 
 namespace ValdaVo
 {

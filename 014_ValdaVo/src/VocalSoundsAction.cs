@@ -5,7 +5,6 @@ namespace ValdaVo
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.IO;
-	using RegexStringValidation;
 		
 	/// <summary>
 	/// Summary description for VocalSoundsAction.

@@ -50,3 +50,8 @@ int SHGetFolderPath(intptr_t hwnd, int folder, intptr_t token, unsigned int flag
 }
 int SHGetFolderPathA(intptr_t hwnd, int folder, intptr_t token, unsigned int flags, char *path) { return SHGetFolderPath(hwnd, folder, token, flags, path); }
 int SHGetFolderPathW(intptr_t hwnd, int folder, intptr_t token, unsigned int flags, char *path) { return SHGetFolderPath(hwnd, folder, token, flags, path); }
+
+/* user32: the desktop and its device context (ScenarioEditor asks the screen DPI at start) */
+intptr_t GetDesktopWindow(void) { return 1; }
+intptr_t GetWindowDC(intptr_t hwnd) { return 1; }
+int ReleaseDC(intptr_t hwnd, intptr_t hdc) { return 1; }

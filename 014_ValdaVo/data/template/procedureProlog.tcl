@@ -1,0 +1,12 @@
+
+# Frame %ProcName%
+proc %ProcName% { SigNo } {
+	global PreviousProcedure Result
+	set Result ""
+	if { $PreviousProcedure != "%ProcName%" } {
+		set PreviousProcedure "%ProcName%"
+%actionStatements%
+	}
+	%eventHandling%
+	return $Result
+}
