@@ -306,8 +306,13 @@ namespace TrendEditor
 			}
 			else if(tempInFahrenheit)
 			{
-				graphPane.CurveList[curveId].Y[0] = newYvals[0]*9/5;//Y
-				graphPane.CurveList[curveId].Y[1] = newYvals[n-1]*9/5;
+				graphPane.CurveList[curveId].Y[0] = newYvals[0]*9/5+32;//Y
+				graphPane.CurveList[curveId].Y[1] = newYvals[n-1]*9/5+32;
+			}
+			else if(icpInCmH2O)
+			{
+				graphPane.CurveList[curveId].Y[0] = newYvals[0]/1.360;//Y
+				graphPane.CurveList[curveId].Y[1] = newYvals[n-1]/1.360;
 			}
 			else
 			{
@@ -327,7 +332,11 @@ namespace TrendEditor
 				}
 				else if(tempInFahrenheit)
 				{
-					yVal = newYvals[i] * 9/5;
+					yVal = newYvals[i] * 9/5 + 32;
+				}
+				else if(icpInCmH2O)
+				{
+					yVal = newYvals[i] / 1.360;
 				}
 				else
 				{
@@ -609,8 +618,8 @@ namespace TrendEditor
 				// viewer mode the offset is added too, so 37 °C becomes 98.6 °F.
 				if(editorMode)
 				{
-					relativeMin = (relativeMin * 9 / 5 ); 
-					relativeMax = (relativeMax * 9 / 5 ); 
+					relativeMin = (relativeMin * 9 / 5 ) + 32; 
+					relativeMax = (relativeMax * 9 / 5 ) + 32; 
 				}
 				else
 				{
@@ -807,7 +816,7 @@ namespace TrendEditor
 					// Exported values are converted back to the stored units: °F is scaled by 5/9
 					// (no offset), kPa is divided by 0.133 and cmH2O is multiplied by 1.360. The
 					// flags are checked in this order, so only one conversion applies.
-					tempNumb = array[i] * 5 / 9;
+					tempNumb = (array[i] - 32) * 5 / 9;
 					returnString += string.Format(nfi, "{0:N}", tempNumb);
 					returnString += ";";
 				}

@@ -429,13 +429,13 @@ namespace TrendEditor
 				{
 					trendFileName+=".tnd";
 				}
-				if(File.Exists(_trendsFolder+Path.DirectorySeparatorChar+trendFileName))
+				if(File.Exists(Path.Combine(_trendsFolder ?? "", trendFileName)))
 				{
-					LoadTrend(_trendsFolder+Path.DirectorySeparatorChar+trendFileName);
+					LoadTrend(Path.Combine(_trendsFolder ?? "", trendFileName));
 				}
 				else
 				{
-					string logstr = "LoadTrend("+_trendsFolder+Path.DirectorySeparatorChar+trendFileName;
+					string logstr = "LoadTrend("+Path.Combine(_trendsFolder ?? "", trendFileName);
 					log(logstr);
 				}
 
@@ -1165,7 +1165,7 @@ namespace TrendEditor
 		    {
 				if(!logFileOpened)
 				{
-					logFile = File.CreateText(".\\log_" 
+					logFile = File.CreateText("./log_" 
 						+ DateTime.Now.Year+"-"
 						+ DateTime.Now.Month+"-"
 						+ DateTime.Now.Day+"_"
@@ -2883,13 +2883,17 @@ namespace TrendEditor
 					if(trendFileName != null && tRef.strTrendsFolder != null && !trendFileName.Equals("") && !tRef.strTrendsFolder.Equals(""))
 					{
 						int chr = -1; 
-						chr = tRef.strTrendsFolder.LastIndexOf("\\");
+						chr = tRef.strTrendsFolder.LastIndexOf(Path.DirectorySeparatorChar);
 						if(chr != tRef.strTrendsFolder.Length -1)
 						{
-							tRef.strTrendsFolder += "\\";
+							tRef.strTrendsFolder += Path.DirectorySeparatorChar;
 						}
 					
-						trendFileName = tRef.strTrendsFolder + trendFileName + ".tnd";
+						if(!Path.HasExtension(trendFileName))
+						{
+							trendFileName += ".tnd";
+						}
+						trendFileName = Path.Combine(tRef.strTrendsFolder, trendFileName);
 						if(File.Exists(trendFileName))
 						{
 							if(tRef.Reset())
@@ -2917,7 +2921,7 @@ namespace TrendEditor
 						int dataCount = 0;
 						Marshal.ReadInt32(cds.lpData);
 						dataCount = dataCount + 4;
-						((TrendViewer)tRef).lastProtocolVersion = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+						((TrendViewer)tRef).lastProtocolVersion = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 						if(((TrendViewer)tRef).lastProtocolVersion != 1005)
 						{
 							return;
@@ -2928,17 +2932,17 @@ namespace TrendEditor
 							return;
 						}
 
-						int numHistPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+						int numHistPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 						dataCount = dataCount + 4;
-						int histTrends = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+						int histTrends = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 						dataCount = dataCount + 4;
-						((TrendViewer)tRef).setCurrentSecond(Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount)));
+						((TrendViewer)tRef).setCurrentSecond(Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount)));
 						dataCount = dataCount + 4;
-						int numTrends = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+						int numTrends = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 						dataCount = dataCount + 4;
-						int numUnits = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+						int numUnits = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 						dataCount = dataCount + 4;
-						((TrendViewer)tRef).setAllTrendsPaused( (Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount)) != 0) );
+						((TrendViewer)tRef).setAllTrendsPaused( (Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount)) != 0) );
 						dataCount = dataCount + 4;
 
 						if (!Fits(dataCount, Math.Max(0, numHistPoints) * (long)Math.Max(0, histTrends) * 16L, size))
@@ -2950,13 +2954,13 @@ namespace TrendEditor
 						{
 							for (int j = 0; j < histTrends; j++)
 							{
-								int histVal = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int histVal = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
-								int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
-								int cid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int cid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
-								int time = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int time = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
 								((TrendViewer)tRef).addHistoryData(histVal, tid, time, cid);
 							}
@@ -2967,13 +2971,13 @@ namespace TrendEditor
 						}
 						for (int i = 0; i < numUnits; i++)
 						{
-							int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int min = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int min = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int max = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int max = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int unit = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int unit = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
 							((TrendViewer)tRef).setMinMaxVals(tid, min, max, unit);
 						}
@@ -2985,23 +2989,23 @@ namespace TrendEditor
 							{
 								return;
 							}
-							String tName = Marshal.PtrToStringAnsi(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							String tName = Marshal.PtrToStringAnsi(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + tName.Length + 1;
 							if (!Fits(dataCount, 24, size))
 							{
 								return;
 							}
-							int unit = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int unit = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int tid = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							bool ipos = (Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount)) != 0);
+							bool ipos = (Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount)) != 0);
 							dataCount = dataCount + 4;
-							int xning = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int xning = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int yning = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int yning = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
-							int cpus = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+							int cpus = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 							dataCount = dataCount + 4;
 							int newID = ((TrendViewer)tRef).addTrendData(tName, unit, ipos, xning, yning, tid);
 							for (int j = 0; j < cpus; j++)
@@ -3010,11 +3014,11 @@ namespace TrendEditor
 								{
 									return;
 								}
-								int cpuID = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int cpuID = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
-								int numPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int numPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
-								int displayNumPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+								int displayNumPoints = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 								dataCount = dataCount + 4;
 								if (displayNumPoints < 0 || !Fits(dataCount, (long)displayNumPoints * 8L, size))
 								{
@@ -3024,9 +3028,9 @@ namespace TrendEditor
 								int[] ypoints = new int[displayNumPoints];
 								for (int k = 0; k < displayNumPoints; k++)
 								{
-									xpoints[k] = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+									xpoints[k] = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 									dataCount = dataCount + 4;
-									ypoints[k] = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt32() + dataCount));
+									ypoints[k] = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
 									dataCount = dataCount + 4;
 								}
 								((TrendViewer)tRef).addTrendCurveData(newID, cpuID, numPoints, xpoints, ypoints);
