@@ -1,0 +1,22 @@
+// Stand-in for SpinBoxControl.FormattedNumericUpDown (the maker's library, not available): a number box for minutes
+// or seconds (0..59 at first), right aligned, written with two digits ("05") when its Maximum is 10 or more.
+using System;
+using System.Windows.Forms;
+
+namespace SpinBoxControl
+{
+	public class FormattedNumericUpDown : NumericUpDown
+	{
+		public FormattedNumericUpDown()
+		{
+			Maximum = 59;
+			Minimum = 0;
+			TextAlign = HorizontalAlignment.Right;
+		}
+
+		protected override void UpdateEditText()
+		{
+			Text = Maximum >= 10 ? String.Format("{0:00}", Value) : String.Format("{0:0}", Value);
+		}
+	}
+}
