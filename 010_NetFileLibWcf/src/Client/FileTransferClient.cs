@@ -290,7 +290,7 @@ namespace NetFileLib.Wcf.Client
                                 Thread.Sleep(100);
                             }
                             else
-                                break;
+                                throw new IOException("Server refused the upload");
                         }
                         // Only reached on the normal path; when an exception is thrown inside the
                         // loop, the file stream is left to the finalizer.

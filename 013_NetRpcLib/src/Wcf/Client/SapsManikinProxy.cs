@@ -567,15 +567,15 @@ namespace NetRpcLib.Wcf.Client
 
                     paramList.AddRange(subList);
 
-                    if (subList.Length < MaxParameterListEntriesInOneBatch)
-                    {
-                        break;
-                    }
-
                     // before fetching next batch, de-base64 decode any binary data we got
                     foreach (var entry in subList)
                     {
                         Base64Decode(entry.mData);
+                    }
+
+                    if (subList.Length < MaxParameterListEntriesInOneBatch)
+                    {
+                        break;
                     }
 
                     // An exact multiple of the page size needs one extra call that returns an
