@@ -4,7 +4,6 @@ using System.IO;
 using System.Data;
 using System.Windows.Forms;
 
-using GraphicControls.GCBase;
 
 namespace ValdaVo
 {
