@@ -192,7 +192,7 @@ namespace NetParamLibCS
             try
             {
                 UInt16 receivedVersionNumber = new ushort();
-                if (!DataSerialization.GetUShortFromStream(data, ref receivedVersionNumber))
+                if (!DataSerialization.GetUShortFromStream(data, out receivedVersionNumber))
                 {
                     return false;
                 }

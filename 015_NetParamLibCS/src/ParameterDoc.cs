@@ -47,24 +47,24 @@ namespace NetParamLibCS
 
                 // Field order is show, its lock id, enabled, its lock id, and must match
                 // SerializeData.
-                if (!DataSerialization.GetBoolFromStream(data, ref show))
+                if (!DataSerialization.GetBoolFromStream(data, out show))
                 {
                     return false;
                 }
 
                 // A received state replaces any pending requested one.
                 showToSend = show;
-                if (!DataSerialization.GetIntFromStream(data, ref lockId_Show))
+                if (!DataSerialization.GetIntFromStream(data, out lockId_Show))
                 {
                     return false;
                 }
 
-                if (!DataSerialization.GetBoolFromStream(data, ref enabled))
+                if (!DataSerialization.GetBoolFromStream(data, out enabled))
                 {
                     return false;
                 }
                 enabledToSend = enabled;
-                if (!DataSerialization.GetIntFromStream(data, ref lockId_Enabled))
+                if (!DataSerialization.GetIntFromStream(data, out lockId_Enabled))
                 {
                     return false;
                 }

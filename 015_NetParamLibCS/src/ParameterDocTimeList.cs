@@ -58,7 +58,7 @@ namespace NetParamLibCS
             {
                 return false;
             }
-            if (!DataSerialization.GetStringFromStream(data, ref stream))
+            if (!DataSerialization.GetStringFromStream(data, out stream))
             {
                 return false;
             }

@@ -46,7 +46,7 @@ namespace NetParamLibCS
 
             switch (aVariantData.mVariantType)
             {
-                case (int)VariantType.INT:
+                case (int)VariantType.VARIANT_INT:
                     {
                         if (isDocParam)
                         {
@@ -60,7 +60,7 @@ namespace NetParamLibCS
                         }
                     };
                     break;
-                case (int)VariantType.DOUBLE:
+                case (int)VariantType.VARIANT_REAL:
                     {
                         if (isDocParam)
                         {
@@ -74,7 +74,7 @@ namespace NetParamLibCS
                         }
                     };
                     break;
-                case (int)VariantType.STRING:
+                case (int)VariantType.VARIANT_STRING:
                     {
                         if (isDocParam)
                         {
@@ -88,7 +88,7 @@ namespace NetParamLibCS
                         }
                     };
                     break;
-                case (int)VariantType.BOOL:
+                case (int)VariantType.VARIANT_BOOL:
                     {
                         // A BOOL parameter that is not DOC gets no object, so null is returned and
                         // nothing is registered.
@@ -99,13 +99,13 @@ namespace NetParamLibCS
                         }
                     };
                     break;
-                case (int)VariantType.GENUM:
+                case (int)VariantType.VARIANT_ENUM:
                     {
                         retParameter = new ParameterVariableEnum(aVariantData, 
                             aSetParamCall);
                     };
                     break;
-                case (int)VariantType.EVENT:
+                case (int)VariantType.VARIANT_EVENT:
                     {
                         // EVENT and COMMAND both map to ParameterDocEvent whatever the parameter
                         // type. GENUM, COMMAND_LOG and TIMELIST_INT also ignore the type.
@@ -113,19 +113,19 @@ namespace NetParamLibCS
                             aSetParamCall);
                     };
                     break;
-                case (int)VariantType.COMMAND:
+                case (int)VariantType.VARIANT_EVENT_ACTION:
                     {
                         retParameter = new ParameterDocEvent(aVariantData, 
                             aSetParamCall);
                     };
                     break;
-                case (int)VariantType.COMMAND_LOG:
+                case (int)VariantType.VARIANT_EVENT_BOOL:
                     {
                         retParameter = new ParameterDocEventBool(aVariantData, 
                             aSetParamCall);
                     };
                     break;
-                case (int)VariantType.TIMELIST_INT:
+                case (int)VariantType.VARIANT_TIMELIST_INT:
                     {
                         retParameter = new ParameterDocTimeList<int>(aVariantData, 
                             aSetParamCall);
