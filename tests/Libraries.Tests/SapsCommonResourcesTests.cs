@@ -89,6 +89,7 @@ public class SapsCommonResourcesTests : IDisposable
         Assert.Equal("Epinephrine", Translator.drugNameTranslate("EPINEPHRINE"));
         Assert.Equal("Cardiovascular", Translator.drugCategoryTranslate("cv"));
         Assert.Equal("Atropine", Translator.drugStringTranslate("DrugName_ATROPINE"));
+        Assert.Equal("Infusion", Translator.drugAdminTypeTranslate("INFUSION"));
         Assert.Equal(16, Translator.drugImageTranslate("PICT_EPIPEN").Width);
     }
 
@@ -305,8 +306,10 @@ public class SapsCommonResourcesTests : IDisposable
     }
 
     [Fact]
-    public void DrugTable_NamesEveryCategoryAndDrugOfNetCommonLib()
+    public void DrugTable_NamesEveryCategoryDrugAndAdminTypeOfNetCommonLib()
     {
+        foreach (string a in Enum.GetNames(typeof(AdminType)))
+            Assert.NotEqual(a, Translator.drugAdminTypeTranslate(a));
         foreach (DrugCategory c in Enum.GetValues(typeof(DrugCategory)))
             if (c > DrugCategory.uninitialized && c < DrugCategory.end)
                 Assert.NotEqual(c.ToString(), Translator.drugCategoryTranslate(c.ToString()));
