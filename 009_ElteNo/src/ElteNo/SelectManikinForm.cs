@@ -21,6 +21,7 @@ using LinkboxSelectionForm;
 using NetParamLibCS;
 using mDNSServices;
 using SapsCommonResources;
+using Translator = SapsCommonResources.Translator;
 
 namespace ElteNo {
    public class SelectManikinForm : Form {
