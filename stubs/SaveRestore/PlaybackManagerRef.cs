@@ -1,6 +1,7 @@
 // Stand-in for SaveRestore.PlaybackManagerRef, the playback manager of the simulator (server host)
 // program, which is not part of this code. It holds only the "performing playback" flag and a
-// lock; events stored for playback are not kept, as there is no playback here.
+// lock, and the events stored for playback (source, name, data) in a list, as there is no playback here.
+using System.Collections.Generic;
 using System.Threading;
 
 namespace SaveRestore
@@ -47,8 +48,12 @@ namespace SaveRestore
             Monitor.Exit(mLock);
         }
 
+        public readonly List<KeyValuePair<string, string>> StoredEvents = new List<KeyValuePair<string, string>>();
+
         public void storeEvent(PlaybackSource aSource, string aName, string aData)
         {
+            lock (StoredEvents)
+                StoredEvents.Add(new KeyValuePair<string, string>(aSource + "." + aName, aData));
         }
     }
 }

@@ -33,6 +33,7 @@ namespace NetRpcLib.Wcf.Server
             // A message can be read only once, so the body is read from a fresh copy of the buffer
             // and the original request stays unread for dispatch.
             XmlDictionaryReader bbReader = buffer.CreateMessage().GetReaderAtBodyContents();
+            bbReader.MoveToContent(); // Mono's reader is not yet on the first element
             // The first body element is the operation's request wrapper, so its name and namespace
             // identify which operation is being called.
             XmlQualifiedName bodyNamespace = new XmlQualifiedName(bbReader.LocalName, bbReader.NamespaceURI);
