@@ -628,7 +628,7 @@ namespace ValdaVo
         public bool haveVes(EcgVesSvesType ecgVesSvesType) {
             // The enum value indexes extraSets directly, so the order of EcgVesSvesType must match
             // the order of the seven ExtraSet entries.
-            if ((ecgVesSvesType < EcgVesSvesType.NoVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
+            if ((ecgVesSvesType < EcgVesSvesType.noVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
                 return false;
             }
             return (extraSets[(int)ecgVesSvesType].vesProbability > 0);
@@ -638,7 +638,7 @@ namespace ValdaVo
         /// checks if ecg vessves type has sves
         /// </summary>
         public bool haveSves(EcgVesSvesType ecgVesSvesType) {
-            if ((ecgVesSvesType < EcgVesSvesType.NoVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
+            if ((ecgVesSvesType < EcgVesSvesType.noVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
                 return false;
             }
             return (extraSets[(int)ecgVesSvesType].svesProbability > 0);
@@ -648,7 +648,7 @@ namespace ValdaVo
         /// checks if ecg vessves type has multifoucal pvc
         /// </summary>
         public bool haveMultifocalPVC(EcgVesSvesType ecgVesSvesType) {
-            if ((ecgVesSvesType < EcgVesSvesType.NoVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
+            if ((ecgVesSvesType < EcgVesSvesType.noVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
                 return false;
             }
             // True only when a set has both ves and sves probability above zero. No set in
@@ -661,7 +661,7 @@ namespace ValdaVo
         /// returns name of ecg vessves type
         /// </summary>
         public string getVesSvesName(EcgVesSvesType ecgVesSvesType) {
-            if ((ecgVesSvesType < EcgVesSvesType.NoVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
+            if ((ecgVesSvesType < EcgVesSvesType.noVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
                 return "";
             }
             return  extraSets[(int)ecgVesSvesType].description;
@@ -685,7 +685,7 @@ namespace ValdaVo
         /// returns system name of ecg vessves type
         /// </summary>
         public string getVesSvesSystemName(EcgVesSvesType ecgVesSvesType) {
-            if ((ecgVesSvesType < EcgVesSvesType.NoVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
+            if ((ecgVesSvesType < EcgVesSvesType.noVesSves) || (ecgVesSvesType >= EcgVesSvesType.lastVesSvesType)) {
                 return "";
             }
             return  extraSets[(int)ecgVesSvesType].name;

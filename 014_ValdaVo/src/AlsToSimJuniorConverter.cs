@@ -32,7 +32,7 @@ namespace ValdaVo
 				// removed.
 				if(table.ContainsKey(oldActionName))
 				{
-					TypeConverter.ItemConverter ic = (TypeConverter.ItemConverter)table[oldActionName];
+					ItemConverter ic = (ItemConverter)table[oldActionName];
 					SetProgressText(Params.resTranslate("ConvertingText") + oldActionName +
 						Params.resTranslate("OfFrameText") + fic.GetDisplayTitle() + "\"...");
 					// The notification fields read below are set by this call.

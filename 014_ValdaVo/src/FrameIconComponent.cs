@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
+using static ValdaVo.SupportClass;
 using OpenSaveLibrary;
 namespace ValdaVo
 {

@@ -581,6 +581,23 @@ namespace ValdaVo
 
       private const int DEBUG_PRIORITY_LEVEL = 3;
 
+      // the priorities given to dbPriOut; up to DEBUG_PRIORITY_LEVEL they are written
+      public const int DB_LEVEL1 = 1;
+      public const int DB_LEVEL2 = 2;
+      public const int DB_LEVEL3 = 3;
+
+      // passed to dbPriOut(string, int) without a cast, so plain int constants
+      public static class LogLevel
+      {
+         public const int VERBOSE = 3;
+      }
+
+      // debug areas, cast to the dbPriOut priority
+      public enum DebugAreaFlags
+      {
+         UNDOSTACK = 2
+      }
+
      /// <summary>
      /// Writes s to the console when pri is at or below 3. A message with priority 4 or higher is
      /// dropped.

@@ -78,6 +78,19 @@ namespace ValdaVo {
 			return HandlerMode == HandlerModes.NONE;
 		}
 
+		// the handler mode set by setHandlerMode (EventListPopup asks for it)
+		public static bool IsABCHandler() {
+			return HandlerMode == HandlerModes.ABC;
+		}
+
+		public static bool IsMedicHandler() {
+			return HandlerMode == HandlerModes.MED;
+		}
+
+		public static bool IsMiscHandler() {
+			return HandlerMode == HandlerModes.MISC;
+		}
+
 		/// <summary>
 		/// Rewrites the shared Params settings for the chosen model. Each branch swaps the names of
 		/// the other models inside UserBase and TrendParamXmlPath, so a path already switched to

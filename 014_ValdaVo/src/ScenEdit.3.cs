@@ -465,7 +465,7 @@ namespace ValdaVo
 				{
 					this.undoRedoManager.finishComposite();
 
-					this.setFileChanged();
+					setFileChanged();
 				}
 				else
 				{

@@ -80,9 +80,9 @@ namespace ValdaVo
 			{
 				// The handler is detached while Active is cleared so that deactivating the button
 				// does not raise tb_Toggled, then reattached for later user clicks.
-				toolPressedDown.Toggled -= new EventHandler(tb_Toggled);
+				toolPressedDown.Toggled -= this.bk;
 				toolPressedDown.Active = false;
-				toolPressedDown.Toggled += new EventHandler(tb_Toggled);
+				toolPressedDown.Toggled += this.bk;
 			}
 		}
 
@@ -701,6 +701,14 @@ namespace ValdaVo
 
 
 			return theComponent;
+		}
+
+		/// <summary>
+		/// A frame under the mouse shows the cursor of the current tool, as the canvas does.
+		/// </summary>
+		private void Form1_MouseEnter(object sender, EventArgs e)
+		{
+			((Control)sender).Cursor = panel2.Cursor;
 		}
 
 		public FrameIconComponent createFrame(string _name, int _x, int _y)

@@ -899,7 +899,7 @@ namespace ValdaVo
         /// </summary>
         private void OnMenuConvertOld(object sender, System.EventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog loadDialog = new OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog loadDialog = new System.Windows.Forms.OpenFileDialog();
             loadDialog.Filter =
                 "All Scenario Files (*" + Params.SCENARIO_FILE_EXTENSION_VALDAVO +
                 ",*" + Params.SCENARIO_FILE_EXTENSION_SIMBABY +

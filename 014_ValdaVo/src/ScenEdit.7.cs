@@ -165,7 +165,7 @@ namespace ValdaVo
 				String cmdLineArgs = " trendsFolder=";
 				cmdLineArgs += folderOption;
 				cmdLineArgs += " newDialog=1";
-				cmdLineArgs += " lang=" + OpenSaveLibrary.CommandLineArgs.getValueOfArg("lang");
+				cmdLineArgs += " lang=" + CommandLineArgs.getValueOfArg("lang");
 				if (RuntimeModeController.IsSimMomMode())
 					cmdLineArgs += " runningmode=SimMom";
 				else if (RuntimeModeController.IsSimJuniorMode())

@@ -166,6 +166,9 @@ namespace ValdaVo
 
         private OpenSaveLibrary.ScenarioSaveDialog.SaveMenusDelegate OnSaveMenusClickHandler;
         private OpenSaveLibrary.ScenarioSaveDialog.OKDelegate OnSaveClickHandler;
+        // the tool and canvas handlers kept by InitializeEventHandlers (ScenEdit.3)
+        private System.EventHandler bk, bm, bn, bo;
+        private MouseEventHandler bl;
 
 		[DllImport("kernel32.dll")]
 		private static extern int GetSystemDefaultLCID();

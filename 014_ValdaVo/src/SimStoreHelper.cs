@@ -12,19 +12,19 @@ namespace ValdaVo
 			try
 			{
 				if (RuntimeModeController.RuntimeMode.SIMBABY == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
+					Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
 				else if (RuntimeModeController.RuntimeMode.VALDAVO == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
+					Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
 				else if (RuntimeModeController.RuntimeMode.AlsIA == mode )
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("AlsIa", 1.1);
+					Simbox.Client.SimboxManager.InitDeviceId("AlsIa", 1.1);
 				else if (RuntimeModeController.RuntimeMode.VALDAVO == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
+					Simbox.Client.SimboxManager.InitDeviceId("", 0.0);
 				else if (RuntimeModeController.RuntimeMode.SIMJUNIOR == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("SimJunior", 1.0);
+					Simbox.Client.SimboxManager.InitDeviceId("SimJunior", 1.0);
 				else if (RuntimeModeController.RuntimeMode.SIMMOM == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("SimMom", 1.0);
+					Simbox.Client.SimboxManager.InitDeviceId("SimMom", 1.0);
 				else if (RuntimeModeController.RuntimeMode.SimNewB == mode)
-					ValdaVo.Simbox.Client.SimboxManager.InitDeviceId("SimNewB", 1.4);
+					Simbox.Client.SimboxManager.InitDeviceId("SimNewB", 1.4);
 			}
 			catch (Exception e )
 			{
