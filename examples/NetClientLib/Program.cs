@@ -1,0 +1,84 @@
+// NetClientLib example: starts the stand-in manikin and file-transfer services on 127.0.0.1, connects
+// NetClientManager to them as the "select manikin" dialog does, sets parameters and reads them back (on the
+// server, on the client's own parameter manager and on a registered component), subscribes to a server
+// list, and uploads a file with uploadFileAndWait.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using NetClientLib;
+using NetDataLib;
+using NetParamLibCS;
+using NetRpcLib;
+using SapsServer;
+
+class Program
+{
+    // A component that keeps its own parameters, reached through NetClientManager by its host name.
+    class Component : IGenericUserControl
+    {
+        readonly Dictionary<string, string> mValues = new Dictionary<string, string>();
+        public int AddSubscription(string aParameterListName) { return 0; }
+        public VariantData[] AddLocalParameterToSubscription(string aList, string aName, int aType, ByteArrayIndexDelegate aCallback) { return null; }
+        public string GetParameterValue(string aName, int aType) { string v; return mValues.TryGetValue(aName, out v) ? v : null; }
+        public int SetParameterValue(string aName, int aType, string aValue) { mValues[aName] = aValue; return 0; }
+        public void ResendParameterValue(string aName, int aType) { }
+    }
+
+    static int Main()
+    {
+        const string address = "net.tcp://127.0.0.1:15021/SapsServices/ManikinService/Binary";
+        string folder = Path.Combine(Path.GetTempPath(), "NetClientLib.Example.files");
+        var server = new ManikinService();
+        var host = ServerHost.StartManikinService(server, 15021, 0);
+        var fileService = new FileService(folder);
+        var files = ServerHost.StartFileService(fileService, 15023);
+        Console.WriteLine("stand-in manikin service at " + address);
+
+        NetClientManager client = NetClientManager.sGet();
+        bool started = client.startClient(address, null, ClientType.Unspecified, FormatterType.BINARY);
+        Console.WriteLine("startClient: " + started + ", IsConnected: " + client.IsConnected() + ", server address: " + client.getServerAddress());
+        if (!started)
+            return 1;
+
+        // the server's parameters
+        client.setParameterValue("server", "HR", (int)ParameterType.MODEL, "72");
+        Console.WriteLine("server HR set to 72, read back: " + client.getParameterValue("server", "HR", (int)ParameterType.MODEL));
+
+        // a subscription to a server list: the server pushes the list when a value changes
+        int packets = 0;
+        int added = client.addSubscription("server", "vitals", p => { Interlocked.Increment(ref packets); return 0; });
+        VariantData[] init = client.addServerParameterToSubscription("server", "vitals", "HR", (int)ParameterType.MODEL, 0);
+        Console.WriteLine("addSubscription(vitals): " + added + ", subscribed " + (init == null ? 0 : init.Length) + " parameter(s), exists: " + client.subscriptionExists("vitals"));
+        server.SetServerValue("vitals", "HR", "80");
+        for (int i = 0; i < 100 && packets == 0; i++) { Thread.Sleep(20); client.processBufferedData(); }
+        Console.WriteLine("packets received for vitals: " + packets + ", HR now " + client.getParameterValue("server", "HR", (int)ParameterType.MODEL));
+
+        // the client's own parameters (host "client") live in ParameterManager
+        client.addSubscription("client", "local", null);
+        ParameterManager.sGet().AddParameterListParameter("local", "volume", "Volume", ParameterType.DOC, VariantType.VARIANT_INT);
+        client.addLocalParameterToSubscription("client", "local", "Volume", (int)ParameterType.DOC,
+            (data, index) => Console.WriteLine("  client parameter Volume changed (" + data.Length + " bytes, index " + index + ")"));
+        client.setParameterValue("client", "Volume", (int)ParameterType.DOC, "new value");
+        Console.WriteLine("client Volume read back: " + client.getParameterValue("client", "Volume", (int)ParameterType.DOC));
+
+        // a registered component (any other host name)
+        client.AddComponent("monitor", new Component());
+        client.setParameterValue("monitor", "Layout", 0, "12-lead");
+        Console.WriteLine("component 'monitor' Layout read back: " + client.getParameterValue("monitor", "Layout", 0) + "; unknown host gives " + client.setParameterValue("nobody", "X", 0, "1"));
+
+        // a file to the server
+        string local = Path.Combine(Path.GetTempPath(), "NetClientLib.Example.scenario.xml");
+        File.WriteAllText(local, "<scenario name=\"example\"/>");
+        bool uploaded = client.uploadFileAndWait(local, "Scenarios/example.xml");
+        string stored = fileService.PathOf("Scenarios/example.xml");
+        Console.WriteLine("uploadFileAndWait: " + uploaded + ", server has: " + (File.Exists(stored) ? File.ReadAllText(stored) : "(nothing)"));
+
+        client.stopClient();
+        Console.WriteLine("after stopClient, isServerConnectionOk: " + client.isServerConnectionOk());
+        files.Close();
+        host.Close();
+        Console.WriteLine("done");
+        return 0;
+    }
+}
