@@ -391,11 +391,14 @@ namespace TrendEditor
 
 		/// <summary>
 		/// Draws the pane into the rectangle (x, y, width, height) of a printer page; without color,
-		/// in black on white.
+		/// in black on white. The pane is drawn into an image of twice that size first, which is then
+		/// put on the page (text placement then does not depend on the printer's units).
 		/// </summary>
 		public void DrawToPrint(Graphics g, int x, int y, int width, int height, bool color)
 		{
-			PaneRect = new RectangleF(x, y, width, height);
+			if (width <= 0 || height <= 0)
+				return;
+			PaneRect = new RectangleF(0, 0, width, height);
 			printInColor = color;
 			if (!color)
 			{
@@ -409,7 +412,14 @@ namespace TrendEditor
 					curve.Symbol.Color = Color.Black;
 				}
 			}
-			Draw(g);
+			const int scale = 2;
+			using (Bitmap image = new Bitmap(width * scale, height * scale))
+			using (Graphics ig = Graphics.FromImage(image))
+			{
+				ig.ScaleTransform(scale, scale);
+				Draw(ig);
+				g.DrawImage(image, new Rectangle(x, y, width, height));
+			}
 		}
 
 		/// <summary>
@@ -443,7 +453,7 @@ namespace TrendEditor
 					double dx = XAxis.Transform(curve.X[i]) - mousePt.X;
 					double dy = yAxis.Transform(curve.Y[i]) - mousePt.Y;
 					double d = dx * dx + dy * dy;
-					if (d <= best)
+					if (d < best || (nearestCurve == null && d <= best))
 					{
 						best = d;
 						nearestCurve = curve;
@@ -474,7 +484,7 @@ namespace TrendEditor
 						continue;
 					double yOnLine = curve.Y[i] + (curve.Y[i + 1] - curve.Y[i]) * (mx - curve.X[i]) / (curve.X[i + 1] - curve.X[i]);
 					double d = Math.Abs(yAxis.Transform(yOnLine) - mousePt.Y);
-					if (d <= best)
+					if (d < best || (nearestCurve == null && d <= best))
 					{
 						best = d;
 						nearestCurve = curve;

@@ -420,7 +420,7 @@ namespace TrendEditor
 
 			x = Bounds.Left;
 			y = Bounds.Top + _yOffset;
-			width = Convert.ToInt32(_g.VisibleClipBounds.Width);
+			width = Convert.ToInt32(_g.VisibleClipBounds.IsEmpty ? _g.ClipBounds.Width : _g.VisibleClipBounds.Width);
 			height = Bounds.Height;
 
 			newPane.DrawToPrint(_g, x, y, width, height , printInColor);

@@ -56,6 +56,11 @@ namespace TrendEditor
 
             Graphics graphic = e.Graphics;
             RectangleF pageView = graphic.VisibleClipBounds;
+            if (pageView.IsEmpty) //Mono's printer Graphics has no visible clip bounds: use the page, as clip for the trends
+            {
+                pageView = e.PageBounds;
+                graphic.SetClip(pageView);
+            }
             Rectangle pageMargins = e.MarginBounds;
 
             //construct string that contain header info
@@ -136,7 +141,7 @@ namespace TrendEditor
 
             if (pageFirstControlIndex > 0)
             {
-                int pageHeight = (int)graphic.VisibleClipBounds.Height;
+                int pageHeight = (int)pageView.Height;
                 currentPoint.Y -= (pageHeight) * (currentPageNum - 1);
                 // Space left at the page bottom because only whole rows are printed.
                 excessGap = pageHeight - (int)textHeight - (rowHeight * (int)trendsFitPage);
