@@ -594,7 +594,7 @@ namespace ElteNo {
          // Each refresh tick rebuilds both the alive-data and mDNS maps from scratch, so an entry
          // that stops announcing itself drops off the list on the next tick instead of lingering.
          myAlivedataVersion = Assembly.GetAssembly(dataObj.GetType()).GetName().Version.ToString();
-         mClientFacade.GetServerAliveDataNoOlderThan(mServerAliveObsolescence);
+         List<AliveData> aliveList = mClientFacade.GetServerAliveDataNoOlderThan(mServerAliveObsolescence);
 
          manikinInfoMap.Clear();
 
@@ -739,6 +739,20 @@ namespace ElteNo {
                }
                manikinTypeList.Add(addressListString);
             }
+         }
+
+         // Manikins announced by alive data (not already listed through mDNS): "name [type] (cid)",
+         // where cid is the client holding the session, which makes the manikin busy.
+         foreach (AliveData aData in aliveList) {
+            if (mDNSAliveData.ContainsKey(aData.mSender)) continue;
+            if (aData.mSender == thisHost) mLocalManikinReplied = true;
+            AddManikinInfo(aData.mSender, aData);
+            string cid = aData.mSession != null ? aData.mSession.mMaster : null;
+            string name = aData.mSender + " [" + getManikinTypeName(aData) + "]" + (String.IsNullOrEmpty(cid) ? "" : " (" + cid + ")");
+            manikinAliveData[name] = aData;
+            manikinList.Add(name);
+            busyList.Add(!String.IsNullOrEmpty(cid));
+            manikinTypeList.Add(getIPAddresses(aData));
          }
 
          // This tooltip is added after the loop with no matching list item. The tooltip list can
@@ -998,12 +1012,10 @@ namespace ElteNo {
       }
 
       private void manikinListBox_KeyUp(object sender, KeyEventArgs e) {
-         // Return confirms without calling storeChoices. Only mSelectedManikin is set, and the
-         // targets keep whatever values they had before.
-         if (e.KeyCode == Keys.Return) {
-            this.mSelectedManikin = getSelectedManikinFromList();
-            OKButton.Enabled = false;
+         // Return confirms as OK does (storeChoices hands the address to ipDetermined).
+         if (e.KeyCode == Keys.Return && OKButton.Enabled) {
             DialogResult = System.Windows.Forms.DialogResult.OK;
+            OKButton_Click(sender, e);
          }
       }
 
@@ -1322,7 +1334,8 @@ namespace ElteNo {
                // First() throws if no mDNS service has this shortname or if it resolved no
                // address. That holds even when manikinInfoMap has an entry, for example one that
                // came from alive data.
-               string address = selectedItem.First().Value.getAddresses().First().ToString();
+               string address = selectedItem.Any() ? selectedItem.First().Value.getAddresses().First().ToString()
+                  : manikinAliveData.Values.First(a => a.mSender == mSelectedManikin).mIP; // a manikin found by alive data
 
                this.ipDetermined(address);
             }
