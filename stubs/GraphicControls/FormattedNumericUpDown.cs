@@ -1,5 +1,6 @@
 // Stand-in for GraphicControls.FormattedNumericUpDown (the maker's library, not available): a number box for minutes
-// or seconds (0..59 at first), right aligned, written with two digits ("05") when its Maximum is 10 or more.
+// or seconds (0..59 at first), written with two digits ("05") when its Maximum is 10 or more. (Not right aligned:
+// a right-aligned number box shows no text under Mono.)
 using System;
 using System.Windows.Forms;
 
@@ -11,7 +12,6 @@ namespace GraphicControls
 		{
 			Maximum = 59;
 			Minimum = 0;
-			TextAlign = HorizontalAlignment.Right;
 		}
 
 		protected override void UpdateEditText()

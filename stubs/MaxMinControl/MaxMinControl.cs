@@ -29,7 +29,6 @@ namespace MaxMinControl
 				// wide until the caller gives the range, so that values set first are kept
 				b.Maximum = 1000000;
 				b.Minimum = -1000000;
-				b.TextAlign = HorizontalAlignment.Right;
 			}
 			changeBox.CheckedChanged += OnCheckChanged;
 			maxBox.ValueChanged += OnMaxChanged;

@@ -21,7 +21,6 @@ namespace MySpinBoxControl
 			// wide until the caller gives the range, so that a value set first is kept
 			upDown.Maximum = 1000000;
 			upDown.Minimum = -1000000;
-			upDown.TextAlign = HorizontalAlignment.Right;
 			textLabel.TextAlign = ContentAlignment.MiddleLeft;
 			unitLabel.TextAlign = ContentAlignment.MiddleLeft;
 			changeBox.CheckedChanged += delegate { ShowChange(); };

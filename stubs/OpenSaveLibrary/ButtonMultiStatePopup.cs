@@ -214,6 +214,14 @@ namespace OpenSaveLibrary
 			popup.ShowInTaskbar = false;
 			popup.StartPosition = FormStartPosition.Manual;
 			popup.Text = descriptionText;
+			popup.Deactivate += delegate { ClosePopup(); };
+			Form owner = FindForm();
+			if (owner != null)
+				popup.Owner = owner;
+			popup.Location = PointToScreen(new Point(0, Height));
+			popup.ClientSize = new Size(40, 20);
+			// shown first, so that a state button's Visible tells whether the caller hid it
+			popup.Show();
 			int x = 2;
 			int h = Math.Max(ButtonSize.Height + 24, Height);
 			for (int i = 0; i < numStates; i++)
@@ -222,21 +230,12 @@ namespace OpenSaveLibrary
 				b.Text = buttonTexts[i];
 				b.Image = b.ButtonImage == null ? null : new Bitmap(b.ButtonImage, ButtonSize);
 				b.SetBounds(x, 2, ItemWidth, h);
-				if (i == state)
-					b.FlatStyle = FlatStyle.Flat;
-				else
-					b.FlatStyle = FlatStyle.Standard;
+				b.FlatStyle = i == state ? FlatStyle.Flat : FlatStyle.Standard;
 				popup.Controls.Add(b);
 				if (b.Visible)
 					x += ItemWidth + 2;
 			}
 			popup.ClientSize = new Size(Math.Max(x, 40), h + 4);
-			popup.Location = PointToScreen(new Point(0, Height));
-			popup.Deactivate += delegate { ClosePopup(); };
-			Form owner = FindForm();
-			if (owner != null)
-				popup.Owner = owner;
-			popup.Show();
 		}
 
 		void ClosePopup()
