@@ -74,7 +74,8 @@ namespace SapsServer
         #region host side
 
         /// <summary>
-        /// A value changed inside the simulator: kept, and pushed to the subscribers of its lists.
+        /// A value changed inside the simulator: kept (in list aListName), and pushed to the subscribers
+        /// of its lists. Values set by a client are also announced to every push client.
         /// </summary>
         public void SetServerValue(string aListName, string aParameterName, string aValue)
         {
@@ -82,7 +83,7 @@ namespace SapsServer
             {
                 GetOrAdd(aListName, aParameterName, 0).mValue = aValue;
             }
-            SendChanged(aParameterName, 0, aValue);
+            SendChanged(aParameterName, 0, aValue, false);
         }
 
         /// <summary>
@@ -187,14 +188,14 @@ namespace SapsServer
             Try(() => aSubscription.Callback.ParameterListUpdate(packet));
         }
 
-        void SendChanged(string aParameterName, int aParameterType, string aValue)
+        void SendChanged(string aParameterName, int aParameterType, string aValue, bool aNotify)
         {
             List<Subscription> subscribers;
             lock (mLock)
                 subscribers = mSubscriptions.Where(s => mLists.ContainsKey(s.ListName) && mLists[s.ListName].Contains(aParameterName)).ToList();
             foreach (var subscription in subscribers)
                 Send(subscription);
-            foreach (var callback in CallbacksCopy())
+            foreach (var callback in aNotify ? CallbacksCopy() : new List<ISapsClientCallback>())
                 Try(() => callback.NotifyValueHasChanged(aParameterName, aParameterType, ToBase64(aValue)));
         }
 
@@ -320,7 +321,7 @@ namespace SapsServer
         {
             string value = DataSerialization.DefaultEncoding.GetString(Convert.FromBase64String(aParameterValue));
             lock (mLock) GetOrAdd(null, aParameterId, aParameterType).mValue = value;
-            SendChanged(aParameterId, aParameterType, value);
+            SendChanged(aParameterId, aParameterType, value, true);
             return 0;
         }
 
@@ -357,7 +358,7 @@ namespace SapsServer
                     return;
                 value = data.mValue;
             }
-            SendChanged(aParameterId, aParameterType, value);
+            SendChanged(aParameterId, aParameterType, value, true);
         }
 
         public void traceParameter(string aParameterId, int aParameterType, bool traceOn)
