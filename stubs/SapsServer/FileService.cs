@@ -75,9 +75,9 @@ namespace SapsServer
                 return new DownloadResult();
             var info = new FileInfo(path);
             var result = new DownloadResult { mLength = info.Length, LastWriteTime = info.LastWriteTime };
-            result.ProbablySameAsRequestedFile = request.Length == info.Length
-                && (request.checksumPrinciple != ChecksumPrinciple.MD5 || FileTransferService.EqualCheckSums(Md5Of(path), request.checksum))
-                && request.checksumPrinciple != ChecksumPrinciple.None;
+            // the client sends an MD5 only when it has a copy
+            result.ProbablySameAsRequestedFile = request.checksumPrinciple == ChecksumPrinciple.MD5 && request.Length == info.Length
+                && FileTransferService.EqualCheckSums(Md5Of(path), request.checksum);
             return result;
         }
 
