@@ -2078,10 +2078,14 @@ namespace TrendEditor
 			{   
 				tempCodeBase = tempCodeBase.Substring(7);
 			}
+			else if (tempCodeBase.StartsWith("file:")) //"file:///x" becomes "file:/x" on Unix
+			{
+				tempCodeBase = tempCodeBase.Substring(5);
+			}
 
 			
-			tempCodeBase.Replace('\\', Path.DirectorySeparatorChar);
-			tempCodeBase.Replace('/', Path.DirectorySeparatorChar);
+			tempCodeBase = tempCodeBase.Replace('\\', Path.DirectorySeparatorChar);
+			tempCodeBase = tempCodeBase.Replace('/', Path.DirectorySeparatorChar);
 			tempCodeBase+=Path.DirectorySeparatorChar;
 
 			this.codeBase= tempCodeBase;
