@@ -19,6 +19,8 @@ namespace GraphicControls
 		{
 			SetStyle(ControlStyles.Selectable | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer
 				| ControlStyles.SupportsTransparentBackColor, true);
+			// like a push button: every click is a Click, also quick ones
+			SetStyle(ControlStyles.StandardDoubleClick, false);
 		}
 
 		public Image NormalImage { get { return normalImage; } set { normalImage = value; Invalidate(); } }
@@ -46,6 +48,13 @@ namespace GraphicControls
 			base.OnMouseUp(e);
 			mousePressed = false;
 			Invalidate();
+		}
+
+		// Mono reports a quick second click as a double click even so: it is a click too.
+		protected override void OnDoubleClick(EventArgs e)
+		{
+			base.OnDoubleClick(e);
+			OnClick(e);
 		}
 
 		protected override void OnKeyUp(KeyEventArgs e)
