@@ -1,0 +1,335 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using TE = TrendEditor;
+using Xunit;
+
+// the editor keeps its command line and window messages in statics: one test at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TrendEditor.Tests
+{
+	// One test per editing job (issue 10), through the editor's own code. Private handlers are
+	// reached by reflection where the job starts from a button or a mouse event.
+	public class TrendEditorJobsTests
+	{
+		const string Demo = "demo\nVersion\n3.0\nTrendLength\n10\nBPSys\n0;2;5;10;\n120;140;90;90;\nBPDia\n0;2;5;10;\n80;90;60;60;\nHR\n0;3;10;\n80;120;120;\n";
+
+		static object Call(object target, string method, params object[] args)
+		{
+			return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+				.Invoke(target, args);
+		}
+
+		static object Field(object target, string name)
+		{
+			return typeof(TE.TrendEditor).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+		}
+
+		static TE.TrendEditor Open(string content, string name = "demo.tnd")
+		{
+			string folder = TrendEditorTests.TrendsFolder();
+			File.WriteAllText(Path.Combine(folder, name), content);
+			return TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + name);
+		}
+
+		static void Encrypt(string text, string path)
+		{
+			using (FileStream f = File.Create(path))
+			using (Simbox.Crypt c = new Simbox.Crypt(f, Simbox.Crypt.Direction.Encrypt))
+			{
+				byte[] b = Encoding.ASCII.GetBytes(text);
+				c.Write(b, 0, b.Length);
+				Assert.True(c.FlushFinal());
+			}
+		}
+
+		// mouse event on a trend control at axis values (x, y)
+		static void Mouse(TE.TrendControl tc, string what, double x, double y, MouseButtons button = MouseButtons.Left)
+		{
+			TE.GraphPane p = tc.GraphPane;
+			p.AxisChange();
+			MouseEventArgs e = new MouseEventArgs(button, 1, (int)Math.Round(p.XAxis.Transform(x)), (int)Math.Round(p.YAxis.Transform(y)), 0);
+			Call(tc, "OnMouse" + what, e);
+		}
+
+		[Fact]
+		public void EncryptedFileGivenAsFullPathOpensAndSavesEncrypted()
+		{
+			// the scenario editor passes fileToEdit as a path with ".tnd.cy8" for an encrypted trend
+			string folder = TrendEditorTests.TrendsFolder();
+			string path = Path.Combine(folder, "enc.tnd.cy8");
+			Encrypt(Demo, path);
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + path))
+			{
+				Assert.True(editor.isEncrypted);
+				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
+			}
+			File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+			Assert.Throws<ApplicationException>(() => TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + path));
+		}
+
+		[Fact]
+		public void SavedTrendsOpenWithTheSamePoints()
+		{
+			string saved;
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				StringBuilder sb = new StringBuilder("demo\nVersion\n3.0\nTrendLength\n10\n");
+				foreach (TE.TrendControl tc in editor.DisplayedTrendList)
+					sb.Append(tc.Save());
+				saved = sb.ToString();
+				Assert.Contains("BPSys", saved);
+				Assert.Contains("0.000;2.000;5.000;10.000;", saved);
+			}
+			using (TE.TrendEditor editor = Open(saved))
+			{
+				Assert.Equal(new double[] { 80, 90, 60, 60 }, editor.DisplayedTrendList[0].GraphPane.CurveList[1].Y);
+				Assert.Equal(new double[] { 0, 3, 10 }, editor.DisplayedTrendList[1].GraphPane.CurveList[0].X);
+			}
+		}
+
+		[Fact]
+		public void NonAsciiNamesAreFound()
+		{
+			Type util = typeof(TE.TrendEditor).Assembly.GetType("TrendEditor.extraUtil");
+			MethodInfo isAscii = util.GetMethod("isAscii", new Type[] { typeof(string), typeof(IWin32Window), typeof(bool) });
+			Assert.False((bool)isAscii.Invoke(null, new object[] { "tränd.tnd", null, false }));
+			Assert.True((bool)isAscii.Invoke(null, new object[] { "trend.tnd", null, false }));
+		}
+
+		[Fact]
+		public void TrendSelectDialogAddsAndRemovesTrends()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.DialogTrendSelect dialog = (TE.DialogTrendSelect)Field(editor, "trendSelectDialog");
+				GroupBox box = dialog.ParameterGroupBox;
+				Assert.True(((CheckBox)box.Controls[dialog.GroupBoxIdFromTrendId(1)]).Checked); // loaded trends are ticked
+				((CheckBox)box.Controls[dialog.GroupBoxIdFromTrendId(1)]).Checked = false;
+				((CheckBox)box.Controls[dialog.GroupBoxIdFromTrendId(5)]).Checked = true;
+				Call(editor, "DisplaySelectedParameters");
+				Assert.Equal(2, editor.DisplayedTrendList.Count);
+				Assert.Equal(-1, editor.DisplayedTrendList.IndexOfId(1));
+				Assert.Equal(1, editor.DisplayedTrendList.IndexOfId(5));
+			}
+		}
+
+		[Fact]
+		public void SelectedTrendMovesUpAndDown()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl hr = editor.DisplayedTrendList[1];
+				Call(editor, "SetSelected", hr, null);
+				Call(editor, "btnMoveTrendUp_Click", null, null);
+				Assert.Same(hr, editor.DisplayedTrendList[0]);
+				Call(editor, "btnMoveTrendDown_Click", null, null);
+				Assert.Same(hr, editor.DisplayedTrendList[1]);
+			}
+		}
+
+		[Fact]
+		public void MouseDragsInnerPointsAndInsertsOnTheLine()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl hr = editor.DisplayedTrendList[1];
+				TE.CurveItem curve = hr.GraphPane.CurveList[0];
+				Mouse(hr, "Down", 3, 120);
+				Mouse(hr, "Move", 4, 150);
+				Mouse(hr, "Move", 12, 150);   // beyond the next point: not moved
+				Mouse(hr, "Up", 4, 150);
+				Assert.Equal(4, curve.X[1], 1);
+				Assert.InRange(curve.Y[1], 147, 153);
+				Assert.Equal(curve.Y[1], curve.Y[2]);   // the last segment follows
+
+				Mouse(hr, "Down", 7, 150);    // on the flat line after the point: a new point
+				Mouse(hr, "Up", 7, 150);
+				Assert.Equal(4, curve.NPts);
+				Assert.Equal(7, curve.X[2], 1);
+			}
+		}
+
+		[Fact]
+		public void PointsAreDeletedButFirstAndLastStay()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl bp = editor.DisplayedTrendList[0];
+				bp.EditEach = true;
+				TE.CurveItem sys = bp.GraphPane.CurveList[0];
+				Mouse(bp, "Down", 5, 90);     // selects the point before the last
+				Mouse(bp, "Up", 5, 90);
+				bp.DeletePoint(null, null);
+				Assert.Equal(new double[] { 0, 2, 10 }, sys.X);
+				Assert.Equal(140, sys.Y[2]);  // the last segment stays flat
+				bp.DeleteAllPoints(null, null);
+				Assert.Equal(new double[] { 0, 10 }, sys.X);
+				Assert.Equal(2, bp.GraphPane.CurveList[1].NPts);
+			}
+		}
+
+		[Fact]
+		public void CoupledCurvesCopyTheFirstAndMoveTogether()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl bp = editor.DisplayedTrendList[0];
+				bp.EditEach = false;
+				bp.AlignCurves();
+				Assert.Equal(bp.GraphPane.CurveList[0].Y, bp.GraphPane.CurveList[1].Y);
+				Mouse(bp, "Down", 2, 140);
+				Mouse(bp, "Move", 3, 100);
+				Assert.InRange(bp.GraphPane.CurveList[0].Y[1], 97, 103);
+				Assert.Equal(bp.GraphPane.CurveList[0].Y[1], bp.GraphPane.CurveList[1].Y[1]);
+			}
+		}
+
+		[Fact]
+		public void ZoomStaysInsideTheRange()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl bp = editor.DisplayedTrendList[0];
+				Assert.Equal(1, bp.ZoomStep);
+				bp.ZoomIn(290);
+				Assert.Equal(300, bp.GraphPane.YAxis.Max);
+				Assert.Equal(150, bp.GraphPane.YAxis.Min);
+				for (int i = 0; i < 5; i++) bp.ZoomIn(0);
+				Assert.Equal(4, bp.ZoomStep);
+				Assert.Equal(0, bp.GraphPane.YAxis.Min);
+				Assert.False(bp.CanZoomIn);
+				for (int i = 0; i < 5; i++) bp.ZoomOut(150);
+				Assert.Equal(1, bp.ZoomStep);
+				Assert.Equal(300, bp.GraphPane.YAxis.Max - bp.GraphPane.YAxis.Min);
+				// a right click left of the Y axis zooms out, a left click zooms in
+				Mouse(bp, "Down", -1, 100);
+				Assert.Equal(2, bp.ZoomStep);
+			}
+		}
+
+		[Fact]
+		public void TrendLengthMovesTheEndPoints()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl bp = editor.DisplayedTrendList[0];
+				bp.SetTimeRange(4);
+				Assert.Equal(new double[] { 0, 2, 4 }, bp.GraphPane.CurveList[0].X);
+				Assert.Equal(4, bp.GraphPane.XAxis.Max);
+				bp.SetTimeRange(30);
+				Assert.Equal(30, bp.GraphPane.CurveList[0].X[2]);
+			}
+		}
+
+		[Fact]
+		public void RegistryUnitsAreShownAndSavedInStorageUnits()
+		{
+			const string key = @"Software\Zalrevel Medical\ValdaVo\GUI\setup";
+			RegistryKey rk = Registry.CurrentUser.CreateSubKey(key);
+			rk.SetValue("CO2Unit", "kPa");
+			rk.SetValue("TempInFahrenheit", "True");
+			rk.SetValue("ICPUnit", "cmH2O");
+			try
+			{
+				using (TE.TrendEditor editor = Open("u\nCO2\n0;10;\n40;40;\nTblood\n0;10;\n37;37;\nICP\n0;10;\n13.6;13.6;\n"))
+				{
+					Assert.Equal(5.32, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y[0], 2);
+					Assert.Equal(98.6, editor.DisplayedTrendList[1].GraphPane.CurveList[0].Y[0], 2);
+					Assert.Equal(10, editor.DisplayedTrendList[2].GraphPane.CurveList[0].Y[0], 2);
+					Assert.Contains("40.000;40.000;", editor.DisplayedTrendList[0].Save());
+					Assert.Contains("37.000;37.000;", editor.DisplayedTrendList[1].Save());
+					Assert.Contains("13.600;13.600;", editor.DisplayedTrendList[2].Save());
+				}
+			}
+			finally
+			{
+				rk.DeleteValue("CO2Unit", false);
+				rk.DeleteValue("TempInFahrenheit", false);
+				rk.DeleteValue("ICPUnit", false);
+			}
+		}
+
+		[Fact]
+		public void TrendsPrintIntoThePage()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			using (Bitmap page = new Bitmap(800, 400))
+			using (Graphics g = Graphics.FromImage(page))
+			{
+				g.Clear(Color.White);
+				editor.DisplayedTrendList[0].DrawToPrint(g, 0, false);
+				int dark = 0;
+				for (int x = 0; x < 800; x += 4)
+					for (int y = 0; y < 150; y += 2)
+						if (page.GetPixel(x, y).GetBrightness() < 0.3) dark++;
+				Assert.True(dark > 50);   // axes, labels and curves in black
+			}
+		}
+
+		[Fact]
+		public void HelpPlayerIsLookedForBesideTheProgram()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				string codeBase = (string)Field(editor, "codeBase");
+				Assert.True(File.Exists(Path.Combine(codeBase, "TrendEditor.exe")), codeBase);
+			}
+		}
+
+		[Fact]
+		public void EnableWarningsClearsTheRegistryFlag()
+		{
+			RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Zalrevel Medical\Trend Editor");
+			rk.SetValue("DontShowAsciiWarningAgain", "true");
+			Type util = typeof(TE.TrendEditor).Assembly.GetType("TrendEditor.extraUtil");
+			Assert.True((bool)util.GetMethod("warningsDisabled").Invoke(null, null));
+			using (TE.TrendEditor editor = Open(Demo))
+				Call(editor, "menuItemShowWarnings_Click", null, null);
+			Assert.False((bool)util.GetMethod("warningsDisabled").Invoke(null, null));
+		}
+
+		[Fact]
+		public void OpenRequestKeepsTheEncryptedExtension()
+		{
+			string folder = TrendEditorTests.TrendsFolder();
+			Encrypt(Demo, Path.Combine(folder, "req.tnd.cy8"));
+			File.WriteAllText(Path.Combine(folder, "first.tnd"), "first\nHR\n0;10;\n70;70;\n");
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=first"))
+			{
+				Assert.Equal(1, editor.DisplayedTrendList.Count);
+				// the message the scenario editor sends: WM_COPYDATA, dwData "TrendRequestFileOpen", the name
+				IntPtr name = Marshal.StringToCoTaskMemAuto("req.tnd.cy8");
+				TE.Win32.COPYDATASTRUCT cds = new TE.Win32.COPYDATASTRUCT();
+				cds.dwData = (int)TE.TrendEditor.windowMessageTrendEditFileOpen;
+				cds.lpData = name;
+				IntPtr pcds = Marshal.AllocHGlobal(Marshal.SizeOf(cds));
+				Marshal.StructureToPtr(cds, pcds, false);
+				Message m = Message.Create(editor.Handle, TE.Win32.WM_COPYDATA, IntPtr.Zero, pcds);
+				TE.TrendEditor.WindowMessageHandler handler = new TE.TrendEditor.WindowMessageHandler(editor);
+				Call(handler, "WndProc", m);
+				Marshal.FreeHGlobal(pcds);
+				Marshal.FreeCoTaskMem(name);
+				Assert.Equal(2, editor.DisplayedTrendList.Count);
+				Assert.True(editor.isEncrypted);
+			}
+		}
+
+		[Fact]
+		public void MissingFileIsLoggedInTheWorkingFolder()
+		{
+			string folder = TrendEditorTests.TrendsFolder();
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=nothere"))
+			{
+				Call(editor, "closeLog");
+				Assert.NotEmpty(Directory.GetFiles(Environment.CurrentDirectory, "log_*.txt"));
+			}
+		}
+	}
+}
