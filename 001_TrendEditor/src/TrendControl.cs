@@ -614,8 +614,7 @@ namespace TrendEditor
 			else if(tempInFahrenheit)
 			{
 				incrementY = (decimal)2/10;
-				// In editor mode the Fahrenheit range is only scaled, with no +32 offset. In
-				// viewer mode the offset is added too, so 37 °C becomes 98.6 °F.
+				// In editor and viewer mode the offset is added, so 37 °C becomes 98.6 °F.
 				if(editorMode)
 				{
 					relativeMin = (relativeMin * 9 / 5 ) + 32; 
@@ -813,8 +812,8 @@ namespace TrendEditor
 			{
 				for(int i = 0; i < array.Length; i++)
 				{
-					// Exported values are converted back to the stored units: °F is scaled by 5/9
-					// (no offset), kPa is divided by 0.133 and cmH2O is multiplied by 1.360. The
+					// Exported values are converted back to the stored units: °F less 32 is scaled
+					// by 5/9, kPa is divided by 0.133 and cmH2O is multiplied by 1.360. The
 					// flags are checked in this order, so only one conversion applies.
 					tempNumb = (array[i] - 32) * 5 / 9;
 					returnString += string.Format(nfi, "{0:N}", tempNumb);
