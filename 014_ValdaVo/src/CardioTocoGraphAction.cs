@@ -17,8 +17,8 @@ namespace ValdaVo
         private string serializedSetupChangesUterineActivityProperties = "";
         private string serializedSetupChangesSimplesValuesProperties = "";
 
-        // Holder for the reference to the actionTool dialog
-        private CtgMonitor.CtgSetupDialog ctgActionToolDialogRef = null;
+        // The actionTool dialog (WPF) is held in OpenCardioTocoGraphSetupDialog only: a field of its
+        // type keeps the class from loading where WPF is absent (Mono).
 
         /// <summary>
         /// Construct the CardioTocoGraph actionTool object by calling the proper routine and setting initial
@@ -80,7 +80,7 @@ namespace ValdaVo
         private bool OpenCardioTocoGraphSetupDialog()
         {
             // Instantiate the CTG Valdavo scenario tool dialog
-            ctgActionToolDialogRef = new CtgMonitor.CtgSetupDialog();
+            CtgMonitor.CtgSetupDialog ctgActionToolDialogRef = new CtgMonitor.CtgSetupDialog();
 
             // If there is any change messages in the fields, create the model for each of them, which
             // will immediately "render" the foundation for the dialog to lay itself out correctly

@@ -80,7 +80,7 @@ namespace ValdaVo
 					{
 						// Warnings use the WPF box, which takes no owner, while errors use the
 						// Windows Forms box with owner.
-						System.Windows.MessageBox.Show(message, Params.resTranslate("WarningTest"), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
+						MessageBox.Show(message, Params.resTranslate("WarningTest"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 				}
 				

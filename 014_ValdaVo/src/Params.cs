@@ -20,19 +20,19 @@ namespace ValdaVo
        public const string MENU_FILE_MISC = "misc.xml";
        public const string MENU_FILE_MEDIC = "medic.xml";
        public const string CTG_SCENARIO_PATTERNS_FILE = "scenarioCTGPatterns.xml";
-       public const string TEMP_URL = "tempScenarioFiles\\";
-       public const string REPORT_TCL = "report\\";
-       public const string REPORT_URL = "report\\";
-       public const string RADIOLOGY_DIR = "X-ray\\";
-       public const string OTHER_DIR = "Media\\";
-       public const string LABS_DIR = "Labs\\";
-       public const string ZIPFILE_XRAY_DIR = "XRay\\";
-       public const string DRUG_HANDLERS_DIR_NAME = "medic_handlers\\";
-       public const string AIRWAY_HANDLERS_DIR_NAME = "abc_handlers\\";
-       public const string VOCAL_SOUND_HANDLERS_DIR_NAME = "misc_handlers\\";
-       public const string GENERIC_HANDLERS_DIR_NAME = "handlers\\";
-       public const string monitorLayoutFolder = "profiles\\";
-       public const string VOCAL_SOUNDS_DIR = "vocal_sounds\\";
+       public const string TEMP_URL = "tempScenarioFiles/";
+       public const string REPORT_TCL = "report/";
+       public const string REPORT_URL = "report/";
+       public const string RADIOLOGY_DIR = "X-ray/";
+       public const string OTHER_DIR = "Media/";
+       public const string LABS_DIR = "Labs/";
+       public const string ZIPFILE_XRAY_DIR = "XRay/";
+       public const string DRUG_HANDLERS_DIR_NAME = "medic_handlers/";
+       public const string AIRWAY_HANDLERS_DIR_NAME = "abc_handlers/";
+       public const string VOCAL_SOUND_HANDLERS_DIR_NAME = "misc_handlers/";
+       public const string GENERIC_HANDLERS_DIR_NAME = "handlers/";
+       public const string monitorLayoutFolder = "profiles/";
+       public const string VOCAL_SOUNDS_DIR = "vocal_sounds/";
        public const string XRAY_EXTENSION = ".jpg";
        public const string TREND_EXTENSION = ".tnd";
        public const string DEFAULT_FILENAME = "Default";
@@ -66,8 +66,8 @@ namespace ValdaVo
        /// Those that end in a backslash expect a file or folder name to follow them.
        /// </summary>
        public const string TCL = "TCLResp";
-       public const string ParameterLimitsXMLPath = "inits\\ParameterLimits.xml";
-       public const string PARAMETER_URL = "inits\\params.ini";
+       public const string ParameterLimitsXMLPath = "inits/ParameterLimits.xml";
+       public const string PARAMETER_URL = "inits/params.ini";
        public const int maxRRSimBaby = 100;
 
        public static string TrendEditorPath = string.Empty;
@@ -131,12 +131,12 @@ namespace ValdaVo
        public static string SCENARIO_FILE_EXTENSION_SIMJUNIOR = ".scj";
        public static string SCENARIO_EXTENSION_SIMJUNIOR = ".scj";
 
-       public static string ECG_URL_SIMBABY = "inits\\ecg_SimBaby.ini";
-       public static string ECG_URL_VALDAVO = "inits\\ecg.ini";
-       public static string ECG_URL_SimNewB = "inits\\ecg_SimNewB.ini";
-       public static string ECG_URL_AlsIA = "inits\\ecg_AlsIA.ini";
-       public static string ECG_URL_SIMMOM = "inits\\ecg_SimMom.ini";
-       public static string ECG_URL_SIMJUNIOR = "inits\\ecg_SimJunior.ini";
+       public static string ECG_URL_SIMBABY = "inits/ecg_SimBaby.ini";
+       public static string ECG_URL_VALDAVO = "inits/ecg.ini";
+       public static string ECG_URL_SimNewB = "inits/ecg_SimNewB.ini";
+       public static string ECG_URL_AlsIA = "inits/ecg_AlsIA.ini";
+       public static string ECG_URL_SIMMOM = "inits/ecg_SimMom.ini";
+       public static string ECG_URL_SIMJUNIOR = "inits/ecg_SimJunior.ini";
 
        public static string HEARTRATE_SNAPPING_FILE_SimNewB = "simnewb_heartrates.ini";
        public static string HEARTRATE_SNAPPING_FILE_AlsIA = "AlsIA_heartrates.ini";
@@ -165,9 +165,9 @@ namespace ValdaVo
 		
        public static string NEWSCENARIO_NAME = "New Scenario";
        public static string MENU_TCL = "menus";
-       public static string SCENARIO_DIR = "scenarios\\";
-       public static string TRENDS_DIR = "trends\\";
-       public static string REMOTE_DIR = "inits\\";
+       public static string SCENARIO_DIR = "scenarios/";
+       public static string TRENDS_DIR = "trends/";
+       public static string REMOTE_DIR = "inits/";
        public static string SCENARIO_PERSONALIA_FILE = "ScenarioPatient.xml";
        public static string PATIENT_IMAGE_FILE = "PatientImage";
 
@@ -179,12 +179,12 @@ namespace ValdaVo
        /// ToString on a string literal returns the same string, so these are plain copies of the
        /// matching *_DIR_NAME constants.
        /// </summary>
-       public static string DRUG_HANDLERS_DIR = "medic_handlers\\".ToString();
-       public static string AIRWAY_HANDLERS_DIR = "abc_handlers\\".ToString();
-       public static string VOCAL_SOUND_HANDLERS_DIR = "misc_handlers\\".ToString();
-       public static string GENERIC_HANDLERS_DIR = "handlers\\".ToString();
+       public static string DRUG_HANDLERS_DIR = "medic_handlers/".ToString();
+       public static string AIRWAY_HANDLERS_DIR = "abc_handlers/".ToString();
+       public static string VOCAL_SOUND_HANDLERS_DIR = "misc_handlers/".ToString();
+       public static string GENERIC_HANDLERS_DIR = "handlers/".ToString();
        public static string SOUNDS_DIR = "";
-       public static string SOUNDS_DIR_TEMP = "current_edit\\";
+       public static string SOUNDS_DIR_TEMP = "current_edit/";
 
        public static string DRUG_HANDLER_EXTENSION = ".dhb";
        public static string AIRWAY_HANDLER_EXTENSION = ".ahb";
@@ -301,8 +301,8 @@ namespace ValdaVo
 	{
 		// CodeBase must be set before any path below is built from it.
 		setCodeBase();
-		TrendParamXmlPath = Path.Combine(CodeBase, @"..\TrendEdit\TrendParamValdaVo.xml");
-		TrendEditorPath = Path.Combine(CodeBase, @"..\TrendEdit\TrendEditor.exe");
+		TrendParamXmlPath = Path.Combine(CodeBase, @"../TrendEdit/TrendParamValdaVo.xml");
+		TrendEditorPath = Path.Combine(CodeBase, @"../TrendEdit/TrendEditor.exe");
 
 		// SimMom and SimJunior use the same host as ValdaVo. AlsIA has no branch here, so in that
 		// mode HOST_EXECUTABLE_FILENAME keeps whatever value it already had.
@@ -442,6 +442,8 @@ namespace ValdaVo
            newCodeBase = newCodeBase.Substring(6);
         else if (newCodeBase.StartsWith("file://"))
            newCodeBase = newCodeBase.Substring(7);
+        else if (newCodeBase.StartsWith("file:"))
+           newCodeBase = newCodeBase.Substring(5);
 
         // String.Replace returns a new string, so these two calls leave newCodeBase unchanged.
         newCodeBase.Replace('\\', Path.DirectorySeparatorChar);

@@ -156,27 +156,27 @@ namespace ValdaVo
             string relativepath = "";
             // The mode folder name keeps a trailing backslash, so it can be appended directly and
             // also used as the last segment of a combined path.
-            string mode = "SimBaby\\";
+            string mode = "SimBaby/";
 
             if (RuntimeModeController.IsValdaVoMode())
             {
-                mode = "ValdaVo\\";
+                mode = "ValdaVo/";
             }
             else if (RuntimeModeController.IsSimNewBMode())
             {
-                mode = "SimNewB\\";
+                mode = "SimNewB/";
             }
             else if (RuntimeModeController.IsAlsIAMode())
             {
-                mode = "AlsIA\\";
+                mode = "AlsIA/";
             }
             else if (RuntimeModeController.IsSimMomMode())
             {
-                mode = "SimMom\\";
+                mode = "SimMom/";
             }
             else if (RuntimeModeController.IsSimJuniorMode())
             {
-                mode = "SimJunior\\";
+                mode = "SimJunior/";
             }
 
             // With no stored profile, the bundled default profile is copied into the user folder.

@@ -770,7 +770,7 @@ namespace ValdaVo
 				setLoadedScenarioCodeGenVersionString(NoVersion);
 				TCLCodeLoader loader = new TCLCodeLoader(this);
 				// The default frame is read from the template folder under the code base.
-				string exe = Params.CodeBase + @"template\";
+				string exe = Params.CodeBase + @"template/";
 
 				string code  = loader.loadFileFromZip(Params.DEFAULTFRAME_FILENAME, exe);
 				//if we can read in the file then do it

@@ -20,9 +20,9 @@ namespace ValdaVo
 		static public string CurrentCodeGenVersion_SimMom = Params.SCENARIO_VERSION_STRING_SIMMOM;
 		static public string CurrentCodeGenVersion_SimJunior = Params.SCENARIO_VERSION_STRING_SIMJUNIOR;
 
-		const string workDir = @"template\";
-		const string prologFileName = @"template\scenarioProlog.tcl";
-		const string procedureFileName = @"template\procedureProlog.tcl";
+		const string workDir = @"template/";
+		const string prologFileName = @"template/scenarioProlog.tcl";
+		const string procedureFileName = @"template/procedureProlog.tcl";
 
 		StringBuilder theScenario = new StringBuilder();
 		StringBuilder mainLoop = new StringBuilder();
