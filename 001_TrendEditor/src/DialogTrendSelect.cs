@@ -77,6 +77,7 @@ namespace TrendEditor
 		public void Initialize(TrendEditor trendEditor)
 		{
 			editor = trendEditor;
+			Owner = trendEditor; // stays above the editor, also when shown before it at start-up
 			SortedList trends = trendEditor.AllTrendIDs;
 			ArrayList names = new ArrayList(trends.Keys);
 			if (parameterOrder == TrendDialogParameterOrder.ByXmlTrendId)
