@@ -71,6 +71,7 @@ namespace OpenSaveLibrary
 			commentLabel.SetBounds(420, 13, 190, 20);
 			commentBox.SetBounds(420, 40, 190, 240);
 			commentBox.Multiline = true;
+			commentBox.AcceptsReturn = true;
 			commentBox.ScrollBars = ScrollBars.Vertical;
 
 			messageLabel.SetBounds(10, 350, 400, 20);

@@ -1,6 +1,6 @@
 // Stand-in for OpenSaveLibrary.ScenarioOpenDialog (the maker's library, not available): the scenario "Open" dialog.
-// It shows the comment of the scenario file picked in the list (a scenario is a zip; its zip comment, read with
-// SharpZipLib in the given Encoding), and Comment gives the comment of the file taken.
+// It shows the comment of the scenario file picked in the list (a scenario is a zip; its entry Comment.txt, else its zip
+// comment, read with SharpZipLib in the given Encoding), and Comment gives the comment of the file taken.
 using System;
 using System.IO;
 using System.Text;
@@ -48,7 +48,14 @@ namespace OpenSaveLibrary
 				if (Encoding != null)
 					ZipStrings.CodePage = Encoding.CodePage;
 				using (ZipFile zip = new ZipFile(path))
+				{
+					// the editor keeps the comment in the entry Comment.txt, its line breaks as tabs
+					ZipEntry entry = zip.GetEntry("Comment.txt");
+					if (entry != null)
+						using (StreamReader reader = new StreamReader(zip.GetInputStream(entry), Encoding ?? System.Text.Encoding.Default))
+							return reader.ReadToEnd().Replace("\t", "\r\n");
 					return zip.ZipFileComment ?? "";
+				}
 			}
 			catch (Exception)
 			{

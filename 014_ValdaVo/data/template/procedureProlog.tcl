@@ -6,7 +6,7 @@ proc %ProcName% { SigNo } {
 	if { $PreviousProcedure != "%ProcName%" } {
 		set PreviousProcedure "%ProcName%"
 %actionStatements%
-	}
+	} else {
 	%eventHandling%
 	return $Result
 }
