@@ -69,9 +69,10 @@ namespace TrendEditor.Tests
 			{
 				Assert.True(editor.isEncrypted);
 				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
+				File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
+				Exception e = Assert.Throws<TargetInvocationException>(() => Call(editor, "LoadTrend", path));
+				Assert.IsType<ApplicationException>(e.InnerException);   // "Bad checksum"
 			}
-			File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
-			Assert.Throws<ApplicationException>(() => TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + path));
 		}
 
 		[Fact]
