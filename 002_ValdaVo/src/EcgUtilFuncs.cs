@@ -287,7 +287,7 @@ namespace ValdaVo
             // The directory of the running assembly is taken by cutting at the last backslash, so
             // the ini file is expected next to the executable.
             string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            exePath = exePath.Substring(0, exePath.LastIndexOf("\\"));
+            exePath = Path.GetDirectoryName(exePath);
             if (RuntimeModeController.IsSimNewBMode()) {
                 exePath = Path.Combine(exePath, Params.HEARTRATE_SNAPPING_FILE_SimNewB);
             } else if (RuntimeModeController.IsAlsIAMode()) {
@@ -359,8 +359,8 @@ namespace ValdaVo
         public static string getInitUniText(string ecgName) {
             string ret;
             string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            exePath = exePath.Substring(0, exePath.LastIndexOf("\\"));
-            Ini.IniFile iniFile = new Ini.IniFile(exePath+"\\"+ "simnewb_heartrates.ini");
+            exePath = Path.GetDirectoryName(exePath);
+            Ini.IniFile iniFile = new Ini.IniFile(Path.Combine(exePath, "simnewb_heartrates.ini"));
             try {
                 ret = iniFile.IniReadValue(ecgName, "unit");
             } catch {
