@@ -45,14 +45,19 @@ class Program
         client.setParameterValue("server", "HR", (int)ParameterType.MODEL, "72");
         Console.WriteLine("server HR set to 72, read back: " + client.getParameterValue("server", "HR", (int)ParameterType.MODEL));
 
-        // a subscription to a server list: the server pushes the list when a value changes
-        int packets = 0;
-        int added = client.addSubscription("server", "vitals", p => { Interlocked.Increment(ref packets); return 0; });
-        VariantData[] init = client.addServerParameterToSubscription("server", "vitals", "HR", (int)ParameterType.MODEL, 0);
-        Console.WriteLine("addSubscription(vitals): " + added + ", subscribed " + (init == null ? 0 : init.Length) + " parameter(s), exists: " + client.subscriptionExists("vitals"));
-        server.SetServerValue("vitals", "HR", "80");
-        for (int i = 0; i < 100 && packets == 0; i++) { Thread.Sleep(20); client.processBufferedData(); }
-        Console.WriteLine("packets received for vitals: " + packets + ", HR now " + client.getParameterValue("server", "HR", (int)ParameterType.MODEL));
+        // a subscription to a server list: the server pushes the list when a value changes, and the packets
+        // are read into the client's parameter list of the same name
+        ParameterManager pm = ParameterManager.sGet();
+        int added = client.addSubscription("server", "vitals", p => pm.GetParameterList("vitals").DeserializeRawData(p));
+        VariantData[] init = client.addServerParameterToSubscription("server", "vitals", "RR", (int)ParameterType.MODEL, 0);
+        Parameter rr = pm.AddParameterListParameter("vitals", init[0], (h, n, t, v) => client.setParameterValue(h, n, t, v));
+        Console.WriteLine("addSubscription(vitals): " + added + ", exists: " + client.subscriptionExists("vitals") + ", parameter " + rr.UniqueId + " from " + rr.HostName);
+        rr.paramValue = "16";
+        for (int i = 0; i < 100 && rr.VariantData.mValue != "16"; i++) { Thread.Sleep(20); client.processBufferedData(); }
+        Console.WriteLine("RR set to 16 through the parameter: server has " + client.getParameterValue("server", "RR", (int)ParameterType.MODEL) + ", pushed back into the parameter: " + rr.VariantData.mValue);
+        server.SetServerValue("vitals", "RR", "20");
+        for (int i = 0; i < 100 && rr.VariantData.mValue != "20"; i++) { Thread.Sleep(20); client.processBufferedData(); }
+        Console.WriteLine("RR changed on the server to 20, the parameter now: " + rr.VariantData.mValue);
 
         // the client's own parameters (host "client") live in ParameterManager
         client.addSubscription("client", "local", null);
