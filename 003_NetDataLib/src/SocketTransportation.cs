@@ -220,7 +220,7 @@ namespace NetDataLib
                     }
                     else
                     {
-                        receiver.SetupReceiveDataCallback(0);
+                        receiver.SetupReceiveDataCallback(moreFlag);
                     }
                 }
             }

@@ -111,7 +111,6 @@ namespace NetDataLib
       catch (Exception ex)
       {
         ClientWarningManager.get().reportException(ex, "TCP send message to server failed: " + ex.Message);
-        mSocket.Shutdown(SocketShutdown.Both);
         mSocket.Close();
       }
 

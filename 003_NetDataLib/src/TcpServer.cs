@@ -137,7 +137,6 @@ namespace NetDataLib
                         ClientWarningManager.get().reportException(e, "TCP send to client "+endPointString+" failed");
                         if (theSocket != null)
                         {
-                            theSocket.Shutdown(SocketShutdown.Both);
                             theSocket.Close();
                         }
                         mClientsList.Remove(theReceiver);

@@ -36,6 +36,16 @@ public class NetDataLibTests
         return value;
     }
 
+    // A port that is free now, so concurrent test runs do not share data links.
+    static int FreePort()
+    {
+        using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+        {
+            socket.Bind(new IPEndPoint(IPAddress.Any, 0));
+            return ((IPEndPoint)socket.LocalEndPoint).Port;
+        }
+    }
+
     static ServerFacade StartServer()
     {
         ServerFacade server = ServerFacade.sGet();
@@ -89,7 +99,9 @@ public class NetDataLibTests
             client.RequestAliveData();
             return client.GetServerAliveNamesNoOlderThan(ClientFacade.mServerAliveObsolescence).Contains("testmanikin");
         }));
-        AliveData alive = client.GetServerAliveInfo().First(a => a.mSender == "testmanikin");
+        List<AliveData> all = client.GetServerAliveInfo();
+        AliveData alive;
+        lock (all) alive = all.First(a => a.mSender == "testmanikin"); // the live list, locked as ClientFacade locks it
         Assert.Equal("127.0.0.1", alive.mIP);
         Assert.Equal(typeof(ServerFacade).Assembly.GetName().Version.ToString(), alive.mRev);
         // the name is matched whatever its letter case
@@ -98,14 +110,17 @@ public class NetDataLibTests
     }
 
     [Theory]
-    [InlineData("udp://127.0.0.2:47610/", "udp://127.0.0.1:47610/", "UDPJOB")]
-    [InlineData("tcp://127.0.0.2:47611/", "tcp://127.0.0.2:47611/", "TCPJOB")]
-    public void SendJob_ReachesReceiveJob(string serverUri, string clientUri, string jobName)
+    [InlineData("udp", "UDPJOB")]
+    [InlineData("tcp", "TCPJOB")]
+    public void SendJob_ReachesReceiveJob(string scheme, string jobName)
     {
+        int port = FreePort();
+        string serverUri = scheme + "://127.0.0.2:" + port + "/";
+        string clientUri = scheme == "udp" ? "udp://127.0.0.1:" + port + "/" : serverUri;
         ServerFacade server = StartServer();
         int next = 100;
         DataTransmitJob sendJob = server.AddSendJob(jobName, serverUri, null, (ref ContentsData c) => FetchInt(ref c, Interlocked.Increment(ref next)),
-                                                    FormatterType.C1, true, -1, false, null);
+                                                    FormatterType.C1, false, 200, false, null);
         Assert.Same(sendJob, server.GetSendJob(jobName));
         List<int> received = new List<int>();
         DataTransmitJob receiveJob = ClientFacade.sGet().AddReceiveJob(clientUri, jobName, p => { lock (received) received.Add(ReadInt(p)); return 0; }, false, FormatterType.C1);
@@ -228,7 +243,7 @@ public class NetDataLibTests
         ServerFacade server = StartServer();
         server.AddRpcUriAddress("net.tcp://localhost:15021/SapsServices/ManikinService/Binary");
         ClientFacade client = ClientFacade.sGet();
-        Assert.True(WaitFor(() => { client.RequestAliveData(); return client.GetServerAliveDataNoOlderThan(5000).Any(a => a.mRPC != null); }));
+        Assert.True(WaitFor(() => { client.RequestAliveData(); return client.GetServerAliveDataNoOlderThan(5000, "testmanikin").Any(a => a.mRPC != null); }));
         List<string> list = client.updateManikinConnectionList("testmanikin", null);
         Assert.Equal(new[] { "[WCF]  net.tcp://127.0.0.1:15021/SapsServices/ManikinService/Binary" }, list);
         Assert.Equal(1, client.getNumConnectionEntries());
@@ -276,9 +291,10 @@ public class NetDataLibTests
     {
         List<byte[]> received = new List<byte[]>();
         TcpServer server = new TcpServer((data, local, remote) => { lock (received) received.Add(data); });
-        Assert.Equal(0, server.Connect(new Uri("tcp://127.0.0.1:47612/")));
+        Uri uri = new Uri("tcp://127.0.0.1:" + FreePort() + "/");
+        Assert.Equal(0, server.Connect(uri));
         NetDataLib.TcpClient client = new NetDataLib.TcpClient(null);
-        Assert.Equal(0, client.Connect(new Uri("tcp://127.0.0.1:47612/"), IPAddress.Loopback));
+        Assert.Equal(0, client.Connect(uri, IPAddress.Loopback));
         try
         {
             Assert.True(WaitFor(() => client.IsReadyToSend()));
@@ -300,12 +316,13 @@ public class NetDataLibTests
     {
         List<byte[]> received = new List<byte[]>();
         UdpReceiver receiver = new UdpReceiver((data, local, remote) => { lock (received) received.Add(data); });
-        Assert.Equal(0, receiver.Connect(new Uri("udp://127.0.0.1:47613/"), IPAddress.Any));
+        int port = FreePort();
+        Assert.Equal(0, receiver.Connect(new Uri("udp://127.0.0.1:" + port + "/"), IPAddress.Any));
         byte[] frame = SocketReceiver.BuildPacketFrameFromData(new byte[] { 42 });
         BitConverter.GetBytes(99).CopyTo(frame, 1); // major version 99
         using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
         {
-            IPEndPoint target = new IPEndPoint(IPAddress.Loopback, 47613);
+            IPEndPoint target = new IPEndPoint(IPAddress.Loopback, port);
             try
             {
                 socket.SendTo(frame, target);
@@ -415,8 +432,8 @@ public class NetDataLibTests
     {
         ClientFacade client = ClientFacade.sGet();
         List<ContentsType> received = new List<ContentsType>();
-        client.AddReceiveJob("udp://127.0.0.1:47614/", "FILTER", p => { received.Add(p.mContentsData.mType); return 0; }, false, FormatterType.C1);
-        EndPoint local = new IPEndPoint(IPAddress.Loopback, 47614), remote = new IPEndPoint(IPAddress.Loopback, 5);
+        client.AddReceiveJob("udp://127.0.0.1:" + FreePort() + "/", "FILTER", p => { received.Add(p.mContentsData.mType); return 0; }, false, FormatterType.C1);
+        EndPoint local = new IPEndPoint(IPAddress.Loopback, 1), remote = new IPEndPoint(IPAddress.Loopback, 5);
         foreach (ContentsType type in new[] { ContentsType.RPC, ContentsType.PAR, ContentsType.BINARY, ContentsType.ALIVEDATA })
         {
             DataPacket packet = Packet("filter", 0, 0, false);
