@@ -932,8 +932,8 @@ namespace ValdaVo
 				// The path is stored and SavedAsPerformed is set even when OpenFile failed. A
 				// read-only file clears SavedAsPerformed, so a later save has to ask for a new
 				// name.
-				this.filename = path + "\\" + filename;
-				if ((File.GetAttributes(path + "\\" + filename) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+				this.filename = Path.Combine(path, filename);
+				if ((File.GetAttributes(Path.Combine(path, filename)) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
 					SavedAsPerformed = false;
 				else
 					SavedAsPerformed = true;

@@ -218,7 +218,7 @@ namespace ValdaVo
 
                     // Additional information for scenario media files, same as in other handler files because subdirectory.
                     string tempMediaFolder = Params.SOUNDS_DIR_TEMP;
-                    tempMediaFolder = tempMediaFolder.Replace('/', '\\');
+                    tempMediaFolder = tempMediaFolder.Replace('\\', '/');
 
                     // path may be  empty at this point
                     string temp_path = path;
@@ -280,21 +280,21 @@ namespace ValdaVo
                             }
                             else if (fileNameInZip.EndsWith(Params.AIRWAY_HANDLER_EXTENSION))
                             {
-                                string user_breath_handler_target_path = Params.UserBase + "abc_handlers\\";
+                                string user_breath_handler_target_path = Params.UserBase + "abc_handlers/";
 
                                 // Consider extracting file
                                 ConsiderExtract(zipper, user_breath_handler_target_path, backSlashFileName, z);
                             }
                             else if (fileNameInZip.EndsWith(Params.VOCAL_SOUND_HANDLER_EXTENSION))
                             {
-                                string user_misc_handler_target_path = Params.UserBase + "misc_handlers\\";
+                                string user_misc_handler_target_path = Params.UserBase + "misc_handlers/";
 
                                 // Consider extracting file
                                 ConsiderExtract(zipper, user_misc_handler_target_path, backSlashFileName, z);
                             }
                             else if (fileNameInZip.EndsWith(Params.DRUG_HANDLER_EXTENSION))
                             {
-                                string user_medic_handler_target_path = Params.UserBase + "medic_handlers\\";
+                                string user_medic_handler_target_path = Params.UserBase + "medic_handlers/";
 
                                 // Consider extracting file
                                 ConsiderExtract(zipper, user_medic_handler_target_path, backSlashFileName, z);
