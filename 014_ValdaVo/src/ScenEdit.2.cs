@@ -252,7 +252,7 @@ namespace ValdaVo
 
             // Sound folders are created for each simulator mode, so each mode keeps its own
             // recordings.
-            Params.SOUNDS_DIR = Path.GetFullPath(@"vocal_sounds\" + mode + Path.DirectorySeparatorChar);
+            Params.SOUNDS_DIR = Path.GetFullPath(@"vocal_sounds/" + mode + Path.DirectorySeparatorChar);
             if (!Directory.Exists(Params.SOUNDS_DIR))
             {
                 Directory.CreateDirectory(Params.SOUNDS_DIR);
@@ -260,7 +260,7 @@ namespace ValdaVo
 
             // current_edit holds sounds for the scenario being edited, kept apart from the saved
             // set.
-            Params.SOUNDS_DIR_TEMP = Path.GetFullPath(@"vocal_sounds\" + mode + @"\current_edit\");
+            Params.SOUNDS_DIR_TEMP = Path.GetFullPath(@"vocal_sounds/" + mode + @"current_edit/");
             if (!Directory.Exists(Params.SOUNDS_DIR_TEMP))
             {
                 Directory.CreateDirectory(Params.SOUNDS_DIR_TEMP);
