@@ -1,0 +1,213 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValdaVo;
+using Xunit;
+
+namespace ScenarioEditor.Tests
+{
+	// Drives the editor as the menus do: private handlers through reflection, modal dialogs
+	// answered from a timer on the UI thread.
+	static class Editor
+	{
+		const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+		public static string Dir { get { return Path.GetDirectoryName(typeof(Params).Assembly.Location); } }
+
+		public static ScenEdit Start(string mode, params string[] more)
+		{
+			new CommandLineArgs(new string[] { "runningMode=" + mode }.Concat(more).ToArray());
+			ScenEdit se = new ScenEdit(null);
+			se.Show();
+			Application.DoEvents();
+			// the trend parameter files lie in ../TrendEdit/ when installed; here beside the editor
+			Params.TrendParamXmlPath = Path.Combine(Dir, "TrendParam" + (mode == "AlsIA" ? "ValdaVo" : mode) + ".xml");
+			return se;
+		}
+
+		public static void Stop(ScenEdit se)
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != se).ToArray())
+				f.Dispose();
+			se.Dispose();
+		}
+
+		public static object Call(object o, string method, params object[] args)
+		{
+			Type t = o as Type ?? o.GetType();
+			return t.GetMethod(method, All).Invoke(o is Type ? null : o, args);
+		}
+
+		public static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, All).GetValue(o);
+		}
+
+		public static void Menu(ScenEdit se, string item, string handler)
+		{
+			Call(se, handler, Field(se, item), EventArgs.Empty);
+		}
+
+		public static FrameIconComponent Frame0(ScenEdit se)
+		{
+			return (FrameIconComponent)Call(se, "getFrame0");
+		}
+
+		// "Class=attributes" adds an action to frame 0, "E<n>:Class=attributes" an event on output n.
+		public static void Build(ScenEdit se, params string[] items)
+		{
+			FrameIconComponent f = Frame0(se);
+			foreach (string item in items)
+			{
+				string spec = item;
+				int output = -1;
+				if (spec.StartsWith("E"))
+				{
+					output = int.Parse(spec.Substring(1, spec.IndexOf(':') - 1));
+					spec = spec.Substring(spec.IndexOf(':') + 1);
+				}
+				ScenarioElement el = ScenEdit.getScenarioElement(spec.Substring(0, spec.IndexOf('=')));
+				el.UnPackAttributes(spec.Substring(spec.IndexOf('=') + 1));
+				el.setAttributes();
+				if (output < 0)
+					f.AddItemToActions(el.Name, el.getIdentification(), el.getAssociatedCode(), el.getAttributes());
+				else
+				{
+					MyCanvas c = (MyCanvas)f.outputEvents[output];
+					c.OutputType = el.Name;
+					c.OutputAttr = el.getAttributes();
+					c.OutputCode = el.getAssociatedCode();
+					c.OutputText = el.getIdentification();
+				}
+				el.Dispose();
+			}
+		}
+
+		public static string Attributes(ScenEdit se, string action)
+		{
+			foreach (ActionListObject a in Frame0(se).actionList)
+				if (a.Name == action)
+					return a.Attributes;
+			return null;
+		}
+
+		public static string Output(ScenEdit se, int n)
+		{
+			return ((MyCanvas)Frame0(se).outputEvents[n]).OutputType;
+		}
+
+		public static string Save(ScenEdit se, string path)
+		{
+			new TCLCodeGenerator(se, se.createStringFromDiagram(), Path.GetFileName(path), Path.GetDirectoryName(path), "test");
+			return path;
+		}
+
+		// Answers the next dialog of type T (polled on the UI thread while a modal loop runs).
+		public static void Answer<T>(Action<T> answer) where T : Form
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+				if (dialog == null) return;
+				timer.Stop();
+				timer.Dispose();
+				answer(dialog);
+			};
+			timer.Start();
+		}
+
+		// Types a full path into the stand-in open/save dialog and presses its OK button.
+		public static void AnswerFile<T>(string path) where T : Form
+		{
+			Answer<T>(d =>
+			{
+				Type t = typeof(OpenSaveLibrary.ScenarioFileDialog);
+				((TextBox)t.GetField("nameBox", All).GetValue(d)).Text = path;
+				((Button)t.GetField("okButton", All).GetValue(d)).PerformClick();
+			});
+		}
+
+		public static string TempDir()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "scenedit-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+	}
+
+	// File ▸ Convert: each pair converts frame 0 in place (or first opens the source file in the
+	// source mode), lists what changed in the ConverterLog, and the result saves and opens in the
+	// target mode.
+	public class ConversionTests
+	{
+		const string Sound = "SoundAction=3;4;0;0;-;-;-;-;";   // ValdaVo: Gurgling Rhonchi, Pneumonia
+		const string Airway = "AirwayAction=1;-1;-1;-1;-1;-1;-1;-1;-1;-1;0;0;10;50;10;50";
+		const string Ecg = "SetECG=sinus;None;0;80;0;-;-;0;0;-;";
+
+		[Theory]
+		[InlineData("ValdaVo", null, "convertToFromMenuItem", "SimBaby", ".scb", "E0:PrecordialThumpEvent=", "8;8;")]
+		[InlineData("SimBaby", null, "convertToFromMenuItem", "ValdaVo", ".sce", "E0:HeadTilt_ChinLift_Event=", "2;0;")]
+		[InlineData("SimBaby", null, "convertToSimNewB", "SimNewB", ".sct", "FontanelleAction=0", "3;0;")]
+		[InlineData("ValdaVo", "AlsIA", "convertValdaVoToALSmenuItem", "AlsIA", ".sca", "E0:PrecordialThumpEvent=", "6;5;")]
+		[InlineData("ValdaVo", "SimMom", "convertValdaVoToSimMomMenuItem", "SimMom", ".scm", "E0:PrecordialThumpEvent=", null)]
+		[InlineData("ValdaVo", "SimJunior", "convertValdaVoToSimJuniorMenuItem", "SimJunior", ".scj", "E0:PrecordialThumpEvent=", null)]
+		[InlineData("AlsIA", "SimMom", "convertAlsToSimMomMenuItem", "SimMom", ".scm", null, null)]
+		[InlineData("AlsIA", "SimJunior", "convertAlsToSimJuniorMenuItem", "SimJunior", ".scj", "E0:HeadTilt_ChinLift_Event=", null)]
+		public void ConvertMenuConvertsSavesAndOpens(string from, string startIn, string item, string to, string ext, string removed, string soundAfter)
+		{
+			string dir = Editor.TempDir();
+			ScenEdit se = Editor.Start(from);
+			try
+			{
+				string sound = from == "SimBaby" ? "SoundAction=9;0;0;0;-;-;-;-;" : Sound;   // SimBaby: Fine Crackles
+				Editor.Build(se, Ecg, sound, Airway, "BreathingAction=20;-;", "E1:CPREvent=");
+				if (removed != null) Editor.Build(se, removed);
+				// the in-place pairs need the user folders of both ValdaVo and SimBaby
+				Directory.CreateDirectory(Params.UserBase.Replace(from, from == "ValdaVo" ? "SimBaby" : "ValdaVo"));
+				if (startIn != null)
+				{
+					// the pair is offered in the target mode, and opens the source file itself
+					string source = Editor.Save(se, Path.Combine(dir, "source" + FromExt(from)));
+					Editor.Call(se, "Set" + startIn + "Mode");
+					Editor.AnswerFile<OpenSaveLibrary.ScenarioOpenDialog>(source);
+				}
+				Editor.Menu(se, item, "OnMenuConvertToFrom");
+
+				Assert.Equal(ext, Params.SCENARIO_EXTENSION);
+				// the log window shows when there is something to tell
+				ConverterLog log = Application.OpenForms.OfType<ConverterLog>().SingleOrDefault(l => l.Visible);
+				if (removed != null)
+					Assert.True(log.Count >= 1);
+				if (removed != null && removed.StartsWith("E0:"))
+					Assert.Null(Editor.Output(se, 0));
+				if (removed != null && !removed.StartsWith("E0:"))
+					Assert.Null(Editor.Attributes(se, removed.Substring(0, removed.IndexOf('='))));
+				Assert.Equal("CPREvent", Editor.Output(se, 1));
+				if (soundAfter != null)
+					Assert.StartsWith(soundAfter, Editor.Attributes(se, "SoundAction"));
+				string sceneAfter = Editor.Attributes(se, "SoundAction");
+
+				// saved, then opened again in the target mode
+				string saved = Editor.Save(se, Path.Combine(dir, "converted" + ext));
+				Assert.True(se.createDiagramFromFile(Path.GetFileName(saved), dir));
+				Assert.Equal(sceneAfter, Editor.Attributes(se, "SoundAction"));
+				Assert.NotNull(Editor.Attributes(se, "BreathingAction"));
+				Assert.Equal("CPREvent", Editor.Output(se, 1));
+			}
+			finally
+			{
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		static string FromExt(string mode)
+		{
+			return mode == "ValdaVo" ? ".sce" : mode == "AlsIA" ? ".sca" : ".scb";
+		}
+	}
+}
