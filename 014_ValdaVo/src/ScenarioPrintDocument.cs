@@ -345,7 +345,8 @@ namespace ValdaVo
             dialog.AllowOrientation = true; 
             dialog.AllowPaper = true;
             if (allowCustomMargins) dialog.AllowMargins = true; else dialog.AllowMargins = false;
-            Graphics g = dialog.PrinterSettings.CreateMeasurementGraphics();
+            // Mono has no printer measurement graphics (NotImplementedException): an image's stands in, its hard margins 0
+            Graphics g = Graphics.FromImage(new Bitmap(1, 1));
 			
 			float printOffsetX, printOffsetY, printMarginWidthRight, printMarginWidthBottom;
 
@@ -414,7 +415,8 @@ namespace ValdaVo
             }
 
             currentPageNum = 0;
-            Graphics g = DefaultPageSettings.PrinterSettings.CreateMeasurementGraphics();
+            // Mono has no printer measurement graphics (NotImplementedException): an image's stands in, its hard margins 0
+            Graphics g = Graphics.FromImage(new Bitmap(1, 1));
 
             //declare the variables we will need...
             float printOffsetX, printOffsetY, printMarginWidthRight, printMarginWidthBottom;

@@ -75,6 +75,10 @@ namespace ValdaVo {
 		[DllImport("GDI32.dll")]
 		public static extern int GetDeviceCaps(int hdc, int capindex);
 
+		// a 64-bit device context (from Graphics.GetHdc) does not fit an int
+		[DllImport("GDI32.dll")]
+		public static extern int GetDeviceCaps(IntPtr hdc, int capindex);
+
 		[DllImport("User32.dll")]
 		public static extern int GetUpdateRect(IntPtr hwnd,ref RECT rect, bool erase);
 
@@ -365,12 +369,12 @@ namespace ValdaVo {
 			// device values are read first.
 			IntPtr _hdc = _gfx.GetHdc();
 
-			int intLeft = GetDeviceCaps(_hdc.ToInt32(), Win32.PHYSICALOFFSETX);
-			int intTop = GetDeviceCaps(_hdc.ToInt32(), Win32.PHYSICALOFFSETY);
-			int intWidth = GetDeviceCaps(_hdc.ToInt32(), Win32.HORZSIZE);
-			int intHeight = GetDeviceCaps(_hdc.ToInt32(), Win32.VERTSIZE);
-			int intRight = GetDeviceCaps(_hdc.ToInt32(), Win32.PHYSICALWIDTH);
-			int intBottom = GetDeviceCaps(_hdc.ToInt32(), Win32.PHYSICALHEIGHT);
+			int intLeft = GetDeviceCaps(_hdc, Win32.PHYSICALOFFSETX);
+			int intTop = GetDeviceCaps(_hdc, Win32.PHYSICALOFFSETY);
+			int intWidth = GetDeviceCaps(_hdc, Win32.HORZSIZE);
+			int intHeight = GetDeviceCaps(_hdc, Win32.VERTSIZE);
+			int intRight = GetDeviceCaps(_hdc, Win32.PHYSICALWIDTH);
+			int intBottom = GetDeviceCaps(_hdc, Win32.PHYSICALHEIGHT);
 
 			_gfx.ReleaseHdc(_hdc);
 

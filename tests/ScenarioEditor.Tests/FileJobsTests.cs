@@ -1,0 +1,246 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using ValdaVo;
+using Xunit;
+
+namespace ScenarioEditor.Tests
+{
+	// The editor's diagram, file, clipboard, undo and print jobs, run on a main window the way its
+	// mouse, menu and key handlers run them.
+	public class FileJobsTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "scenjobs" + Guid.NewGuid().ToString("N"));
+		ScenEdit se;
+
+		public FileJobsTests()
+		{
+			Directory.CreateDirectory(dir);
+		}
+
+		public void Dispose()
+		{
+			if (se != null)
+			{
+				se.doClose();
+				se.Dispose();
+			}
+			Directory.Delete(dir, true);
+		}
+
+		ScenEdit Editor(params string[] args)
+		{
+			new CommandLineArgs(args);
+			se = new ScenEdit(null);
+			se.Show();
+			Application.DoEvents();
+			return se;
+		}
+
+		static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+		}
+
+		// A click on the canvas with the create tool, as bigPanel_MouseDown takes it.
+		FrameIconComponent ClickFrame(int x, int y)
+		{
+			se.selectTheObject(Field(se, "createFrameTool"));
+			Call(se, "bigPanel_MouseDown", se.panel2, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			return (FrameIconComponent)se.panel2.Controls[0];
+		}
+
+		// A drag from the first output of src onto dst, as the connect tool ends it.
+		void Link(FrameIconComponent src, FrameIconComponent dst)
+		{
+			Call(src, "checkConnectionRules", dst, 2, 1, true);
+		}
+
+		FrameIconComponent Frame(string title)
+		{
+			foreach (FrameIconComponent f in se.panel2.Controls)
+				if (f.GetDisplayTitle() == title)
+					return f;
+			return null;
+		}
+
+		// Frame 0, two frames, linked Frame0 -> Frame1 -> Frame2 -> Frame1.
+		void Draw()
+		{
+			FrameIconComponent f1 = ClickFrame(200, 250);
+			FrameIconComponent f2 = ClickFrame(400, 400);
+			Link(Frame("Initial State"), f1);
+			Link(f1, f2);
+			Link(f2, f1);
+		}
+
+		static string Entry(string zip, string name)
+		{
+			using (ZipFile z = new ZipFile(zip))
+			{
+				ZipEntry e = z.GetEntry(name);
+				if (e == null)
+					return null;
+				using (StreamReader r = new StreamReader(z.GetInputStream(e)))
+					return r.ReadToEnd();
+			}
+		}
+
+		[Fact]
+		public void DrawSaveOpenGivesTheSameScenario()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			Assert.Equal(3, se.panel2.Controls.Count);
+			Assert.Equal(3, se.theConnections.Count);
+			string diagram = se.createStringFromDiagram();
+
+			new TCLCodeGenerator(se, diagram, "round.sca", dir, "first\r\nsecond");
+			string zip = Path.Combine(dir, "round.sca");
+			string tcl = Entry(zip, "scenario.tcl");
+			Assert.Contains(diagram.Replace("\n", "\r\n"), tcl);
+			foreach (string proc in new string[] { "Frame0", "Frame1", "Frame2" })
+			{
+				Assert.Contains("proc " + proc + " { SigNo } {", tcl);
+				Assert.Contains("\t\t" + proc + "_State { ", tcl);
+			}
+			Assert.Contains("set InitState Frame0_State", tcl);
+			Assert.Equal(tcl.Split('{').Length, tcl.Split('}').Length);
+			Assert.Equal("first\tsecond", Entry(zip, "Comment.txt"));
+
+			Assert.True(se.createDiagramFromFile("round.sca", dir));
+			Assert.Equal(diagram, se.createStringFromDiagram());
+			Assert.Equal("first\nsecond", se.getScenarioComments());
+		}
+
+		[Fact]
+		public void OpenFileAtStartLoadsIt()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			string diagram = se.createStringFromDiagram();
+			new TCLCodeGenerator(se, diagram, "start.sca", dir, "");
+			se.doClose();
+			se.Dispose();
+
+			Editor("runningmode=SimBaby", "OpenFile=" + Path.Combine(dir, "start.sca"));
+			Assert.True(RuntimeModeController.IsAlsIAMode());
+			Assert.Equal(diagram, se.createStringFromDiagram());
+		}
+
+		[Fact]
+		public void APlainTclFileOpensAndADamagedZipDoesNot()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			string diagram = se.createStringFromDiagram();
+			File.WriteAllText(Path.Combine(dir, "plain.tcl"), "# a scenario\r\n" + diagram.Replace("\n", "\r\n"));
+			File.WriteAllBytes(Path.Combine(dir, "bad.sca"), new byte[] { 0x50, 0x4b, 3, 4, 1, 2, 3 });
+
+			Assert.True(se.createDiagramFromFile("plain.tcl", dir));
+			Assert.Equal(diagram, se.createStringFromDiagram());
+			Assert.False(se.createDiagramFromFile("bad.sca", dir));
+			Assert.Single(se.panel2.Controls);
+			Assert.Empty(se.theConnections);
+		}
+
+		[Fact]
+		public void UndoAndRedoCreateMoveConnectDelete()
+		{
+			Editor("runningmode=AlsIA");
+			FrameIconComponent f1 = ClickFrame(200, 250);
+			Link(Frame("Initial State"), f1);
+			System.Drawing.Point at = f1.Location;
+			f1.select();
+			se.moveSelectedComponents(new System.Drawing.Point(100, 100));
+			Assert.NotEqual(at, f1.Location);
+			se.deleteTool_actionPerformed();
+			Assert.Single(se.panel2.Controls);
+
+			se.undoRedoManager.undo();                       // delete
+			f1 = Frame("Frame1");
+			Assert.Single(se.theConnections);
+			se.undoRedoManager.undo();                       // move
+			Assert.Equal(at, Frame("Frame1").Location);
+			se.undoRedoManager.undo();                       // connect
+			Assert.Empty(se.theConnections);
+			se.undoRedoManager.undo();                       // create
+			Assert.Single(se.panel2.Controls);
+			for (int i = 0; i < 4; i++)
+				se.undoRedoManager.redo();
+			Assert.Single(se.panel2.Controls);
+			Assert.Empty(se.theConnections);
+		}
+
+		[Fact]
+		public void UndoKeepsFiftySteps()
+		{
+			Editor("runningmode=AlsIA");
+			for (int i = 0; i < 55; i++)
+				ClickFrame(10 + i, 200);
+			for (int i = 0; i < 55; i++)
+				se.undoRedoManager.undo();
+			Assert.Equal(6, se.panel2.Controls.Count);
+		}
+
+		[Fact]
+		public void CopyPasteSelectAllInOneEditorAndAcrossModes()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			Call(se, "OnMenuSelectAll", null, EventArgs.Empty);
+			se.bigPanel_copyFrames();
+			Assert.True(Clipboard.GetDataObject().GetDataPresent("SimBaby.Scenario"));
+			se.bigPanel_pasteFrames();
+			Assert.Equal(6, se.panel2.Controls.Count);
+			Assert.Equal(6, se.theConnections.Count);
+			Assert.NotNull(Frame("Frame1(2)"));
+			se.undoRedoManager.undo();
+			Assert.Equal(3, se.panel2.Controls.Count);
+
+			Clipboard.SetDataObject(new DataObject("SimMom.Scenario", "x"), true);
+			se.bigPanel_pasteFrames();                       // another model's data is not taken
+			Assert.Equal(3, se.panel2.Controls.Count);
+		}
+
+		[Fact]
+		public void NewStartsFromFrameZero()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			se.doClose();                                     // clears the changed flag
+			se.Dispose();
+			Editor("runningmode=AlsIA");
+			Draw();
+			typeof(ScenEdit).GetField("file_changed", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			Call(se, "OnMenuNewScenario", null, EventArgs.Empty);
+			Assert.Single(se.panel2.Controls);
+			Assert.Empty(se.theConnections);
+		}
+
+		[Fact]
+		public void PrintPreviewDrawsTheDiagramAtEachScale()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			foreach (string item in new string[] { "scale50MenuItem", "scale100MenuItem", "scale150MenuItem", "scale200MenuItem" })
+			{
+				Call(se, "OnMenuScaleChosen", Field(se, item), EventArgs.Empty);
+				PreviewPrintController preview = new PreviewPrintController();
+				se.printDoc.PrintController = preview;
+				se.printDoc.CustomScaling = true;
+				se.printDoc.Print();
+				Assert.NotEmpty(preview.GetPreviewPageInfo());
+			}
+			Assert.Equal(0.5f, se.panel2.DisplayPageScale);
+		}
+	}
+}
