@@ -210,4 +210,42 @@ namespace ScenarioEditor.Tests
 			return mode == "ValdaVo" ? ".sce" : mode == "AlsIA" ? ".sca" : ".scb";
 		}
 	}
+
+	// Convert old scenarios…: each file goes through a child editor started with
+	// "convertMode=CONVERT OpenFile=…"; its exit code is 1 converted (backup in _backup), 2 current.
+	public class ConvertOldTests
+	{
+		[Fact]
+		public void ChildEditorConvertsAnOldScenarioAndLeavesACurrentOne()
+		{
+			string dir = Editor.TempDir();
+			ScenEdit se = Editor.Start("ValdaVo");
+			string version = TCLCodeGenerator.CurrentCodeGenVersion_AlsIA;
+			try
+			{
+				Editor.Build(se, "SoundAction=3;4;0;0;-;-;-;-;", "BreathingAction=20;-;");
+				string current = Editor.Save(se, Path.Combine(dir, "current.sce"));
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = "3.6-AlsIA";   // written by an older editor
+				string old = Editor.Save(se, Path.Combine(dir, "old.sce"));
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+				byte[] before = File.ReadAllBytes(current);
+
+				Assert.Equal(1, Win32.startEditorAndWaitForConversion(old));
+				Assert.Equal(2, Win32.startEditorAndWaitForConversion(current));
+
+				Assert.True(File.Exists(Path.Combine(dir, "_backup", "old.sce")));
+				Assert.False(File.Exists(Path.Combine(dir, "_backup", "current.sce")));
+				Assert.Equal(before, File.ReadAllBytes(current));
+				Assert.True(se.createDiagramFromFile("old.sce", dir));
+				Assert.Equal("3.7-AlsIA", se.getLoadedScenarioCodeGenVersionString());
+				Assert.Equal("20;-;", Editor.Attributes(se, "BreathingAction"));
+			}
+			finally
+			{
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+	}
 }
