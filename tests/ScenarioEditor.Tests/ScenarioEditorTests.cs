@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using GraphicControls;
+using ValdaVo;
+using Xunit;
+
+namespace ScenarioEditor.Tests
+{
+	// The editor's start data (inits/params.ini, inits/ecg*.ini) as the editor loads it.
+	public class StartDataTests
+	{
+		static string Dir { get { return Path.GetDirectoryName(typeof(Params).Assembly.Location); } }
+
+		[Fact]
+		public void ParamsIniGivesTheNameLists()
+		{
+			Params.initParams();
+			Assert.Contains("Sinus", Params.Rhythm.ToString());
+			Assert.Contains("Adrenaline", Params.DefaultMedication.ToString());
+			Assert.Equal("A;B;C;D;E;F;G", Params.QRSType.ToString().Trim(';', ' ').Replace(" ", ""));
+		}
+
+		[Theory]
+		[InlineData("inits/ecg.ini")]
+		[InlineData("inits/ecg_SimBaby.ini")]
+		[InlineData("inits/ecg_SimNewB.ini")]
+		[InlineData("inits/ecg_AlsIA.ini")]
+		[InlineData("inits/ecg_SimMom.ini")]
+		[InlineData("inits/ecg_SimJunior.ini")]
+		public void EveryEcgIniLoads(string file)
+		{
+			Params.initParams();
+			ECGWaveformLookupTable table = new ECGWaveformLookupTable();
+			ECGOptionsLoader loader = new ECGOptionsLoader(table);
+			Assert.True(loader.loadECGFromFile(file));
+			Assert.True(loader.IsECGOptionsLoaded());
+			Assert.True(table.getEcgOptionsFinished());
+			Assert.Contains(";Sinus", table.getBasicRhythmsNoTranslate());
+		}
+	}
+
+	// ECGOptionsLoader: one section per rhythm with its heart rates, blood pressures and
+	// premature complexes; a file it can't read leaves the options unloaded.
+	public class ECGOptionsLoaderTests : IDisposable
+	{
+		string file = Path.Combine(Path.GetTempPath(), "ecgtest" + Guid.NewGuid().ToString("N") + ".ini");
+
+		public void Dispose()
+		{
+			File.Delete(file);
+		}
+
+		ECGWaveformLookupTable Load(string text, out bool ok)
+		{
+			File.WriteAllText(file, text);
+			ECGWaveformLookupTable table = new ECGWaveformLookupTable();
+			ok = new ECGOptionsLoader(table).loadECGFromFile(file);
+			return table;
+		}
+
+		[Fact]
+		public void ASectionFillsItsRhythm()
+		{
+			bool ok;
+			ECGWaveformLookupTable t = Load("; comment\r\n[Sinus]\r\nHeartRates=60;80;100\r\nDefaultHR=80\r\n" +
+				"BloodPressures=120/80;90/60\r\nDefaultBP=90/60\r\nPrematureComplexes=None;PVC\r\n[V.fibr.]\r\nHeartRates=0\r\n", out ok);
+			Assert.True(ok);
+			Assert.Equal("60;80;100", t.getHeartRates("Sinus"));
+			Assert.Equal(80, t.getDefaultHR("Sinus"));
+			Assert.Equal(1, t.getDefaultHRNumber("Sinus"));
+			Assert.Equal("120/80;90/60", t.getBloodPressures("Sinus"));
+			Assert.Equal(1, t.getDefaultBPNumber("Sinus"));
+			Assert.Equal("None;PVC", t.getPrematureComplex("Sinus"));
+			Assert.Equal("0", t.getHeartRates("V.fibr."));
+		}
+
+		[Theory]
+		[InlineData("HeartRates=60\r\n")]                 // a key before any section
+		[InlineData("[Sinus]\r\nRate=60\r\n")]             // an unknown key
+		[InlineData("[Sinus]\r\nHeartRates=sixty\r\n")]     // not a number
+		[InlineData("; nothing but a comment\r\n")]        // no rhythm at all
+		public void ABadFileIsNotLoaded(string text)
+		{
+			bool ok;
+			Load(text, out ok);
+			Assert.False(ok);
+		}
+
+		[Fact]
+		public void AMissingFileIsNotLoaded()
+		{
+			ECGOptionsLoader loader = new ECGOptionsLoader(new ECGWaveformLookupTable());
+			Assert.False(loader.loadECGFromFile(file + ".missing"));
+			Assert.False(loader.IsECGOptionsLoaded());
+		}
+	}
+
+	// The main window in each running mode shows that mode's tools (ScenEditToolLayouts).
+	public class ToolLayoutTests
+	{
+		static bool Shows(ScenEdit se, string tool)
+		{
+			Control c = (Control)typeof(ScenEdit).GetField(tool, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(se);
+			return c.Visible;
+		}
+
+		[Theory]
+		[InlineData("ValdaVo", "precordEventTool", "fontanelleActionTool")]
+		[InlineData("SimBaby", "fontanelleActionTool", "precordEventTool")]
+		[InlineData("SimNewB", "torsoMotionActionTool", "headTiltChinLiftTool")]
+		[InlineData("AlsIA", "headTiltChinLiftTool", "torsoMotionActionTool")]
+		[InlineData("SimMom", "cardioTocoGraphActionTool", "fontanelleActionTool")]
+		[InlineData("SimJunior", "seizureActionTool", "cardioTocoGraphActionTool")]
+		public void EachModeShowsItsTools(string mode, string shown, string hidden)
+		{
+			// started in the default mode, then switched as the mode changes do (the start in
+			// SimMom mode looks for the fetal simulator beside the running program, the test runner)
+			new CommandLineArgs(new string[0]);
+			ScenEdit se = new ScenEdit(null);
+			try
+			{
+				typeof(ScenEdit).GetMethod("Set" + mode + "Mode", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(se, null);
+				se.Show();
+				Application.DoEvents();
+				Assert.Contains(mode == "AlsIA" ? "ALS" : mode, se.Text);
+				Assert.True(Shows(se, "ecgActionTool"));
+				Assert.True(Shows(se, shown));
+				Assert.False(Shows(se, hidden));
+			}
+			finally
+			{
+				se.Close();
+				se.Dispose();
+			}
+		}
+	}
+}
