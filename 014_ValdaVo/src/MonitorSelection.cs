@@ -47,23 +47,23 @@ namespace ValdaVo
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
 			MaximizeBox = MinimizeBox = false;
-			ClientSize = new Size(580, 430);
+			ClientSize = new Size(700, 430);
 
 			layouts = new MonitorLayoutPanel[] { new BigNumLayout(this), new Waveform3Layout(this), new Waveform4Layout(this), new Waveform5Layout(this) };
 			layoutChooser.DropDownStyle = ComboBoxStyle.DropDownList;
 			layoutChooser.Location = new Point(12, 12);
-			layoutChooser.Width = 344;
+			layoutChooser.Width = 464;
 			foreach (MonitorLayoutPanel p in layouts)
 				layoutChooser.Items.Add(LayoutDisplayName(p.Name));
 			layoutChooser.SelectedIndexChanged += new EventHandler(OnLayoutChosen);
 
 			layoutArea.Location = new Point(12, 40);
-			layoutArea.Size = new Size(344, 336);
+			layoutArea.Size = new Size(464, 336);
 			selectedLayoutLabel.Location = new Point(12, 384);
-			selectedLayoutLabel.Size = new Size(344, 20);
+			selectedLayoutLabel.Size = new Size(464, 20);
 			selectedLayoutLabel.Visible = false;
 
-			itemList.Location = new Point(368, 12);
+			itemList.Location = new Point(488, 12);
 			itemList.Size = new Size(200, 260);
 			itemList.SelectedIndexChanged += new EventHandler(OnItemChosen);
 			onButton.Text = Params.resTranslate("monitorFieldOnText");
@@ -72,22 +72,22 @@ namespace ValdaVo
 			int y = 280;
 			foreach (RadioButton rb in new RadioButton[] { onButton, offButton, idleButton })
 			{
-				rb.Location = new Point(368, y);
+				rb.Location = new Point(488, y);
 				rb.Width = 200;
 				rb.CheckedChanged += new EventHandler(OnStateChosen);
 				y += 24;
 			}
 			showCtgCheckBox.Text = Params.resTranslate("displayCtgText");
-			showCtgCheckBox.Location = new Point(368, y);
+			showCtgCheckBox.Location = new Point(488, y);
 			showCtgCheckBox.Width = 200;
 			showCtgCheckBox.Visible = false;
 
 			okButton.Text = Params.resTranslate("labelOkText");
 			okButton.DialogResult = DialogResult.OK;
-			okButton.Location = new Point(404, 396);
+			okButton.Location = new Point(524, 396);
 			cancelButton.Text = Params.resTranslate("labelCancelText");
 			cancelButton.DialogResult = DialogResult.Cancel;
-			cancelButton.Location = new Point(490, 396);
+			cancelButton.Location = new Point(610, 396);
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
 

@@ -108,7 +108,7 @@ namespace ValdaVo
                 msgf.strValdaVoHandle = handler;
             }
           
-            msgf.tmpLayoutFile = tmpFolder+"\\tmpLayout43742848236.txt";
+            msgf.tmpLayoutFile = tmpFolder+"/tmpLayout43742848236.txt";
             msgf.setLayoutMode(true);
             msgf.sendHandleToValdaVo();
 
