@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using ValdaVo;
+using Xunit;
+
+namespace ScenarioEditor.Tests
+{
+	// The Edit, View, Settings and Help menu jobs of the editor.
+	public class MenuJobsTests
+	{
+		static string ZipEntry(string zipFile, string entry)
+		{
+			using (ZipFile z = new ZipFile(zipFile))
+			{
+				ZipEntry e = z.GetEntry(entry);
+				if (e == null) return null;
+				using (StreamReader r = new StreamReader(z.GetInputStream(e)))
+					return r.ReadToEnd();
+			}
+		}
+
+		[Fact]
+		public void EditEventMenusAddsAnEventThatIsSavedWithTheScenario()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string dir = Editor.TempDir();
+			try
+			{
+				MedicationDialog md = new MedicationDialog(se);
+				TreeView medic = (TreeView)Editor.Field(md, "MedicTree");
+				int before = medic.Nodes.Count;
+				// the tree's context menu ▸ Add Event, on the empty part of the tree
+				typeof(MedicationDialog).GetField("contextTree", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(md, medic);
+				Editor.Call(md, "treeView_AddEvent", null, EventArgs.Empty);
+				Assert.Equal(before + 1, medic.Nodes.Count);
+				medic.Nodes[before].Text = "Morphine";
+				md.saveAndClose();   // the dialog's Save button
+				Assert.Contains("Morphine", File.ReadAllText(Params.GetTempURL() + Params.loadedMedicMenuFile));
+
+				string saved = Editor.Save(se, Path.Combine(dir, "menus.sce"));
+				Assert.Contains("Morphine", ZipEntry(saved, "medic.xml"));
+				Assert.Contains("Adrenaline", ZipEntry(saved, "medic.xml"));
+				Assert.NotNull(ZipEntry(saved, "abc.xml"));
+			}
+			finally
+			{
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+	}
+}
