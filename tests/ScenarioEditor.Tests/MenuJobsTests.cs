@@ -51,5 +51,62 @@ namespace ScenarioEditor.Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		[Fact]
+		public void ConfigureRemoteMapsAButtonToAnEventInRemoteXml()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string dir = Editor.TempDir();
+			try
+			{
+				ValdaVo.Remote_Control.RemoteControlSetup rem = new ValdaVo.Remote_Control.RemoteControlSetup();
+				ValdaVo.Remote_Control.HSpot c1 = (ValdaVo.Remote_Control.HSpot)Editor.Field(rem, "C1");
+				c1.EventName = "MEDAdrenaline";   // as a drop of "Adrenaline" from the Medic tree leaves it
+				rem.updateButtonTable(c1);
+				Editor.Call(rem, "OnOkClicked", null, EventArgs.Empty);
+				Assert.EndsWith("remote.xml", Params.loadedRemoteIniFile);
+				string xml = File.ReadAllText(Params.GetTempURL() + Params.loadedRemoteIniFile);
+				Assert.Contains("name=\"C1\" event=\"MEDAdrenaline\"", xml);
+
+				string saved = Editor.Save(se, Path.Combine(dir, "remote.sce"));
+				Assert.Contains("MEDAdrenaline", ZipEntry(saved, "remote.xml"));
+			}
+			finally
+			{
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
+		public void AnOldRemoteIniIsConvertedToRemoteXmlOnOpen()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string dir = Editor.TempDir();
+			try
+			{
+				string saved = Editor.Save(se, Path.Combine(dir, "oldremote.sce"));
+				System.Collections.Hashtable table = new System.Collections.Hashtable();
+				table["A2"] = "ABCOxygen";
+				string ini = Path.Combine(dir, "remote.ini");
+				ValdaVo.Remote_Control.serializedJavaHashTableReader.write(table, ini);
+				using (ZipFile z = new ZipFile(saved))
+				{
+					z.BeginUpdate();
+					z.Add(ini, "remote.ini");
+					z.CommitUpdate();
+				}
+
+				Assert.True(se.createDiagramFromFile("oldremote.sce", dir));
+				Assert.EndsWith("remote.xml", Params.loadedRemoteIniFile);
+				System.Collections.Hashtable loaded = ValdaVo.Remote_Control.XMLRemoteControl.LoadRemoteControlFromXMLFile(Params.GetTempURL() + Params.loadedRemoteIniFile);
+				Assert.Equal("ABCOxygen", loaded["A2"]);
+			}
+			finally
+			{
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }
