@@ -79,6 +79,38 @@ namespace ScenarioEditor.Tests
 		}
 
 		[Fact]
+		public void PatientDescriptionIsShownInFrame0AndSavedAsScenarioPatientXml()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string dir = Editor.TempDir();
+			try
+			{
+				Editor.Answer<PatientDescription>(d =>
+				{
+					((TextBox)Editor.Field(d, "nameField")).Text = "Anna Berg";
+					((TextBox)Editor.Field(d, "ageField")).Text = "34";
+					((Button)Editor.Field(d, "OKButton")).PerformClick();
+				});
+				Editor.Call(se, "EditPatientDescription");
+				ListBox info = (ListBox)Editor.Field(Editor.Frame0(se), "additionalInfo");
+				Assert.Contains(info.Items.Cast<object>(), i => i.ToString().Contains("Anna Berg"));
+
+				string saved = Editor.Save(se, Path.Combine(dir, "patient.sce"));
+				Assert.Contains("<name>Anna Berg</name>", ZipEntry(saved, "ScenarioPatient.xml"));
+				Editor.Call(se, "OnMenuPatientDelete", null, EventArgs.Empty);
+				Assert.True(se.createDiagramFromFile("patient.sce", dir));
+				PatientDescriptionStruct p = (PatientDescriptionStruct)Editor.Field(se, "patientDescStruct");
+				Assert.Equal("Anna Berg", p.name);
+				Assert.Equal("34", p.age);
+			}
+			finally
+			{
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
 		public void AnOldRemoteIniIsConvertedToRemoteXmlOnOpen()
 		{
 			ScenEdit se = Editor.Start("ValdaVo");
