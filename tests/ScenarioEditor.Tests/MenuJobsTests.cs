@@ -111,6 +111,74 @@ namespace ScenarioEditor.Tests
 		}
 
 		[Fact]
+		public void ListEventsAndTrendsShowsTheScenarioEventsAndTrends()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			try
+			{
+				Editor.Build(se, "TrendAction=Bradycardia;1;0;0;10;0;0", "E0:PrecordialThumpEvent=", "E1:CPREvent=");
+				Editor.Call(se, "OnListEventsTrends", null, EventArgs.Empty);
+				EventsAndTrends list = (EventsAndTrends)Editor.Field(se, "eventsAndTrends");
+				Assert.True(list.Visible);
+				string[] events = ((ListBox)Editor.Field(list, "eventList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
+				string[] trends = ((ListBox)Editor.Field(list, "trendList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
+				Assert.Contains("Vent Started", events);
+				Assert.Contains("Precordial thump given", events);
+				Assert.Contains(trends, t => t.Contains("Bradycardia"));
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
+		public void ViewToolboxHidesAndShowsTheToolbox()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			try
+			{
+				MenuItem item = (MenuItem)Editor.Field(se, "toolBoxMenuItem");
+				Panel toolbox = (Panel)Editor.Field(se, "panel5");
+				Control canvas = (Control)Editor.Field(se, "panel2");
+				Assert.True(item.Checked);
+				Editor.Call(se, "OnToolBox", item, EventArgs.Empty);
+				Assert.False(item.Checked);
+				Assert.False(toolbox.Visible);
+				Assert.Equal(toolbox.Right + 5, canvas.Left);
+				Editor.Call(se, "OnToolBox", item, EventArgs.Empty);
+				Assert.True(toolbox.Visible);
+				Assert.Equal(124, toolbox.Width);
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
+		public void ShowWarningsClearsTheNoWarningsFlag()
+		{
+			const string key = @"Software\Zalrevel Medical\Scenario Editor";
+			using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(key))
+				k.SetValue("DontShowAsciiWarningAgain", "True");
+			ScenEdit se = Editor.Start("ValdaVo");
+			try
+			{
+				MenuItem item = (MenuItem)Editor.Field(se, "menuItemShowWarnings");
+				Assert.True(item.Visible);
+				Editor.Call(se, "menuItemShowWarnings_Click", item, EventArgs.Empty);
+				Assert.False(item.Visible);
+				using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key))
+					Assert.Null(k.GetValue("DontShowAsciiWarningAgain"));
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
 		public void AnOldRemoteIniIsConvertedToRemoteXmlOnOpen()
 		{
 			ScenEdit se = Editor.Start("ValdaVo");
