@@ -55,3 +55,39 @@ int SHGetFolderPathW(intptr_t hwnd, int folder, intptr_t token, unsigned int fla
 intptr_t GetDesktopWindow(void) { return 1; }
 intptr_t GetWindowDC(intptr_t hwnd) { return 1; }
 int ReleaseDC(intptr_t hwnd, intptr_t hdc) { return 1; }
+
+/* shell32: ShellExecute starts 'file' (a managed .exe through mono) with 'params' as a command line
+   (quotes as on Windows, read by /bin/sh) in 'directory', and does not wait. Above 32: started;
+   2: file not found. (ScenarioEditor starts the trend editor and the handler editor this way.) */
+#include <unistd.h>
+#include <strings.h>
+#include <sys/wait.h>
+unsigned int ShellExecute(intptr_t hwnd, const char *op, const char *file, const char *params, const char *dir, unsigned int show)
+{
+    char path[4096], cmd[16384];
+    size_t n;
+    pid_t pid;
+    if (!file) return 2;
+    snprintf(path, sizeof path, "%s", file[0] == '"' ? file + 1 : file);
+    n = strlen(path);
+    if (n && path[n - 1] == '"') path[--n] = 0;
+    if (access(path, F_OK) != 0) return 2;
+    snprintf(cmd, sizeof cmd, "exec %s'%s' %s", (n > 4 && strcasecmp(path + n - 4, ".exe") == 0) ? "mono " : "",
+             path, params ? params : "");
+    pid = fork();
+    if (pid < 0) return 0;
+    if (pid == 0) {
+        /* a grandchild runs the program, so that nobody has to wait for it */
+        if (fork() == 0) {
+            setsid();
+            if (dir && *dir && chdir(dir) != 0) _exit(127);
+            execl("/bin/sh", "sh", "-c", cmd, (char *)0);
+            _exit(127);
+        }
+        _exit(0);
+    }
+    waitpid(pid, NULL, 0);
+    return 42;
+}
+unsigned int ShellExecuteA(intptr_t hwnd, const char *op, const char *file, const char *params, const char *dir, unsigned int show) { return ShellExecute(hwnd, op, file, params, dir, show); }
+unsigned int ShellExecuteW(intptr_t hwnd, const char *op, const char *file, const char *params, const char *dir, unsigned int show) { return ShellExecute(hwnd, op, file, params, dir, show); }
