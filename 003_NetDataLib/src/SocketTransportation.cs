@@ -146,7 +146,8 @@ namespace NetDataLib
                 {
                     mIsReadyToSend = false;
                     mIsReadyToReceive = false;
-                    mSocket.Shutdown(SocketShutdown.Both);
+                    if (mSocket.ProtocolType != ProtocolType.Udp) // Linux refuses it for UDP, and the socket stayed bound
+                        mSocket.Shutdown(SocketShutdown.Both);
                     mSocket.Close();
 
                     return 0;

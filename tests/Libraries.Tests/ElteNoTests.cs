@@ -41,6 +41,8 @@ namespace Libraries.Tests
             server.setValdaVo3GManikinType((int)ManikinNameEnum.ALS);
             server.mReadyToSend = true;
             server.AddRpcUriAddress("net.tcp://localhost:15021/SapsServices/ManikinService/Binary");
+            // the dialog lists the oldest alive data of the last 5 s: wait until none of another type (an earlier class's) is left
+            Assert.True(WaitFor(() => ClientFacade.sGet().GetServerAliveDataNoOlderThan(5000, "testmanikin").All(a => a.ValdaVo3GManikinType == (int)ManikinNameEnum.ALS)));
         }
 
         public void Dispose()
