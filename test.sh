@@ -13,7 +13,7 @@ for dll in tests/*/bin/*.Tests.dll; do
   name=$(basename "$dll" .dll)
   rm -f "tests/$name/bin/results.xml"   # a runner that dies must not leave the last run's counts behind
   mono "$runner" "$dll" -noshadow -xml "tests/$name/bin/results.xml" > "tests/$name/bin/results.txt" 2>&1
-  grep -E "\[FAIL\]|Exception|Assert" "tests/$name/bin/results.txt" | head -40
+  grep -A6 "\[FAIL\]" "tests/$name/bin/results.txt" | head -60
   total=$(grep -o 'total="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
   fail=$(grep -o 'failed="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
   err=$(grep -o 'errors="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
