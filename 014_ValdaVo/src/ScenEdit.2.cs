@@ -252,7 +252,7 @@ namespace ValdaVo
 
             // Sound folders are created for each simulator mode, so each mode keeps its own
             // recordings.
-            Params.SOUNDS_DIR = Path.GetFullPath(@"vocal_sounds/" + mode + Path.DirectorySeparatorChar);
+            Params.SOUNDS_DIR = Path.GetFullPath(@"vocal_sounds/" + mode);
             if (!Directory.Exists(Params.SOUNDS_DIR))
             {
                 Directory.CreateDirectory(Params.SOUNDS_DIR);

@@ -1,0 +1,186 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ValdaVo;
+using Xunit;
+
+namespace ScenarioEditor.Tests
+{
+	// Every action and event dialog of the toolbox, in a mode that shows it: the settings a user made
+	// (the attribute strings are those the editor saved) unpack into the dialog and come back as the same
+	// attributes, the TCL the frame's procedure runs and the text the frame shows.
+	public class DialogTests
+	{
+		// SimMom starts only with the native fetal simulator beside the running program (here the
+		// test runner): the editor starts in ValdaVo and is switched to SimMom as a mode change does.
+		static ScenEdit Start(string mode)
+		{
+			if (mode != "SimMom")
+				return Editor.Start(mode);
+			ScenEdit ed = Editor.Start("ValdaVo");
+			RuntimeModeController.setRunningMode(RuntimeModeController.RuntimeMode.SIMMOM);
+			return ed;
+		}
+
+		static ScenarioElement Open(string cls)
+		{
+			// the X-ray tool makes its own dialog; a loaded XRayAction becomes a MediaAction
+			return cls == "XRayAction" ? new XRayAction() : ScenEdit.getScenarioElement(cls);
+		}
+
+		[Theory]
+		// actions
+		[InlineData("AlsIA", "SetECG", "wanderingPacemaker;None;0;185;0;M;-;0;0;-;", null, " ", "185 Beats Per Minute, Muscular")]
+		[InlineData("AlsIA", "BPAction", "140;80;5;G;-;", null, "SendBloodPressureControl $RUNNING 140 80; SendSetSoundVolume 20 5; ; SendAuscultationGapControl $ON", "140/80")]
+		[InlineData("AlsIA", "SoundAction", "0;0;2;0;-;8;-;-;", null, ";SendSoundSelect 23 1;SendSetSoundVolume 21 8", "Volume Action: 8")]
+		[InlineData("AlsIA", "DefibEnabled", "0", null, "SendDefibEnable $OFF", "")]
+		[InlineData("AlsIA", "SetPaceCaptureLevel", "+90", null, "SendSetPaceLevel 90", "90")]
+		[InlineData("AlsIA", "VocalSoundsAction", "moan;3;5", null, "SendSoundAction {\"moan\"} 3 5", "'moan'")]
+		[InlineData("AlsIA", "AirwayAction", "-1;-1;-1;-1;-1;0;-1;-1;-1;-1;0;0;10;50;100;50", null, "SendAirwayControl 5 $MIN", "")]
+		[InlineData("AlsIA", "BreathingAction", "20;-;On;", null, "SendSetBreathRate 20; ChestRise $ON", "20")]
+		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", null, "", "")]
+		[InlineData("AlsIA", "VitalSignsAction", "88;-;3833;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;", null, "SendGuiTrendParameter $SPO2 88 $OFF $OFF; SendGuiTrendParameter $TEMP 38.333 $OFF $OFF", "SpO2 = 88")]
+		[InlineData("AlsIA", "TrendAction", "Sepsis;1;2;0;15;0;1", null, "SendTrendAction {\"Sepsis\"} 1 120 900", "Sepsis")]
+		[InlineData("AlsIA", "TrendMaxMinAction", "-;-;-;-;-;-;-;-;140;50;", null, " ", "140/50")]
+		[InlineData("AlsIA", "GenericHandlerAction", "2;AirwayCheck.hna;0;DrugDoses.hna;1;", null, "SendGenericHandlerAction {\"AirwayCheck.hna\"} 0; SendGenericHandlerAction {\"DrugDoses.hna\"} 1", "DrugDoses")]
+		[InlineData("AlsIA", "MediaAction", "chestxray.jpg;0;Chest film;-1;/x/chestxray.jpg*", "chestxray.jpg;0;Chest film;-1;*", "", "chestxray.jpg")]
+		[InlineData("AlsIA", "TimeoutAction", "+135", null, "set PatientTime [ expr $PatientTime + 135 ]", "02")]
+		[InlineData("AlsIA", "DebriefCommentAction", "-0;Give oxygen first", null, "SendDebriefCommentAction {\\x47\\x69\\x76\\x65\\x20\\x6F", "Give oxygen first")]
+		[InlineData("ValdaVo", "XRayAction", "", null, "", "")]
+		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "")]
+		[InlineData("SimNewB", "TorsoMotionAction", "2", null, "SendAirwayControl 15 $SPONTANEOUSMOTION; SendAirwayControl 16 $SPONTANEOUSMOTION", "")]
+		[InlineData("SimMom", "SeizureGenericAction", "1;10", null, "sendSeizure_state $ON\tSeizure_intensity 10", "10%")]
+		[InlineData("SimMom", "BoggyUterusAction", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "")]
+		[InlineData("SimMom", "UterusBleedAction", "1;2", null, "sendUterusBleed_state $ON\tUterusBleed_rate 2", "2ml/min")]
+		[InlineData("SimMom", "UrinePressureAction", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "")]
+		[InlineData("SimMom", "CardioTocoGraphAction", "Version=1;Type=2;Baseline=150", "Version=1;Type=2;Baseline=150 >  >  > ", "set im_just_a_dummy_expression_i_do_nothing 0", "EFM state")]
+		// events
+		[InlineData("AlsIA", "PulseCheckEvent", "", null, "$SigNo == $S_PULSE_CHECK", "")]
+		[InlineData("AlsIA", "CPREvent", "CA90", null, "${CompProgress.Time} > 90", "90")]
+		[InlineData("AlsIA", "DefibEvent", "3", null, "[ __IncDefibCtr $SigNo ] >= 3", "3")]
+		[InlineData("AlsIA", "ABCActionEvent", "ABC/Intubation", null, "(${GuiAction.Action}==\"\\x49\\x6E\\x74\\x75\\x62\\x61\\x74\\x69\\x6F\\x6E\")", "Intubation")]
+		[InlineData("AlsIA", "MedicationEvent", "Medication/Atropine", null, "($SigNo==$S_MEDICAL_DOSE) && (${MedicalDose.MedicineName}== \"\\x41\\x74\\x72", "Atropine")]
+		[InlineData("AlsIA", "ParameterLimitsEvent", "HR;>;130", null, "\"0\" == \"1\"", "> 130")]
+		[InlineData("AlsIA", "PacingEvent", "A120", null, "${PacingProgress.Time} > 120", "120")]
+		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\"", "IV access")]
+		[InlineData("AlsIA", "TimeEvent", "P150", null, "$PatientTime <=150", "2:30")]
+		[InlineData("AlsIA", "HeadTilt_ChinLift_Event", "h", null, "(${HeadTiltPos.HeadTiltPos} == $T_Up)", "")]
+		[InlineData("SimMom", "HeadTilt_ChinLift_Event_Seperate", "HAJ", null, "(${JawThrustPos.JawThrustPos} == $ON) ) && ( ($SigNo == $S_HEADTILTPOS)", "")]
+		[InlineData("ValdaVo", "PrecordialThumpEvent", "", null, "$SigNo == $S_PRECORDIAL_THUMP", "")]
+		[InlineData("ValdaVo", "StomachDistentionEvent", "distended", null, "", "")]
+		public void SettingsComeBackAsAttributesCodeAndText(string mode, string cls, string attributes, string saved, string code, string text)
+		{
+			ScenEdit ed = Start(mode);
+			try
+			{
+				// the vocal sound list shows the mode's sounds; the scenario's own copy lies in current_edit
+				File.WriteAllText(Params.SOUNDS_DIR + "moan.wav", "");
+				File.WriteAllText(Params.SOUNDS_DIR_TEMP + "moan.wav", "");
+				using (ScenarioElement se = Open(cls))
+				{
+					se.UnPackAttributes(attributes);
+					Assert.StartsWith(saved ?? attributes, se.getAttributes());
+					Assert.Contains(code, se.getAssociatedCode());
+					Assert.Contains(text, se.getIdentification());
+					Assert.Equal(cls.EndsWith("Event") || cls.EndsWith("Seperate"), se.isEventType());
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
+		// The shared rules: attribute fields split at ';' with empty fields skipped, so an action
+		// without a trend name reads its first number as the name.
+		[Fact]
+		public void AttributeFieldsSkipEmptyOnes()
+		{
+			SupportClass.Tokenizer t = new SupportClass.Tokenizer(";1;;2;", ";");
+			Assert.Equal(2, t.Count);
+			Assert.Equal("1", t.NextToken());
+			Assert.Equal("2", t.NextToken());
+			Assert.False(t.HasMoreTokens());
+		}
+
+		// Cancel gives back the settings the dialog was opened with.
+		[Fact]
+		public void CancelRestoresTheOpeningSettings()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			try
+			{
+				using (ScenarioElement se = ScenEdit.getScenarioElement("GenericHandlerAction"))
+				{
+					se.UnPackAttributes("1;AirwayCheck.hna;1;");
+					se.setAttributes();
+					se.UnPackAttributes("1;AirwayCheck.hna;0;");
+					Editor.Call(se, "onCancel");
+					Assert.Equal("SendGenericHandlerAction {\"AirwayCheck.hna\"} 1", se.getAssociatedCode());
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
+		// A value the dialog checks is refused with a message and the dialog stays open.
+		[Fact]
+		public void OverlongCommentIsRefused()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			try
+			{
+				using (ScenarioElement se = ScenEdit.getScenarioElement("DebriefCommentAction"))
+				{
+					se.UnPackAttributes("-0;" + new string('x', 2501));
+					string message = null;
+					Timer timer = new Timer();
+					timer.Interval = 100;
+					timer.Tick += delegate
+					{
+						Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+						if (box == null) return;
+						timer.Stop();
+						message = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
+						box.Close();
+					};
+					timer.Start();
+					se.onExit();
+					timer.Dispose();
+					Assert.NotNull(message);
+					Assert.NotEqual(DialogResult.OK, se.DialogResult);
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
+		// Saved diagrams name the dialog class; old names open today's dialogs, a package prefix is
+		// dropped, and an unknown name opens nothing.
+		[Theory]
+		[InlineData("CommentAction", "DebriefCommentAction")]
+		[InlineData("XRayAction", "MediaAction")]
+		[InlineData("MuscleToneAction", "TorsoMotionAction")]
+		[InlineData("a.b.DefibEnabled", "DefibEnabled")]
+		[InlineData("NoSuchAction", null)]
+		public void SavedClassNamesOpenTheirDialog(string saved, string dialog)
+		{
+			ScenEdit ed = Editor.Start("ValdaVo");
+			try
+			{
+				ScenarioElement se = ScenEdit.getScenarioElement(saved);
+				Assert.Equal(dialog, se == null ? null : se.Name);
+				if (se != null) se.Dispose();
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+	}
+}
