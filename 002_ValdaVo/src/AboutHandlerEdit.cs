@@ -53,7 +53,7 @@ namespace ValdaVo
 		    sCodeBase = System.Reflection.Assembly.GetExecutingAssembly().CodeBase;
             if( ( sCodeBase.Length > 8 )  &&  (sCodeBase.Substring(0,8) == "file:///" ) )
             {
-                sCodeBase = sCodeBase.Substring(8);
+                sCodeBase = sCodeBase.Substring(System.IO.Path.DirectorySeparatorChar == '/' ? 7 : 8); // keeps the root "/" of a Unix path
             }
     
 		    try

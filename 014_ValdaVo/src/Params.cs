@@ -749,7 +749,7 @@ namespace ValdaVo
 
      public static string AppDataFolder = "";
 
-      public static string HELP_PATH = "Scenario\\ScenEditHelp.swf";
+      public static string HELP_PATH = "Scenario/ScenEditHelp.swf";
       public static string HELP_PATH_MENU = "EditMenu\\EditMenuHelp.swf";
       public static string HANDLER_HELP_PATH = "Handler\\HandlerEditHelp.swf";
       public static string HELP_FILE_VIEWER = "SwfPlayer.exe";

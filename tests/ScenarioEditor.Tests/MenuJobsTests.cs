@@ -178,6 +178,139 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// The pid of a process started after 'before' whose command line holds 'part', a full path into this
+		// test's own folder (waits up to 20 s).
+		static int Started(string part, int[] before)
+		{
+			for (int i = 0; i < 200; i++)
+			{
+				foreach (string d in Directory.GetDirectories("/proc"))
+				{
+					int pid;
+					if (!int.TryParse(Path.GetFileName(d), out pid) || before.Contains(pid)) continue;
+					string cmd;
+					try { cmd = File.ReadAllText(Path.Combine(d, "cmdline")).Replace('\0', ' '); }
+					catch (Exception) { continue; }
+					if (cmd.Contains(part)) return pid;
+				}
+				System.Threading.Thread.Sleep(100);
+			}
+			return -1;
+		}
+
+		static int[] Pids()
+		{
+			return Directory.GetDirectories("/proc").Select(d => { int p; return int.TryParse(Path.GetFileName(d), out p) ? p : -1; }).ToArray();
+		}
+
+		static string CommandLine(int pid)
+		{
+			return File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ');
+		}
+
+		[Fact]
+		public void StartTrendEditorStartsTheTrendEditorWithTheTrendsFolder()
+		{
+			ScenEdit se = Editor.Start("SimJunior", "lang=ja");
+			int pid = -1;
+			try
+			{
+				Params.TrendEditorPath = Path.Combine(Editor.Dir, "TrendEditor.exe");   // installed in ../TrendEdit/
+				int[] before = Pids();
+				Editor.Call(se, "menuItemStartTrendEdit_Click", null, EventArgs.Empty);
+				pid = Started(Params.TrendEditorPath, before);
+				Assert.True(pid > 0);
+				string cmd = CommandLine(pid);
+				Assert.Contains("trendsFolder=" + Params.UserBase + Params.TRENDS_DIR, cmd);
+				Assert.Contains("newDialog=1 lang=ja runningmode=SimJunior", cmd);
+			}
+			finally
+			{
+				if (pid > 0) System.Diagnostics.Process.GetProcessById(pid).Kill();
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
+		public void HelpStartsTheHelpPlayerWithTheScenarioEditorHelp()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			int pid = -1;
+			try
+			{
+				Params.HELP_PATH = "Help/eng/Scenario/ScenEditHelp.swf";   // each new editor puts the help folder in front once more
+				int[] before = Pids();
+				Editor.Call(se, "onHelp", null, EventArgs.Empty);
+				pid = Started(Path.Combine(Editor.Dir, "SwfPlayer.exe"), before);
+				Assert.True(pid > 0);
+				Assert.Contains(Path.Combine(Editor.Dir, "Help/eng/Scenario/ScenEditHelp.swf") + " ScenarioEditor", CommandLine(pid));
+			}
+			finally
+			{
+				if (pid > 0) System.Diagnostics.Process.GetProcessById(pid).Kill();
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
+		public void EditHandlerFindsNoHandlerEditorHere()
+		{
+			// EventHandlerEditor.exe is not built (its main class is 002's ScenEdit, left out):
+			// Edit Handler starts nothing, and a handler conversion reports -1.
+			ScenEdit se = Editor.Start("ValdaVo");
+			try
+			{
+				Assert.False(File.Exists(Path.Combine(Editor.Dir, "EventHandlerEditor.exe")));
+				Editor.Call(se, "menuItemEditHandler_Click", null, EventArgs.Empty);
+				Assert.Equal(-1, Win32.startHandlerAndWaitForConversion("old.dhn"));
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
+		public void AboutShowsTitleAndVersion()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			AboutScenEdit about = new AboutScenEdit();
+			try
+			{
+				about.Show();
+				Application.DoEvents();
+				Assert.Equal("Zalrevel Scenario Editor", about.Controls.Find("titleLabel", true)[0].Text);
+				Label version = (Label)about.Controls.Find("labelVersion", true)[0];
+				Assert.Equal(typeof(ScenEdit).Assembly.GetName().Version.ToString(2), version.Text);
+				Assert.True(version.Height >= version.PreferredSize.Height);
+			}
+			finally
+			{
+				about.Dispose();
+				Editor.Stop(se);
+			}
+		}
+
+		[Theory]
+		[InlineData("lang=ja", null, "ja-JP")]
+		[InlineData("lang=zh", null, "zh-CN")]
+		[InlineData("lang=ko", null, "ko-KR")]
+		[InlineData("lang=ja", "ForceEnglish=true", "en-US")]
+		public void LangAndForceEnglishChooseTheUiCulture(string lang, string force, string culture)
+		{
+			System.Globalization.CultureInfo ui = System.Threading.Thread.CurrentThread.CurrentUICulture;
+			ScenEdit se = force == null ? Editor.Start("ValdaVo", lang) : Editor.Start("ValdaVo", lang, force);
+			try
+			{
+				Assert.Equal(culture, System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+			}
+			finally
+			{
+				Editor.Stop(se);
+				System.Threading.Thread.CurrentThread.CurrentUICulture = ui;
+			}
+		}
+
 		[Fact]
 		public void AnOldRemoteIniIsConvertedToRemoteXmlOnOpen()
 		{
