@@ -86,7 +86,20 @@ namespace ValdaVo
 			}
 			handlerList.Items.Clear();
 			foreach (string p in paths)
-				handlerList.Items.Add(p);
+				handlerList.Items.Add(label(p));
+		}
+
+		// The list shows each handler with the state set for it.
+		private string label(string p)
+		{
+			string state = (string)states[p];
+			return state == "1" ? p + "  (" + Params.resTranslate("startHandlerText") + ")"
+				: state == "0" ? p + "  (" + Params.resTranslate("stopHandlerText") + ")" : p;
+		}
+
+		private string selectedHandler()
+		{
+			return handlerList.SelectedIndex < 0 ? null : (string)paths[handlerList.SelectedIndex];
 		}
 
 		/// <summary>
@@ -124,6 +137,10 @@ namespace ValdaVo
 				if (!paths.Contains(p)) { paths.Add(p); handlerList.Items.Add(p); }
 				states[p] = state;
 			}
+			updating = true;
+			for (int i = 0; i < paths.Count; i++)
+				handlerList.Items[i] = label((string)paths[i]);
+			updating = false;
 			OnHandlerSelected(null, null);
 		}
 
@@ -174,7 +191,8 @@ namespace ValdaVo
 
 		private void OnHandlerSelected(object sender, EventArgs e)
 		{
-			string p = handlerList.SelectedItem as string;
+			if (updating) return;
+			string p = selectedHandler();
 			updating = true;
 			startButton.Enabled = stopButton.Enabled = noneButton.Enabled = editButton.Enabled = p != null;
 			string state = p == null ? "-1" : (string)states[p];
@@ -186,14 +204,19 @@ namespace ValdaVo
 
 		private void OnStateChanged(object sender, EventArgs e)
 		{
-			string p = handlerList.SelectedItem as string;
+			string p = selectedHandler();
 			if (updating || p == null || !((RadioButton)sender).Checked) return;
 			states[p] = sender == startButton ? "1" : sender == stopButton ? "0" : "-1";
+			updating = true;
+			int index = handlerList.SelectedIndex;
+			handlerList.Items[index] = label(p);
+			handlerList.SelectedIndex = index;
+			updating = false;
 		}
 
 		private void OnEditClicked(object sender, EventArgs e)
 		{
-			string p = handlerList.SelectedItem as string;
+			string p = selectedHandler();
 			if (p != null)
 				Win32.startHandler(p);
 		}
