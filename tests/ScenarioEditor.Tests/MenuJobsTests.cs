@@ -232,6 +232,32 @@ namespace ScenarioEditor.Tests
 		}
 
 		[Fact]
+		public void TrendActionEditButtonOpensTheChosenTrendInTheTrendEditor()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			TrendAction trend = new TrendAction();
+			int pid = -1;
+			try
+			{
+				Params.TrendEditorPath = Path.Combine(Editor.Dir, "TrendEditor.exe");   // installed in ../TrendEdit/
+				trend.Show();
+				Editor.Call(trend, "OnSelectedFromTree", null, "demo", false);   // "demo" chosen in the trend tree
+				int[] before = Pids();
+				Editor.Call(trend, "OnEditClicked", null, EventArgs.Empty);
+				pid = Started(Params.TrendEditorPath, before);
+				Assert.True(pid > 0);
+				string cmd = CommandLine(pid);
+				Assert.Contains("trendsFolder=" + Params.UserBase + Params.TRENDS_DIR + " fileToEdit=demo callerFrameHandle=", cmd);
+			}
+			finally
+			{
+				if (pid > 0) System.Diagnostics.Process.GetProcessById(pid).Kill();
+				trend.Dispose();
+				Editor.Stop(se);
+			}
+		}
+
+		[Fact]
 		public void HelpStartsTheHelpPlayerWithTheScenarioEditorHelp()
 		{
 			ScenEdit se = Editor.Start("ValdaVo");
