@@ -161,11 +161,17 @@ namespace ScenarioEditor.Tests
 		{
 			string dir = Editor.TempDir();
 			ScenEdit se = Editor.Start(from);
+			string trend = null;
 			try
 			{
 				string sound = from == "SimBaby" ? "SoundAction=9;0;0;0;-;-;-;-;" : Sound;   // SimBaby: Fine Crackles
 				Editor.Build(se, Ecg, sound, Airway, "BreathingAction=20;-;", "E1:CPREvent=");
 				if (removed != null) Editor.Build(se, removed);
+				// a trend of the source model's trends folder goes along to the target model's
+				trend = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+				Directory.CreateDirectory(Params.UserBase + Params.TRENDS_DIR);
+				File.WriteAllText(Params.UserBase + Params.TRENDS_DIR + trend + ".tnd", "x\nVersion\n3.0\nTrendLength\n10\nHR\n0;3;\n80;120;\n");
+				Editor.Build(se, "TrendAction=" + trend + ";1;0;0;10;0;0");
 				// the in-place pairs need the user folders of both ValdaVo and SimBaby
 				Directory.CreateDirectory(Params.UserBase.Replace(from, from == "ValdaVo" ? "SimBaby" : "ValdaVo"));
 				if (startIn != null)
@@ -187,6 +193,7 @@ namespace ScenarioEditor.Tests
 				if (removed != null && !removed.StartsWith("E0:"))
 					Assert.Null(Editor.Attributes(se, removed.Substring(0, removed.IndexOf('='))));
 				Assert.Equal("CPREvent", Editor.Output(se, 1));
+				Assert.True(File.Exists(Params.UserBase + Params.TRENDS_DIR + trend + ".tnd"));
 				if (soundAfter != null)
 					Assert.StartsWith(soundAfter, Editor.Attributes(se, "SoundAction"));
 				string sceneAfter = Editor.Attributes(se, "SoundAction");
@@ -200,6 +207,9 @@ namespace ScenarioEditor.Tests
 			}
 			finally
 			{
+				// the trend copies in the user folders of every model
+				foreach (string model in Directory.GetDirectories(Path.GetDirectoryName(Params.UserBase.TrimEnd('/'))))
+					if (trend != null) File.Delete(Path.Combine(model, Params.TRENDS_DIR + trend + ".tnd"));
 				Editor.Stop(se);
 				Directory.Delete(dir, true);
 			}
