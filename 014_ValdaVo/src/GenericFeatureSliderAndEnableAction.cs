@@ -167,7 +167,7 @@ namespace ValdaVo
 			//
 			this.currentPressureTarget.AccessibleDescription = resources.GetString("currentPressureTarget.AccessibleDescription");
 			this.currentPressureTarget.AccessibleName = resources.GetString("currentPressureTarget.AccessibleName");
-			this.currentPressureTarget.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.currentPressureTarget.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left; // kept in place when the dialog fits itself to its content
 			
 			this.currentPressureTarget.BackgroundImage = null;
 			
@@ -188,7 +188,7 @@ namespace ValdaVo
 			//
 			this.targetPressureBar.AccessibleDescription = resources.GetString("targetPressureBar.AccessibleDescription");
 			this.targetPressureBar.AccessibleName = resources.GetString("targetPressureBar.AccessibleName");
-			this.targetPressureBar.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this.targetPressureBar.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			
 			this.targetPressureBar.Orientation = System.Windows.Forms.Orientation.Horizontal;
 			

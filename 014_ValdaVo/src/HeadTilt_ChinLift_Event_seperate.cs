@@ -127,6 +127,7 @@ namespace ValdaVo
 			HeadTiltOptionsContainer.Controls.Add(HeadTiltActivatedRadio);
 			HeadTiltOptionsContainer.Controls.Add(HeadTiltReleasedRadio);
 			HeadTiltOptionsContainer.FlowDirection = FlowDirection.TopDown;
+			HeadTiltOptionsContainer.WrapContents = false; // one column each, also where the flow is measured as a row (Mono)
 			HeadTiltOptionsContainer.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			HeadTiltOptionsContainer.AutoSize = true;
 			//
@@ -136,6 +137,7 @@ namespace ValdaVo
 			AndOrOptionsContainer.Controls.Add(AndRadio);
 			AndOrOptionsContainer.Controls.Add(OrRadio);
 			AndOrOptionsContainer.FlowDirection = FlowDirection.TopDown;
+			AndOrOptionsContainer.WrapContents = false; // one column each, also where the flow is measured as a row (Mono)
 			AndOrOptionsContainer.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			AndOrOptionsContainer.AutoSize = true;
 			//
@@ -145,6 +147,7 @@ namespace ValdaVo
 			JawThrustOptionsContainer.Controls.Add(JawThrustActivatedRadio);
 			JawThrustOptionsContainer.Controls.Add(JawThrustReleasedRadio);
 			JawThrustOptionsContainer.FlowDirection = FlowDirection.TopDown;
+			JawThrustOptionsContainer.WrapContents = false; // one column each, also where the flow is measured as a row (Mono)
 			JawThrustOptionsContainer.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			JawThrustOptionsContainer.AutoSize = true;
 			// 
