@@ -12,7 +12,8 @@ passed=0; failed=0
 for dll in tests/*/bin/*.Tests.dll; do
   name=$(basename "$dll" .dll)
   rm -f "tests/$name/bin/results.xml"   # a runner that dies must not leave the last run's counts behind
-  mono "$runner" "$dll" -noshadow -xml "tests/$name/bin/results.xml" > "tests/$name/bin/results.txt" 2>&1
+  timeout -k 30 900 mono "$runner" "$dll" -noshadow -xml "tests/$name/bin/results.xml" > "tests/$name/bin/results.txt" 2>&1
+  [ $? -eq 124 ] && [ ! -s "tests/$name/bin/results.xml" ] && echo "$name: runner stopped after 900 s (a hang); counted as failed"
   grep -A6 "\[FAIL\]" "tests/$name/bin/results.txt" | head -60
   total=$(grep -o 'total="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
   fail=$(grep -o 'failed="[0-9]*"' "tests/$name/bin/results.xml" 2>/dev/null | head -1 | grep -o '[0-9]*')
