@@ -257,5 +257,42 @@ namespace ScenarioEditor.Tests
 				Directory.Delete(dir, true);
 			}
 		}
+
+		[Fact]
+		public void AnOldDrugHandlerGoesToTheHandlerEditorWhichIsNotBuiltHere()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string dir = Editor.TempDir();
+			string version = TCLCodeGenerator.CurrentCodeGenVersion_AlsIA;
+			string handler = "h" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string oldHandler = Params.UserBase + Params.DRUG_HANDLERS_DIR + handler + Params.DRUG_HANDLER_EXTENSION;
+			string copied = Params.UserBase + Params.GENERIC_HANDLERS_DIR + Params.DRUG_HANDLERS_DIR + handler + Params.GENERIC_HANDLER_EXTENSION;
+			try
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(oldHandler));
+				File.WriteAllText(oldHandler, "old drug handler");
+				Editor.Frame0(se).AddItemToActions("DrugHandlerAction", handler, "", handler + ";1");
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = "3.2-AlsIA";   // before handlers became generic (3.3)
+				string old = Editor.Save(se, Path.Combine(dir, "handler.sce"));
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+				byte[] before = File.ReadAllBytes(old);
+
+				// the handler is copied to the generic handlers and EventHandlerEditor.exe HandlerMode=CONVERT
+				// is started on it; it isn't there, so the conversion fails (-1) and nothing is saved
+				int result = Win32.startEditorAndWaitForConversion(old);
+				Assert.Equal(-1 & 0xFF, result & 0xFF);
+				Assert.True(File.Exists(copied));
+				Assert.Equal(before, File.ReadAllBytes(old));
+				Assert.False(Directory.Exists(Path.Combine(dir, "_backup")));
+			}
+			finally
+			{
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+				File.Delete(oldHandler);
+				File.Delete(copied);
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
 	}
 }
