@@ -85,8 +85,12 @@ namespace ScenarioEditor.Tests
 			string dir = Editor.TempDir();
 			try
 			{
+				string image = Path.Combine(dir, "anna.png");
+				using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(20, 30))
+					b.Save(image, System.Drawing.Imaging.ImageFormat.Png);
 				Editor.Answer<PatientDescription>(d =>
 				{
+					Editor.Call(d, "ShowNewImage", image);   // Choose Image… → anna.png
 					((TextBox)Editor.Field(d, "nameField")).Text = "Anna Berg";
 					((TextBox)Editor.Field(d, "ageField")).Text = "34";
 					((Button)Editor.Field(d, "OKButton")).PerformClick();
@@ -97,6 +101,8 @@ namespace ScenarioEditor.Tests
 
 				string saved = Editor.Save(se, Path.Combine(dir, "patient.sce"));
 				Assert.Contains("<name>Anna Berg</name>", ZipEntry(saved, "ScenarioPatient.xml"));
+				Assert.Contains("<picturefile>PatientImage.png</picturefile>", ZipEntry(saved, "ScenarioPatient.xml"));
+				Assert.NotNull(ZipEntry(saved, "PatientImage.png"));
 				Editor.Call(se, "OnMenuPatientDelete", null, EventArgs.Empty);
 				Assert.True(se.createDiagramFromFile("patient.sce", dir));
 				PatientDescriptionStruct p = (PatientDescriptionStruct)Editor.Field(se, "patientDescStruct");
