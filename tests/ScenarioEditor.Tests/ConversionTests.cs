@@ -105,13 +105,13 @@ namespace ScenarioEditor.Tests
 		}
 
 		// Answers the next dialog of type T (polled on the UI thread while a modal loop runs).
-		public static void Answer<T>(Action<T> answer) where T : Form
+		public static void Answer<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+				T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible && (which == null || which(d)));
 				if (dialog == null) return;
 				timer.Stop();
 				timer.Dispose();
@@ -215,6 +215,32 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		[Fact]
+		public void ConvertingNeedsTheOtherModelsUserFolder()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			string userBase = Params.UserBase;
+			string dir = Editor.TempDir();
+			try
+			{
+				Editor.Build(se, Sound);
+				Params.UserBase = Path.Combine(dir, "ValdaVo") + "/";   // no SimBaby folder beside it
+				Directory.CreateDirectory(Params.UserBase);
+				bool warned = false;
+				Editor.Answer<Form>(d => { warned = true; d.Close(); }, d => d != se && !(d is ConverterLog));   // the warning box
+				Editor.Menu(se, "convertToFromMenuItem", "OnMenuConvertToFrom");
+				Assert.True(warned);
+				Assert.True(RuntimeModeController.IsValdaVoMode());
+				Assert.Equal("3;4;0;0;-;-;-;-;", Editor.Attributes(se, "SoundAction"));
+			}
+			finally
+			{
+				Params.UserBase = userBase;
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+
 		static string FromExt(string mode)
 		{
 			return mode == "ValdaVo" ? ".sce" : mode == "AlsIA" ? ".sca" : ".scb";
@@ -237,14 +263,18 @@ namespace ScenarioEditor.Tests
 				string current = Editor.Save(se, Path.Combine(dir, "current.sce"));
 				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = "3.6-AlsIA";   // written by an older editor
 				string old = Editor.Save(se, Path.Combine(dir, "old.sce"));
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = "4.1-AlsIA";   // written by a newer editor
+				string newer = Editor.Save(se, Path.Combine(dir, "newer.sce"));
 				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
 				byte[] before = File.ReadAllBytes(current);
 
 				Assert.Equal(1, Win32.startEditorAndWaitForConversion(old));
 				Assert.Equal(2, Win32.startEditorAndWaitForConversion(current));
+				Assert.Equal(2, Win32.startEditorAndWaitForConversion(newer));
 
 				Assert.True(File.Exists(Path.Combine(dir, "_backup", "old.sce")));
 				Assert.False(File.Exists(Path.Combine(dir, "_backup", "current.sce")));
+				Assert.False(File.Exists(Path.Combine(dir, "_backup", "newer.sce")));
 				Assert.Equal(before, File.ReadAllBytes(current));
 				Assert.True(se.createDiagramFromFile("old.sce", dir));
 				Assert.Equal("3.7-AlsIA", se.getLoadedScenarioCodeGenVersionString());
