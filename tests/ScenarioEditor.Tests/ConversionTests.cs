@@ -184,6 +184,7 @@ namespace ScenarioEditor.Tests
 				Editor.Menu(se, item, "OnMenuConvertToFrom");
 
 				Assert.Equal(ext, Params.SCENARIO_EXTENSION);
+				Assert.Contains(to == "AlsIA" ? "ALS" : to, se.Text);   // the target model's window title
 				// the log window shows when there is something to tell
 				ConverterLog log = Application.OpenForms.OfType<ConverterLog>().SingleOrDefault(l => l.Visible);
 				if (removed != null)
