@@ -36,7 +36,7 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "SoundAction", "0;0;2;0;-;8;-;-;", null, ";SendSoundSelect 23 1;SendSetSoundVolume 21 8", "Volume Action: 8")]
 		[InlineData("AlsIA", "DefibEnabled", "0", null, "SendDefibEnable $OFF", "")]
 		[InlineData("AlsIA", "SetPaceCaptureLevel", "+90", null, "SendSetPaceLevel 90", "90")]
-		[InlineData("AlsIA", "VocalSoundsAction", "moan;3;5", null, "SendSoundAction {\"moan\"} 3 5", "'moan'")]
+		[InlineData("AlsIA", "VocalSoundsAction", "dialogtest;3;5", null, "SendSoundAction {\"dialogtest\"} 3 5", "'dialogtest'")]
 		[InlineData("AlsIA", "AirwayAction", "-1;-1;-1;-1;-1;0;-1;-1;-1;-1;0;0;10;50;100;50", null, "SendAirwayControl 5 $MIN", "")]
 		[InlineData("AlsIA", "BreathingAction", "20;-;On;", null, "SendSetBreathRate 20; ChestRise $ON", "20")]
 		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", null, "", "")]
@@ -75,8 +75,8 @@ namespace ScenarioEditor.Tests
 			try
 			{
 				// the vocal sound list shows the mode's sounds; the scenario's own copy lies in current_edit
-				File.WriteAllText(Params.SOUNDS_DIR + "moan.wav", "");
-				File.WriteAllText(Params.SOUNDS_DIR_TEMP + "moan.wav", "");
+				File.WriteAllText(Params.SOUNDS_DIR + "dialogtest.wav", "");
+				File.WriteAllText(Params.SOUNDS_DIR_TEMP + "dialogtest.wav", "");
 				using (ScenarioElement se = Open(cls))
 				{
 					se.UnPackAttributes(attributes);
@@ -88,6 +88,8 @@ namespace ScenarioEditor.Tests
 			}
 			finally
 			{
+				File.Delete(Params.SOUNDS_DIR + "dialogtest.wav");
+				File.Delete(Params.SOUNDS_DIR_TEMP + "dialogtest.wav");
 				Editor.Stop(ed);
 			}
 		}
