@@ -59,17 +59,27 @@ namespace ScenarioEditor.Tests
 			string dir = Editor.TempDir();
 			try
 			{
+				string sound = "s" + Guid.NewGuid().ToString("N").Substring(0, 8);   // a vocal sound of the Sounds tab
+				File.WriteAllBytes(Params.SOUNDS_DIR + sound + ".wav", new byte[44]);
 				ValdaVo.Remote_Control.RemoteControlSetup rem = new ValdaVo.Remote_Control.RemoteControlSetup();
 				ValdaVo.Remote_Control.HSpot c1 = (ValdaVo.Remote_Control.HSpot)Editor.Field(rem, "C1");
+				ValdaVo.Remote_Control.HSpot c2 = (ValdaVo.Remote_Control.HSpot)Editor.Field(rem, "C2");
 				c1.EventName = "MEDAdrenaline";   // as a drop of "Adrenaline" from the Medic tree leaves it
 				rem.updateButtonTable(c1);
+				c2.EventName = "SND" + sound;
+				rem.updateButtonTable(c2);
 				Editor.Call(rem, "OnOkClicked", null, EventArgs.Empty);
 				Assert.EndsWith("remote.xml", Params.loadedRemoteIniFile);
 				string xml = File.ReadAllText(Params.GetTempURL() + Params.loadedRemoteIniFile);
 				Assert.Contains("name=\"C1\" event=\"MEDAdrenaline\"", xml);
+				Assert.True(File.Exists(Params.SOUNDS_DIR_TEMP + sound + ".wav"));   // the scenario's own copy
 
 				string saved = Editor.Save(se, Path.Combine(dir, "remote.sce"));
 				Assert.Contains("MEDAdrenaline", ZipEntry(saved, "remote.xml"));
+				Assert.Contains("SND" + sound, ZipEntry(saved, "remote.xml"));
+				Assert.NotNull(ZipEntry(saved, sound + ".wav"));
+				File.Delete(Params.SOUNDS_DIR + sound + ".wav");
+				File.Delete(Params.SOUNDS_DIR_TEMP + sound + ".wav");
 			}
 			finally
 			{
