@@ -409,7 +409,7 @@ namespace ValdaVo
 			resources = new System.Resources.ResourceManager(typeof(ScenEdit));
 			Params.dbPriOut( "Initializing Resources", Params.DB_LEVEL1 );
 
-            StringBuilder sb = new StringBuilder();
+            StringBuilder sb = new StringBuilder(260);
             // The shell folder path is written into the StringBuilder, and the user folder below
             // is built from it.
             SHGetFolderPath( System.IntPtr.Zero, this.CommonDocuments, System.IntPtr.Zero, 0, sb );
