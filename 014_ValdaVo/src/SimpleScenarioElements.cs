@@ -65,21 +65,25 @@ namespace ValdaVo
 	}
 
 	/// <summary>
-	/// Event: the trainee checks the pulse. No attributes.
+	/// An event that is a single signal from the manikin, with no attributes.
 	/// </summary>
-	public class PulseCheckEvent : ScenarioElement
+	public abstract class SignalEvent : ScenarioElement
 	{
 		private Label description = new Label();
+		private string textKey;
+		private string signal;
 
-		public PulseCheckEvent() : base()
+		protected SignalEvent(string name, string titleKey, string textKey, string signal) : base()
 		{
-			Name = "PulseCheckEvent";
+			this.textKey = textKey;
+			this.signal = signal;
+			Name = name;
 			description.Location = new Point(8, 8);
 			description.Size = new Size(240, 32);
 			contentPanel.Controls.Add(description);
 			AdjustLayout();
-			Text = Params.resTranslate("titlePulseCheckEventText");
-			description.Text = Params.resTranslate("pulseCheckEventText");
+			Text = Params.resTranslate(titleKey);
+			description.Text = Params.resTranslate(textKey);
 			OKButton.Text = Params.resTranslate("labelOkText");
 			theCancelButton.Text = Params.resTranslate("labelCancelText");
 		}
@@ -96,53 +100,32 @@ namespace ValdaVo
 
 		public override string getAssociatedCode()
 		{
-			return "$SigNo == $S_PULSE_CHECK";
+			return "$SigNo == " + signal;
 		}
 
 		public override string getIdentification()
 		{
-			return Params.resTranslate("pulseCheckEventText");
+			return Params.resTranslate(textKey);
 		}
 	}
 
 	/// <summary>
-	/// Event: a precordial thump is given. No attributes.
+	/// Event: the trainee checks the pulse.
 	/// </summary>
-	public class PrecordialThumpEvent : ScenarioElement
+	public class PulseCheckEvent : SignalEvent
 	{
-		private Label description = new Label();
-
-		public PrecordialThumpEvent() : base()
+		public PulseCheckEvent() : base("PulseCheckEvent", "titlePulseCheckEventText", "pulseCheckEventText", "$S_PULSE_CHECK")
 		{
-			Name = "PrecordialThumpEvent";
-			description.Location = new Point(8, 8);
-			description.Size = new Size(240, 32);
-			contentPanel.Controls.Add(description);
-			AdjustLayout();
-			Text = Params.resTranslate("titlePrecordialThumpEventText");
-			description.Text = Params.resTranslate("precordialThumpEventText");
-			OKButton.Text = Params.resTranslate("labelOkText");
-			theCancelButton.Text = Params.resTranslate("labelCancelText");
 		}
+	}
 
-		public override bool isEventType()
+	/// <summary>
+	/// Event: a precordial thump is given.
+	/// </summary>
+	public class PrecordialThumpEvent : SignalEvent
+	{
+		public PrecordialThumpEvent() : base("PrecordialThumpEvent", "titlePrecordialThumpEventText", "precordialThumpEventText", "$S_PRECORDIAL_THUMP")
 		{
-			return true;
-		}
-
-		public override string getAttributes()
-		{
-			return "";
-		}
-
-		public override string getAssociatedCode()
-		{
-			return "$SigNo == $S_PRECORDIAL_THUMP";
-		}
-
-		public override string getIdentification()
-		{
-			return Params.resTranslate("precordialThumpEventText");
 		}
 	}
 }
