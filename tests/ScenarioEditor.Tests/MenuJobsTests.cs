@@ -207,7 +207,7 @@ namespace ScenarioEditor.Tests
 					string cmd;
 					try { cmd = File.ReadAllText(Path.Combine(d, "cmdline")).Replace('\0', ' '); }
 					catch (Exception) { continue; }
-					if (cmd.Contains(part)) return pid;
+					if (cmd.Contains(part) && !cmd.StartsWith("sh ")) return pid;   // not the shell that is about to exec it
 				}
 				System.Threading.Thread.Sleep(100);
 			}
