@@ -1,4 +1,5 @@
-// Part of the MySpinBoxControl stand-in (the maker's library, not available): the number box inside the control.
+// Part of the MySpinBoxControl stand-in (the maker's library, not available): the number box inside the control
+// (the MaxMinControl stand-in uses it too).
 // It writes its value with the given decimal delimiter (whatever the culture), and the "no change" text instead of
 // the number while NoChange is on.
 using System;
