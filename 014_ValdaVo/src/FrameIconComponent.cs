@@ -1495,6 +1495,9 @@ namespace ValdaVo
 				{
 					//Erases the temporary blue line
 					EraseTheLine(lineStartPoint, lineEndPoint);
+					// The release point is read from the cursor: Mono's mouse-up left of the output gives Y = -1.
+					Point release = ((Control) sender).PointToClient(Control.MousePosition);
+					me = new MouseEventArgs(me.Button, me.Clicks, release.X, release.Y, me.Delta);
 					//If a destination component is found, then try to connect the
 					//frames.
 					FrameIconComponent destFrame = getDestinationComponent(sender, me);
