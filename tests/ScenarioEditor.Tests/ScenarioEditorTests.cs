@@ -1,6 +1,10 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using GraphicControls;
 using ValdaVo;
@@ -133,6 +137,57 @@ namespace ScenarioEditor.Tests
 			{
 				se.Close();
 				se.Dispose();
+			}
+		}
+	}
+
+	// The Link tool: a drag from an output onto a frame, as X delivers it to the output that holds the drag.
+	public class LinkDragTests
+	{
+		[DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11")] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
+		[DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
+		// Button 1 pressed (type 4) or released (5) at p in c, an XButtonEvent as the X server sends it (64-bit fields:
+		// type, serial, send_event, display, window, root, subwindow, time, x|y, x_root|y_root, state|button, same_screen).
+		static void Button(Control c, int type, Point p)
+		{
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			long[] e = new long[24];
+			e[0] = type; e[4] = (long)c.Handle; e[8] = (uint)p.X | (long)p.Y << 32; e[10] = 1L << 32; e[11] = 1;
+			XSendEvent(display, c.Handle, false, (IntPtr)(type == 4 ? 4 : 8), e);
+			XCloseDisplay(display);
+			for (int i = 0; i < 50; i++) { Application.DoEvents(); Thread.Sleep(10); }
+		}
+
+		static FrameIconComponent NewFrame(ScenEdit se, int x, int y)
+		{
+			se.selectTheObject(Editor.Field(se, "createFrameTool"));
+			Editor.Call(se, "bigPanel_MouseDown", se.panel2, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+			return (FrameIconComponent)se.panel2.Controls[0];
+		}
+
+		[Fact]
+		public void ALinkDraggedLeftOntoAFrameConnectsIt()
+		{
+			ScenEdit se = Editor.Start("ValdaVo");
+			System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 100 };   // the State Transition dialog of a release on no frame
+			close.Tick += delegate { foreach (StateTransition d in Application.OpenForms.OfType<StateTransition>().ToArray()) d.Close(); };
+			close.Start();
+			try
+			{
+				FrameIconComponent f1 = NewFrame(se, 500, 150), f2 = NewFrame(se, 100, 350);
+				se.selectTheObject(Editor.Field(se, "connectTool"));
+				MyCanvas output = (MyCanvas)f1.outputEvents[0];
+				Button(output, 4, new Point(10, 5));
+				Cursor.Position = f2.PointToScreen(new Point(f2.Width / 2, 25));
+				Button(output, 5, output.PointToClient(Cursor.Position));
+				Assert.Contains(se.theConnections.Cast<Connection>(), c => c.sourceComponent == f1 && c.destComponent == f2);
+			}
+			finally
+			{
+				close.Dispose();
+				Editor.Stop(se);
 			}
 		}
 	}
