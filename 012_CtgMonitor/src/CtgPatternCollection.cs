@@ -405,8 +405,8 @@ namespace CtgMonitor
                         comp.PatternType = patType;
 
                         // The version-0 composite layout is: segment count, then for each segment
-                        // its position, its length and the 32 setup values. Example: two segments
-                        // take 1 + 2 × (2 + 32) = 69 fields after the type.
+                        // its position, its length and the 31 setup values. Example: two segments
+                        // take 1 + 2 × (2 + 31) = 67 fields after the type.
                         int nbrOfSegs = int.Parse(parameters[i++]);
 
                         int pos = 0, length = 0;
@@ -432,7 +432,7 @@ namespace CtgMonitor
         private static void ParseVersion0Setup(CtgSetup tmp, string[] parameters, ref int i)
         {
             // Version 0 presets hold the parameters in enum order, starting with HrBase
-            const int version0ParameterCount = 32;
+            const int version0ParameterCount = 31;
             CtgParameterNames name = CtgParameterNames.HrBase;
             for (int n = 0; n < version0ParameterCount; n++)
             {

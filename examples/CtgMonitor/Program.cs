@@ -1,9 +1,11 @@
 using System;
+using System.Data;
 using System.IO;
 using CtgMonitor;
 
 // Uses CtgMonitor as the scenario editor does: a preset folder, the preset lists, a pattern
-// applied through CtgModel, and the log text of what Applied reports; then a few preview samples.
+// applied through CtgModel, and the log text of what Applied reports; then a few preview samples,
+// and a version-0 preset file upgraded as it loads.
 class Program
 {
     static void Main(string[] args)
@@ -40,5 +42,24 @@ class Program
                 Console.Write(" " + sample.FHR + "/" + sample.UA);
         }
         Console.WriteLine();
+
+        // A preset folder from before the Misc table (version 0): a preset is its type name, then the
+        // setup values in CtgParameterNames order ("-" for none). Loading the folder upgrades it.
+        string oldFolder = Path.Combine(folder, "version0");
+        Directory.CreateDirectory(oldFolder);
+        DataSet old = new DataSet();
+        old.ReadXmlSchema(CtgPatternCollection.CtgPatternSchemaFile);
+        old.Tables.Remove("Misc");
+        old.WriteXmlSchema(Path.Combine(oldFolder, "CtgPatternsSchema.xml"));
+        old.WriteXml(Path.Combine(oldFolder, "ZalrevelCtgPatterns.xml"));
+        old.Tables["Patterns"].Rows.Add("Old contractions", "Uterine Activity",
+            "SimpleUA;-;-;-;-;-;-;-;-;-;-;-;60;45;12;4;-;-;-;-;-;1;-;-;-;-;-;-;-;-;-;-", true);
+        old.WriteXml(Path.Combine(oldFolder, "UserCtgPatterns.xml"));
+        Console.WriteLine("Version-0 preset in " + Path.Combine(oldFolder, "UserCtgPatterns.xml") + ":");
+        Console.WriteLine("  Old contractions: " + old.Tables["Patterns"].Rows[0]["Pattern"]);
+        CtgPatternCollection.Path = oldFolder;
+        string upgraded = CtgPatternCollection.GetPattern("Old contractions");
+        Console.WriteLine("  loads as: " + upgraded);
+        Console.WriteLine("  values: " + CtgPattern.NewPattern(upgraded).GetSetup().GetUADescription());
     }
 }

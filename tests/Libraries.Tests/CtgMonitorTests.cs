@@ -181,6 +181,35 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void Version0PresetFileLoadsWithItsValues()
+        {
+            // A preset folder from before the Misc table: a preset is its type name, then (per segment
+            // of a composite: position, length and) the setup values in CtgParameterNames order, "-" for none.
+            string folder = NewPresetFolder();
+            DataSet old = new DataSet();
+            old.ReadXmlSchema(Path.Combine(folder, "CtgPatternsSchema.xml"));
+            old.Tables.Remove("Misc");
+            old.WriteXmlSchema(Path.Combine(folder, "CtgPatternsSchema.xml"));
+            old.WriteXml(Path.Combine(folder, "ZalrevelCtgPatterns.xml"));
+            old.Tables["Patterns"].Rows.Add("Old contractions", "Uterine Activity",
+                "SimpleUA;-;-;-;-;-;-;-;-;-;-;-;60;45;12;4;-;-;-;-;-;1;-;-;-;-;-;-;-;-;-;1", true);
+            old.Tables["Patterns"].Rows.Add("Old dip", "Fetal Heart",
+                "CompositeFHR;1;10;20;-;-20;1;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-", true);
+            old.WriteXml(Path.Combine(folder, "UserCtgPatterns.xml"));
+
+            CtgPatternCollection.Path = folder;
+            // a simple preset takes the defaults where it has none
+            string ua = CtgPatternCollection.GetPattern("Old contractions");
+            Assert.StartsWith("Version=1;Type=4;HrBase=140;", ua);
+            Assert.Contains(";UaDuration=60;UaHeight=45;UaBaseLine=12;UaInterval=4;", ua);
+            Assert.Contains(";UaInLabor=1;", ua);
+            Assert.EndsWith(";OpenIV=0;ProlapsedCord=1", ua);
+            Assert.Equal("Version=1;Type=12;Count=1;Min=10;Max=20;HrOffset=-20;Acc=1", CtgPatternCollection.GetPattern("Old dip"));
+            Assert.Contains("Old dip", CtgPatternCollection.FetalHeartPatterns);
+            Assert.Contains("Late Decelerations", CtgPatternCollection.FetalHeartPatterns);
+        }
+
+        [Fact]
         public void PreviewSimulatorThroughTheStandIn()
         {
             FetalSimDllWrapper sim = new FetalSimDllWrapper();
