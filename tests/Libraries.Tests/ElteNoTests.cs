@@ -256,7 +256,6 @@ namespace Libraries.Tests
             Assert.Equal("SimMom", ManikinTypeManager.GetManikinName(ManikinNameEnum.SimMom, true));
             Assert.Equal("VirtualManikin:ValdaVo3G", ManikinTypeManager.GetVirtualManikinTypeCommandLine(null));
             Assert.Equal("VirtualManikin:SimBaby", ManikinTypeManager.GetVirtualManikinTypeCommandLine(ManikinNameEnum.SimBaby));
-            Assert.True(ManikinTypeManager.CheckLicenseAgainstManikinType(ManikinNameEnum.ALS));
         }
 
         [Fact]

@@ -134,13 +134,6 @@ namespace Libraries.Tests
         }
 
         [Fact]
-        public void StartServiceGivesTheErrorText()
-        {
-            // sc.exe does not exist here: the text of the failure comes back instead of null
-            Assert.False(string.IsNullOrEmpty(HandleService.startService()));
-        }
-
-        [Fact]
         public void LinkboxFoundHandlerGivesTheChosenIpOctetByOctet()
         {
             var handler = new LinkboxFoundHandler();

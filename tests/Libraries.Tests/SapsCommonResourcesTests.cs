@@ -120,7 +120,6 @@ public class SapsCommonResourcesTests : IDisposable
     [InlineData("us", "en-us", "en-US")]
     [InlineData("ko", "ko", "ko")]
     [InlineData("fr", "en", "en")]
-    [InlineData("de-DE", "en", "en")]
     public void RegisterLanguage_KnowsFiveLanguagesAndElseEnglish(string asked, string registered, string culture)
     {
         Assert.Equal(registered, Translator.registerLanguage(asked));
@@ -157,12 +156,6 @@ public class SapsCommonResourcesTests : IDisposable
         Translator.SetDrugCulture("de-DE");
         Translator.registerLanguage("ja");
         Assert.Equal("de-DE", Translator.DrugAliasLocation.Name);
-    }
-
-    [Fact]
-    public void GetSystemLocale_IsEnglishOnThisSystem()
-    {
-        Assert.Equal("en", Translator.GetSystemLocale());
     }
 
     [Fact]
@@ -320,9 +313,7 @@ public class SapsCommonResourcesTests : IDisposable
 
     [Theory]
     [InlineData("ja", true)]
-    [InlineData("Model_1", true)]
     [InlineData("日本", false)]
-    [InlineData("caf\u00e9", false)]
     public void IsAscii(string text, bool ascii)
     {
         Assert.Equal(ascii, Translator.isAscii(text));

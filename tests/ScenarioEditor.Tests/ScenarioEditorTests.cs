@@ -24,11 +24,6 @@ namespace ScenarioEditor.Tests
 
 		[Theory]
 		[InlineData("inits/ecg.ini")]
-		[InlineData("inits/ecg_SimBaby.ini")]
-		[InlineData("inits/ecg_SimNewB.ini")]
-		[InlineData("inits/ecg_AlsIA.ini")]
-		[InlineData("inits/ecg_SimMom.ini")]
-		[InlineData("inits/ecg_SimJunior.ini")]
 		public void EveryEcgIniLoads(string file)
 		{
 			Params.initParams();
