@@ -14,9 +14,9 @@ namespace TrendEditor.Tests
 		internal static TE.TrendEditor StartEditor(params string[] args)
 		{
 			Environment.CurrentDirectory = Bin;
-			new TE.CommandLineArgs(args);
-			string folder = TE.CommandLineArgs.getValueOfArg("trendsFolder");
-			if (TE.CommandLineArgs.getValueOfArg("fileToEdit") != null)
+			new ValdaVo.CommandLineArgs(args);
+			string folder = ValdaVo.CommandLineArgs.getValueOfArg("trendsFolder");
+			if (ValdaVo.CommandLineArgs.getValueOfArg("fileToEdit") != null)
 				return new TE.TrendEditor(folder, "0");
 			return new TE.TrendEditor(folder);
 		}
