@@ -596,8 +596,6 @@ namespace TrendEditor
             }
             else
             {
-                // Boxing the int creates a new object on every tick, so this lock does not exclude
-                // a writer that locks its own box.
                 object criticalSection = this.trendDataCriticalSection;
                 Monitor.Enter(criticalSection);
                 this.handleTrendListbox(this.trendListChanged);

@@ -453,7 +453,7 @@ namespace NetDataLib
         /// <returns></returns>
         public AliveData GetServerAliveInfoByNameOrIp(string aServerNameOrIp)
         {
-            // Local host synonyms become this machine's name. That name is then matched in upper
+            // Local host synonyms become this machine's name. That name is then matched in lower
             // case against mSender, and as given against mRPC.
             aServerNameOrIp = HostNameInfo.ReplaceLocalHostSynonymsWith(aServerNameOrIp, Dns.GetHostName(), true);
             lock (this.mAliveDataList)

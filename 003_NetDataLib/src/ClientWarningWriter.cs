@@ -55,7 +55,7 @@ namespace NetDataLib
         program = "Server";
       }
 
-      // pathName ends with a backslash, because file names are appended to it directly.
+      // pathName ends with a directory separator, because file names are appended to it directly.
       pathName = System.IO.Path.GetTempPath() + SIMSW_FOLDER_NAME + "\\" + target + "\\Logs\\";
       pathName = pathName.Replace('\\', Path.DirectorySeparatorChar);
 

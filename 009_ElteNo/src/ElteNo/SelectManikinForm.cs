@@ -1331,9 +1331,8 @@ namespace ElteNo {
                                   where linkBox.Value.shortname.Equals(mSelectedManikin)
                                   select linkBox;
 
-               // First() throws if no mDNS service has this shortname or if it resolved no
-               // address. That holds even when manikinInfoMap has an entry, for example one that
-               // came from alive data.
+               // A manikin that no mDNS service names has its address from alive data; First()
+               // throws if the mDNS service that names it resolved no address.
                string address = selectedItem.Any() ? selectedItem.First().Value.getAddresses().First().ToString()
                   : manikinAliveData.Values.First(a => a.mSender == mSelectedManikin).mIP; // a manikin found by alive data
 
