@@ -1140,7 +1140,7 @@ namespace TrendEditor
 					trendEditObj.trendSelectDialog.DialogMode=TrendDialogMode.New;
 					trendEditObj.trendSelectDialog.Reset(true);
 					trendEditObj.trendSelectDialog.Show();
-					trendEditObj.Enabled = false;
+					trendEditObj.Shown += delegate { trendEditObj.Enabled = false; }; // Mono: a form disabled before it is shown never takes input again
 
 					//Encode the id of this frame file, so that it is distinguishable within the caller
 					if(!string.IsNullOrEmpty(callerWindow))
@@ -1224,6 +1224,7 @@ namespace TrendEditor
 				timeUpDownX.Enabled = false;
 				chckBxEditEach.Visible = false;
 
+				numUpDownY.Minimum = new decimal(0.0);
 				numUpDownY.Value = new decimal(0.0);
 				numUpDownY.Increment = new decimal(0.0);
 				numUpDownX.Value = new decimal(0.0);
@@ -1357,13 +1358,13 @@ namespace TrendEditor
 				numUpDownX.Value = new decimal(0.0);
 			}
 
-			numUpDownY.Value = new decimal(0.0);
 			numUpDownX.Minimum = Convert.ToDecimal(selectedTrendControl.GraphPane.XAxis.Min);
 			timeXValueMin = (int)(selectedTrendControl.GraphPane.XAxis.Min * 60 + 0.5);
 			numUpDownX.Maximum = Convert.ToDecimal(selectedTrendControl.GraphPane.XAxis.Max);
 			timeXValueMax = (int)(selectedTrendControl.GraphPane.XAxis.Max * 60 + 0.5);
 			numUpDownY.Minimum = Convert.ToDecimal(selectedTrendControl.RelMin);
 			numUpDownY.Maximum = Convert.ToDecimal(selectedTrendControl.RelMax);
+			numUpDownY.Value = numUpDownY.Minimum;
 			numUpDownY.Increment = selectedTrendControl.IncrementY;
 
 			if (selectedTrendControl.IncrementY < new decimal(1.0))

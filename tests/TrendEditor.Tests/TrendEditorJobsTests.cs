@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -154,6 +155,58 @@ namespace TrendEditor.Tests
 				Mouse(hr, "Up", 7, 150);
 				Assert.Equal(4, curve.NPts);
 				Assert.Equal(7, curve.X[2], 1);
+			}
+		}
+
+		[Fact]
+		public void StartedAloneTheTrendsChosenInTheDialogTakeInput()
+		{
+			// started without a file: the trend select dialog comes first, the editor waits behind it
+			MethodInfo takesInput = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.NonPublic);
+			bool enabled = false;
+			int trends = 0, ticks = 0;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				TE.DialogTrendSelect dialog = Application.OpenForms.OfType<TE.DialogTrendSelect>().FirstOrDefault(d => d.Visible);
+				if (dialog == null || ++ticks < 3) return;
+				timer.Dispose();
+				TE.TrendEditor editor = (TE.TrendEditor)dialog.Owner;
+				((CheckBox)dialog.ParameterGroupBox.Controls[dialog.GroupBoxIdFromTrendId(1)]).Checked = true;
+				Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+				trends = editor.DisplayedTrendList.Count;
+				enabled = (bool)takesInput.Invoke(null, new object[] { editor.Handle });   // Mono drops clicks and keys where this is false
+				typeof(TE.TrendEditor).GetField("trends_changed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(editor, false);
+				editor.Close();
+			};
+			timer.Start();
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			typeof(TE.TrendEditor).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[] { "trendsFolder=" + TrendEditorTests.TrendsFolder() } });
+			Assert.Equal(1, trends);
+			Assert.True(enabled);
+		}
+
+		[Fact]
+		public void PointsOfTrendsWithOtherRangesAreSelectedInTurn()
+		{
+			using (TE.TrendEditor editor = Open("t\nTblood\n0;5;10;\n37;38;38;\nHR\n0;3;10;\n80;120;120;\n"))
+			{
+				TE.TrendControl temp = editor.DisplayedTrendList[editor.DisplayedTrendList.IndexOfId(5)];
+				TE.TrendControl hr = editor.DisplayedTrendList[editor.DisplayedTrendList.IndexOfId(1)];
+				NumericUpDown y = (NumericUpDown)Field(editor, "numUpDownY");
+				Mouse(temp, "Down", 5, 38);   // Temperature's range is 30 to 43, Heart Rate's 0 to 300
+				Assert.Equal(38, y.Value);
+				Mouse(hr, "Down", 3, 120);
+				Assert.Equal(120, y.Value);
+				Mouse(temp, "Down", 5, 38);
+				Assert.Equal(38, y.Value);
+				Assert.Equal(new double[] { 80, 120, 120 }, hr.GraphPane.CurveList[0].Y);
+				Assert.Equal(new double[] { 37, 38, 38 }, temp.GraphPane.CurveList[0].Y);
+				TE.DialogTrendSelect dialog = (TE.DialogTrendSelect)Field(editor, "trendSelectDialog");
+				dialog.Reset(true);                                   // every trend taken off
+				Call(editor, "DisplaySelectedParameters");
+				Assert.Equal(0, editor.DisplayedTrendList.Count);
 			}
 		}
 
