@@ -311,8 +311,8 @@ namespace TrendEditor
 			}
 			else if(icpInCmH2O)
 			{
-				graphPane.CurveList[curveId].Y[0] = newYvals[0]/1.360;//Y
-				graphPane.CurveList[curveId].Y[1] = newYvals[n-1]/1.360;
+				graphPane.CurveList[curveId].Y[0] = newYvals[0]*1.360;//Y
+				graphPane.CurveList[curveId].Y[1] = newYvals[n-1]*1.360;
 			}
 			else
 			{
@@ -336,7 +336,7 @@ namespace TrendEditor
 				}
 				else if(icpInCmH2O)
 				{
-					yVal = newYvals[i] / 1.360;
+					yVal = newYvals[i] * 1.360;
 				}
 				else
 				{
@@ -631,9 +631,9 @@ namespace TrendEditor
 				if(icpInCmH2O)//XML file is in mmHg, convert the range for ICP in cmH2O
 				{	
 					incrementY = Convert.ToDecimal(inc, nfi);
-					// Example: 20 mmHg / 1.360 is about 14.7 cmH2O.
-					relativeMin = relativeMin / 1.360;
-					relativeMax = relativeMax / 1.360;
+					// Example: 20 mmHg * 1.360 is about 27.2 cmH2O.
+					relativeMin = relativeMin * 1.360;
+					relativeMax = relativeMax * 1.360;
 				}
 				else
 				{
@@ -813,7 +813,7 @@ namespace TrendEditor
 				for(int i = 0; i < array.Length; i++)
 				{
 					// Exported values are converted back to the stored units: °F less 32 is scaled
-					// by 5/9, kPa is divided by 0.133 and cmH2O is multiplied by 1.360. The
+					// by 5/9, kPa is divided by 0.133 and cmH2O is divided by 1.360. The
 					// flags are checked in this order, so only one conversion applies.
 					tempNumb = (array[i] - 32) * 5 / 9;
 					returnString += string.Format(nfi, "{0:N}", tempNumb);
@@ -833,7 +833,7 @@ namespace TrendEditor
 			{
 				for(int i = 0; i < array.Length; i++)
 				{
-					tempNumb = array[i] * 1.360;
+					tempNumb = array[i] / 1.360;
 					returnString += string.Format(nfi, "{0:N}", tempNumb);
 					returnString += ";";
 				}

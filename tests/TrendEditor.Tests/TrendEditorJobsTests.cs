@@ -292,14 +292,14 @@ namespace TrendEditor.Tests
 			rk.SetValue("ICPUnit", "cmH2O");
 			try
 			{
-				using (TE.TrendEditor editor = Open("u\nCO2\n0;10;\n40;40;\nTblood\n0;10;\n37;37;\nICP\n0;10;\n13.6;13.6;\n"))
+				using (TE.TrendEditor editor = Open("u\nCO2\n0;10;\n40;40;\nTblood\n0;10;\n37;37;\nICP\n0;10;\n20;20;\n"))
 				{
 					Assert.Equal(5.32, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y[0], 2);
 					Assert.Equal(98.6, editor.DisplayedTrendList[1].GraphPane.CurveList[0].Y[0], 2);
-					Assert.Equal(10, editor.DisplayedTrendList[2].GraphPane.CurveList[0].Y[0], 2);
+					Assert.Equal(27.2, editor.DisplayedTrendList[2].GraphPane.CurveList[0].Y[0], 2);   // 1 mmHg is 1.360 cmH2O
 					Assert.Contains("40.000;40.000;", editor.DisplayedTrendList[0].Save());
 					Assert.Contains("37.000;37.000;", editor.DisplayedTrendList[1].Save());
-					Assert.Contains("13.600;13.600;", editor.DisplayedTrendList[2].Save());
+					Assert.Contains("20.000;20.000;", editor.DisplayedTrendList[2].Save());
 				}
 			}
 			finally
