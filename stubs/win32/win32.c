@@ -25,7 +25,17 @@ int Beep(unsigned int freq, unsigned int duration) { return 1; }
 intptr_t FindWindow(const char *className, const char *windowName) { return 0; }
 intptr_t FindWindowA(const char *className, const char *windowName) { return 0; }
 intptr_t FindWindowW(const char *className, const char *windowName) { return 0; }
-unsigned int RegisterWindowMessage(const char *name) { return 0xC000 + (name ? (unsigned int)strlen(name) : 0); }
+/* user32: registered messages: each distinct name its own id from 0xC000 on, the same name the same id */
+static char *registeredNames[0x4000];
+unsigned int RegisterWindowMessage(const char *name)
+{
+    unsigned int i;
+    if (!name || !*name) return 0;
+    for (i = 0; i < 0x4000 && registeredNames[i]; i++)
+        if (strcmp(registeredNames[i], name) == 0) return 0xC000 + i;
+    if (i == 0x4000 || !(registeredNames[i] = strdup(name))) return 0;
+    return 0xC000 + i;
+}
 unsigned int RegisterWindowMessageA(const char *name) { return RegisterWindowMessage(name); }
 unsigned int RegisterWindowMessageW(const char *name) { return RegisterWindowMessage(name); }
 intptr_t SendMessage(intptr_t hwnd, unsigned int msg, intptr_t wParam, intptr_t lParam) { return 0; }
