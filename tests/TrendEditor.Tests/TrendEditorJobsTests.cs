@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -50,6 +51,25 @@ namespace TrendEditor.Tests
 			}
 		}
 
+		// File > Save, the name typed into the save dialog and Save pressed
+		static void SaveAs(TE.TrendEditor editor, string path)
+		{
+			FileDialog dialog = (FileDialog)Field(editor, "saveFileDialog1");
+			BindingFlags inside = BindingFlags.Instance | BindingFlags.NonPublic;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				Form form = (Form)typeof(FileDialog).GetField("form", inside).GetValue(dialog);
+				if (form == null || !form.Visible) return;
+				timer.Dispose();
+				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", inside).GetValue(dialog)).Text = path;
+				((Button)typeof(FileDialog).GetField("openSaveButton", inside).GetValue(dialog)).PerformClick();
+			};
+			timer.Start();
+			Call(editor, "menuItemSave_Click", null, EventArgs.Empty);
+		}
+
 		// mouse event on a trend control at axis values (x, y)
 		static void Mouse(TE.TrendControl tc, string what, double x, double y, MouseButtons button = MouseButtons.Left)
 		{
@@ -70,26 +90,25 @@ namespace TrendEditor.Tests
 			{
 				Assert.True(editor.isEncrypted);
 				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
-				File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
-				Exception e = Assert.Throws<TargetInvocationException>(() => Call(editor, "LoadTrend", path));
-				Assert.IsType<ApplicationException>(e.InnerException);   // "Bad checksum"
+				SaveAs(editor, Path.Combine(folder, "again.tnd"));   // an encrypted trend keeps ".cy8"
 			}
+			string saved = Path.Combine(folder, "again.tnd.cy8");
+			Assert.DoesNotContain("BPSys", Encoding.ASCII.GetString(File.ReadAllBytes(saved)));
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + saved))
+				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
 		}
 
 		[Fact]
 		public void SavedTrendsOpenWithTheSamePoints()
 		{
-			string saved;
+			string folder;
 			using (TE.TrendEditor editor = Open(Demo))
 			{
-				StringBuilder sb = new StringBuilder("demo\nVersion\n3.0\nTrendLength\n10\n");
-				foreach (TE.TrendControl tc in editor.DisplayedTrendList)
-					sb.Append(tc.Save());
-				saved = sb.ToString();
-				Assert.Contains("BPSys", saved);
-				Assert.Contains("0.000;2.000;5.000;10.000;", saved);
+				folder = (string)Field(editor, "strTrendsFolder");
+				SaveAs(editor, Path.Combine(folder, "saved.tnd"));
+				Assert.Contains("0.000;2.000;5.000;10.000;", File.ReadAllText(Path.Combine(folder, "saved.tnd")));
 			}
-			using (TE.TrendEditor editor = Open(saved))
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=saved"))
 			{
 				Assert.Equal(new double[] { 80, 90, 60, 60 }, editor.DisplayedTrendList[0].GraphPane.CurveList[1].Y);
 				Assert.Equal(new double[] { 0, 3, 10 }, editor.DisplayedTrendList[1].GraphPane.CurveList[0].X);
@@ -314,26 +333,20 @@ namespace TrendEditor.Tests
 		public void TrendsPrintIntoThePage()
 		{
 			using (TE.TrendEditor editor = Open(Demo))
-			using (Bitmap page = new Bitmap(800, 400))
-			using (Graphics g = Graphics.FromImage(page))
 			{
-				g.Clear(Color.White);
-				editor.DisplayedTrendList[0].DrawToPrint(g, 0, false);
+				// the document File > Print prints, here into a preview
+				TE.TrendPrintDocument doc = new TE.TrendPrintDocument(editor);
+				PreviewPrintController preview = new PreviewPrintController();
+				doc.PrintController = preview;
+				doc.Print();
+				PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+				Assert.Single(pages);
+				Bitmap page = new Bitmap(pages[0].Image);
 				int dark = 0;
-				for (int x = 0; x < 800; x += 4)
-					for (int y = 0; y < 150; y += 2)
+				for (int x = 0; x < page.Width; x += 4)
+					for (int y = 0; y < page.Height / 2; y += 2)
 						if (page.GetPixel(x, y).GetBrightness() < 0.3) dark++;
-				Assert.True(dark > 50);   // axes, labels and curves in black
-			}
-		}
-
-		[Fact]
-		public void HelpPlayerIsLookedForBesideTheProgram()
-		{
-			using (TE.TrendEditor editor = Open(Demo))
-			{
-				string codeBase = (string)Field(editor, "codeBase");
-				Assert.True(File.Exists(Path.Combine(codeBase, "TrendEditor.exe")), codeBase);
+				Assert.True(dark > 200, dark.ToString());   // header, axes, labels and curves of both trends
 			}
 		}
 

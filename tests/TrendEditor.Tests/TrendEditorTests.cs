@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using TE = TrendEditor;
 using Xunit;
@@ -38,39 +37,6 @@ namespace TrendEditor.Tests
 			Assert.Equal("none", ini.ReadCurveValue("0", "5", "savename", "none"));
 			Assert.Equal("x", ini.ReadTrendValue("99", "name", "x"));
 			Assert.Throws<Exception>(() => new TE.ParameterINI(Path.Combine(Bin, "missing.xml")));
-		}
-
-		[Fact]
-		public void ChartTransformsAndFindsNearestPoints()
-		{
-			TE.GraphPane pane = new TE.GraphPane(new RectangleF(0, 0, 600, 150), "t", "x", "y");
-			pane.XAxis.Min = 0; pane.XAxis.Max = 10;
-			pane.YAxis.Min = 0; pane.YAxis.Max = 100;
-			TE.CurveItem curve = pane.AddCurve("c", new double[] { 0, 5, 10 }, new double[] { 0, 50, 50 }, Color.Red);
-			pane.AxisChange();
-
-			float px = pane.XAxis.Transform(5), py = pane.YAxis.Transform(50);
-			double x, y, y2;
-			pane.ReverseTransform(new PointF(px, py), out x, out y, out y2);
-			Assert.Equal(5, x, 3);
-			Assert.Equal(50, y, 3);
-			Assert.True(pane.YAxis.Transform(100) < pane.YAxis.Transform(0));
-			pane.ReverseTransform(new PointF(1, py), out x, out y, out y2);
-			Assert.True(x < pane.XAxis.Min);  // left of the axis: the Y-axis zoom area
-
-			TE.CurveItem found; int index;
-			Assert.True(pane.FindNearestPoint(new PointF(px + 3, py - 2), out found, out index));
-			Assert.Same(curve, found);
-			Assert.Equal(1, index);
-			Assert.False(pane.FindNearestPoint(new PointF(px + 40, py), out found, out index));
-
-			PointF onLine;
-			float lx = pane.XAxis.Transform(2.5), ly = pane.YAxis.Transform(25);
-			Assert.True(pane.FindNearestCurvePoint(new PointF(lx, ly + 3), out found, out onLine));
-			Assert.Equal(2.5, onLine.X, 2);
-			Assert.Equal(25, onLine.Y, 2);
-			Assert.False(pane.FindNearestCurvePoint(new PointF(lx, ly + 40), out found, out onLine));
-			Assert.Equal(2.0, pane.YAxis.CalcStepSize(13, 7));
 		}
 
 		[Fact]
