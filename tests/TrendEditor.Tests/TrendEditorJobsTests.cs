@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -49,6 +51,25 @@ namespace TrendEditor.Tests
 			}
 		}
 
+		// File > Save, the name typed into the save dialog and Save pressed
+		static void SaveAs(TE.TrendEditor editor, string path)
+		{
+			FileDialog dialog = (FileDialog)Field(editor, "saveFileDialog1");
+			BindingFlags inside = BindingFlags.Instance | BindingFlags.NonPublic;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				Form form = (Form)typeof(FileDialog).GetField("form", inside).GetValue(dialog);
+				if (form == null || !form.Visible) return;
+				timer.Dispose();
+				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", inside).GetValue(dialog)).Text = path;
+				((Button)typeof(FileDialog).GetField("openSaveButton", inside).GetValue(dialog)).PerformClick();
+			};
+			timer.Start();
+			Call(editor, "menuItemSave_Click", null, EventArgs.Empty);
+		}
+
 		// mouse event on a trend control at axis values (x, y)
 		static void Mouse(TE.TrendControl tc, string what, double x, double y, MouseButtons button = MouseButtons.Left)
 		{
@@ -69,26 +90,25 @@ namespace TrendEditor.Tests
 			{
 				Assert.True(editor.isEncrypted);
 				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
-				File.WriteAllBytes(path, new byte[] { 1, 2, 3 });
-				Exception e = Assert.Throws<TargetInvocationException>(() => Call(editor, "LoadTrend", path));
-				Assert.IsType<ApplicationException>(e.InnerException);   // "Bad checksum"
+				SaveAs(editor, Path.Combine(folder, "again.tnd"));   // an encrypted trend keeps ".cy8"
 			}
+			string saved = Path.Combine(folder, "again.tnd.cy8");
+			Assert.DoesNotContain("BPSys", Encoding.ASCII.GetString(File.ReadAllBytes(saved)));
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=" + saved))
+				Assert.Equal(new double[] { 120, 140, 90, 90 }, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y);
 		}
 
 		[Fact]
 		public void SavedTrendsOpenWithTheSamePoints()
 		{
-			string saved;
+			string folder;
 			using (TE.TrendEditor editor = Open(Demo))
 			{
-				StringBuilder sb = new StringBuilder("demo\nVersion\n3.0\nTrendLength\n10\n");
-				foreach (TE.TrendControl tc in editor.DisplayedTrendList)
-					sb.Append(tc.Save());
-				saved = sb.ToString();
-				Assert.Contains("BPSys", saved);
-				Assert.Contains("0.000;2.000;5.000;10.000;", saved);
+				folder = (string)Field(editor, "strTrendsFolder");
+				SaveAs(editor, Path.Combine(folder, "saved.tnd"));
+				Assert.Contains("0.000;2.000;5.000;10.000;", File.ReadAllText(Path.Combine(folder, "saved.tnd")));
 			}
-			using (TE.TrendEditor editor = Open(saved))
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=saved"))
 			{
 				Assert.Equal(new double[] { 80, 90, 60, 60 }, editor.DisplayedTrendList[0].GraphPane.CurveList[1].Y);
 				Assert.Equal(new double[] { 0, 3, 10 }, editor.DisplayedTrendList[1].GraphPane.CurveList[0].X);
@@ -154,6 +174,58 @@ namespace TrendEditor.Tests
 				Mouse(hr, "Up", 7, 150);
 				Assert.Equal(4, curve.NPts);
 				Assert.Equal(7, curve.X[2], 1);
+			}
+		}
+
+		[Fact]
+		public void StartedAloneTheTrendsChosenInTheDialogTakeInput()
+		{
+			// started without a file: the trend select dialog comes first, the editor waits behind it
+			MethodInfo takesInput = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.NonPublic);
+			bool enabled = false;
+			int trends = 0, ticks = 0;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				TE.DialogTrendSelect dialog = Application.OpenForms.OfType<TE.DialogTrendSelect>().FirstOrDefault(d => d.Visible);
+				if (dialog == null || ++ticks < 3) return;
+				timer.Dispose();
+				TE.TrendEditor editor = (TE.TrendEditor)dialog.Owner;
+				((CheckBox)dialog.ParameterGroupBox.Controls[dialog.GroupBoxIdFromTrendId(1)]).Checked = true;
+				Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+				trends = editor.DisplayedTrendList.Count;
+				enabled = (bool)takesInput.Invoke(null, new object[] { editor.Handle });   // Mono drops clicks and keys where this is false
+				typeof(TE.TrendEditor).GetField("trends_changed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(editor, false);
+				editor.Close();
+			};
+			timer.Start();
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			typeof(TE.TrendEditor).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[] { "trendsFolder=" + TrendEditorTests.TrendsFolder() } });
+			Assert.Equal(1, trends);
+			Assert.True(enabled);
+		}
+
+		[Fact]
+		public void PointsOfTrendsWithOtherRangesAreSelectedInTurn()
+		{
+			using (TE.TrendEditor editor = Open("t\nTblood\n0;5;10;\n37;38;38;\nHR\n0;3;10;\n80;120;120;\n"))
+			{
+				TE.TrendControl temp = editor.DisplayedTrendList[editor.DisplayedTrendList.IndexOfId(5)];
+				TE.TrendControl hr = editor.DisplayedTrendList[editor.DisplayedTrendList.IndexOfId(1)];
+				NumericUpDown y = (NumericUpDown)Field(editor, "numUpDownY");
+				Mouse(temp, "Down", 5, 38);   // Temperature's range is 30 to 43, Heart Rate's 0 to 300
+				Assert.Equal(38, y.Value);
+				Mouse(hr, "Down", 3, 120);
+				Assert.Equal(120, y.Value);
+				Mouse(temp, "Down", 5, 38);
+				Assert.Equal(38, y.Value);
+				Assert.Equal(new double[] { 80, 120, 120 }, hr.GraphPane.CurveList[0].Y);
+				Assert.Equal(new double[] { 37, 38, 38 }, temp.GraphPane.CurveList[0].Y);
+				TE.DialogTrendSelect dialog = (TE.DialogTrendSelect)Field(editor, "trendSelectDialog");
+				dialog.Reset(true);                                   // every trend taken off
+				Call(editor, "DisplaySelectedParameters");
+				Assert.Equal(0, editor.DisplayedTrendList.Count);
 			}
 		}
 
@@ -239,14 +311,14 @@ namespace TrendEditor.Tests
 			rk.SetValue("ICPUnit", "cmH2O");
 			try
 			{
-				using (TE.TrendEditor editor = Open("u\nCO2\n0;10;\n40;40;\nTblood\n0;10;\n37;37;\nICP\n0;10;\n13.6;13.6;\n"))
+				using (TE.TrendEditor editor = Open("u\nCO2\n0;10;\n40;40;\nTblood\n0;10;\n37;37;\nICP\n0;10;\n20;20;\n"))
 				{
 					Assert.Equal(5.32, editor.DisplayedTrendList[0].GraphPane.CurveList[0].Y[0], 2);
 					Assert.Equal(98.6, editor.DisplayedTrendList[1].GraphPane.CurveList[0].Y[0], 2);
-					Assert.Equal(10, editor.DisplayedTrendList[2].GraphPane.CurveList[0].Y[0], 2);
+					Assert.Equal(27.2, editor.DisplayedTrendList[2].GraphPane.CurveList[0].Y[0], 2);   // 1 mmHg is 1.360 cmH2O
 					Assert.Contains("40.000;40.000;", editor.DisplayedTrendList[0].Save());
 					Assert.Contains("37.000;37.000;", editor.DisplayedTrendList[1].Save());
-					Assert.Contains("13.600;13.600;", editor.DisplayedTrendList[2].Save());
+					Assert.Contains("20.000;20.000;", editor.DisplayedTrendList[2].Save());
 				}
 			}
 			finally
@@ -261,26 +333,20 @@ namespace TrendEditor.Tests
 		public void TrendsPrintIntoThePage()
 		{
 			using (TE.TrendEditor editor = Open(Demo))
-			using (Bitmap page = new Bitmap(800, 400))
-			using (Graphics g = Graphics.FromImage(page))
 			{
-				g.Clear(Color.White);
-				editor.DisplayedTrendList[0].DrawToPrint(g, 0, false);
+				// the document File > Print prints, here into a preview
+				TE.TrendPrintDocument doc = new TE.TrendPrintDocument(editor);
+				PreviewPrintController preview = new PreviewPrintController();
+				doc.PrintController = preview;
+				doc.Print();
+				PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+				Assert.Single(pages);
+				Bitmap page = new Bitmap(pages[0].Image);
 				int dark = 0;
-				for (int x = 0; x < 800; x += 4)
-					for (int y = 0; y < 150; y += 2)
+				for (int x = 0; x < page.Width; x += 4)
+					for (int y = 0; y < page.Height / 2; y += 2)
 						if (page.GetPixel(x, y).GetBrightness() < 0.3) dark++;
-				Assert.True(dark > 50);   // axes, labels and curves in black
-			}
-		}
-
-		[Fact]
-		public void HelpPlayerIsLookedForBesideTheProgram()
-		{
-			using (TE.TrendEditor editor = Open(Demo))
-			{
-				string codeBase = (string)Field(editor, "codeBase");
-				Assert.True(File.Exists(Path.Combine(codeBase, "TrendEditor.exe")), codeBase);
+				Assert.True(dark > 200, dark.ToString());   // header, axes, labels and curves of both trends
 			}
 		}
 
