@@ -735,10 +735,11 @@ namespace ValdaVo
 			string interval = "" + intervalUpDown.Value;
 			if (stopSoundButton.Checked)
 				repeats = "999";
-			// With no tree selection the result is an empty string, so no engine code is produced.
-			if (theTree.SelectedNode != null)
+			// With no sound chosen the result is an empty string, so no engine code is produced. The
+			// sound is named as the attributes name it (the tree's selection is gone once the dialog closes).
+			if (selectedPath != "")
 			{
-				ret = "SendSoundAction {\"" + theTree.SelectedNode.Text + "\"} " + repeats + " " + interval;
+				ret = "SendSoundAction {\"" + selectedPath.Substring(selectedPath.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "\"} " + repeats + " " + interval;
 			}
 			return ret;
 		}
