@@ -259,9 +259,9 @@ namespace ValdaVo
         /// <returns></returns>
         public override string getAssociatedCode()
         {
-            // Any mode that is not ValdaVo, SimMom or SimJunior falls through to the SimBaby
+            // ALS IA shares the ValdaVo dialog and commands; SimBaby and SimNewB get the SimBaby
             // command set.
-            if (RuntimeModeController.IsValdaVoMode())
+            if (RuntimeModeController.IsValdaVoMode() || RuntimeModeController.IsAlsIAMode())
                 return getValdaVoAssociatedCode();
             else if (RuntimeModeController.IsSimMomMode())
                 return getSimMomAssociatedCode();
