@@ -194,7 +194,8 @@ namespace ValdaVo
 
 		public override string getAssociatedCode()
 		{
-			return "";
+			// the signal of MiscActionEvent's stomach distension, with its state as the jaw thrust has it
+			return "($SigNo == $S_STOMACH_DISTENSION) && (${StomachDistension.StomachDistension} == " + (distentionButton.Checked ? "$ON)" : "$OFF)");
 		}
 
 		public override string getIdentification()
