@@ -24,8 +24,8 @@ namespace ValdaVo
 		private System.Windows.Forms.Label minuteLabel;
 		private System.Windows.Forms.Label secondLabel;
 		private System.Windows.Forms.Label delayLabel;
-		private GraphicControls.FormattedNumericUpDown minuteUpDown;
-		private GraphicControls.FormattedNumericUpDown secondUpDown;
+		private FormattedNumericUpDown minuteUpDown;
+		private FormattedNumericUpDown secondUpDown;
 		private System.Windows.Forms.ImageList checkImageList;
 		private System.Windows.Forms.Button Reset;
 

@@ -17,8 +17,8 @@ namespace ValdaVo
 		private System.Windows.Forms.RadioButton occursButton;
 		private System.Windows.Forms.RadioButton notOccursButton;
 		private System.Windows.Forms.RadioButton neverOccursButton;
-		private SpinBoxControl.FormattedNumericUpDown secondUpDown;
-		private SpinBoxControl.FormattedNumericUpDown minuteUpDown;
+		private FormattedNumericUpDown secondUpDown;
+		private FormattedNumericUpDown minuteUpDown;
 		private System.Windows.Forms.Label secondLabel;
 		private System.Windows.Forms.Label minuteLabel;
 		protected string theCancelAttributes;

@@ -977,7 +977,7 @@ namespace ValdaVo
         // The encryption flag can only be read from a tree node. A path that is no longer in the
         // tree is treated as unencrypted.
         if (theTree.setSelectedNodeFromPath(filename))
-          isSelectedEncrypted = theTree.SelectedNode is MyTreeNode2 && ((MyTreeNode2)theTree.SelectedNode).IsEncrypted; // the tree stand-in makes plain nodes
+          isSelectedEncrypted = ((MyTreeNode2)theTree.SelectedNode).IsEncrypted;
         else isSelectedEncrypted = false;
         selectedPath = filename;
       }

@@ -1,22 +1,16 @@
-// Stand-in for GraphicControls.FormattedNumericUpDown (the maker's library, not available): a number box for minutes
-// or seconds (0..59 at first), written with two digits ("05") when its Maximum is 10 or more. (Not right aligned:
-// a right-aligned number box shows no text under Mono.)
-using System;
-using System.Windows.Forms;
-
+// Stand-in names for FormattedNumericUpDown of the maker's GraphicControls and SpinBoxControl libraries (not
+// available): the editor creates its minutes/seconds boxes under those names, and the first commit holds the control
+// itself (ValdaVo.FormattedNumericUpDown, 014), so each name is that class. Built with the editor, where it is.
 namespace GraphicControls
 {
-	public class FormattedNumericUpDown : NumericUpDown
+	public class FormattedNumericUpDown : ValdaVo.FormattedNumericUpDown
 	{
-		public FormattedNumericUpDown()
-		{
-			Maximum = 59;
-			Minimum = 0;
-		}
+	}
+}
 
-		protected override void UpdateEditText()
-		{
-			Text = Maximum >= 10 ? String.Format("{0:00}", Value) : String.Format("{0:0}", Value);
-		}
+namespace SpinBoxControl
+{
+	public class FormattedNumericUpDown : ValdaVo.FormattedNumericUpDown
+	{
 	}
 }

@@ -1,7 +1,9 @@
 // Stand-in for MyFileTreeView (the maker's library, not available; its callers use the class without a namespace).
+// Its nodes are the editor's MyTreeNode2 (the callers read IsFolder and IsEncrypted), so it is built with the editor.
 // A TreeView of the files under a folder: fill() lists the files that match an extension or patterns, in their
 // subfolders, named without their extension (the callers add it back); a file "name.ext.cy8" is listed as "name" and
-// marked encrypted. A node's path is its place under the folder ("sub/name", with the system's path separator).
+// marked encrypted (IsEncrypted); folders are marked IsFolder. A node's path is its place under the folder
+// ("sub/name", with the system's path separator).
 // When the user selects a file (a node without children, also one that the caller added itself), FileSelected and
 // FileSelectedEx report that path. setSelectedNodeFromPath finds a node by such a path (with or without the folder in
 // front, the extension or ".cy8" at the end, either slash). displayBgText shows a text over the empty tree.
@@ -10,6 +12,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using ValdaVo;
 
 public class MyFileTreeView : TreeView
 {
@@ -33,12 +36,6 @@ public class MyFileTreeView : TreeView
 		bgText.ForeColor = SystemColors.GrayText;
 		bgText.Visible = false;
 		Controls.Add(bgText);
-	}
-
-	/// <summary>Marks a node as a file found by fill, and whether it is encrypted.</summary>
-	class FileTag
-	{
-		public bool Encrypted;
 	}
 
 	public void fill(string folder, string extension, bool showExtensions)
@@ -73,7 +70,8 @@ public class MyFileTreeView : TreeView
 		Array.Sort(dirs, StringComparer.OrdinalIgnoreCase);
 		foreach (string dir in dirs)
 		{
-			TreeNode node = new TreeNode(Path.GetFileName(dir));
+			MyTreeNode2 node = new MyTreeNode2(Path.GetFileName(dir));
+			node.IsFolder = true;
 			if (AddFolder(node.Nodes, dir, patterns, showExtensions))
 				nodes.Add(node);
 		}
@@ -96,10 +94,7 @@ public class MyFileTreeView : TreeView
 							text = text.Substring(0, text.Length - EncryptedExtension.Length);
 						text = Path.GetFileNameWithoutExtension(text);
 					}
-					TreeNode node = new TreeNode(text);
-					FileTag tag = new FileTag();
-					tag.Encrypted = isEncrypted;
-					node.Tag = tag;
+					TreeNode node = new MyTreeNode2(text, isEncrypted);
 					files[name] = node;
 				}
 			}
@@ -179,8 +174,8 @@ public class MyFileTreeView : TreeView
 		base.OnAfterSelect(e);
 		if (selectingByCode || e.Node == null || e.Node.Nodes.Count > 0)
 			return;
-		FileTag tag = e.Node.Tag as FileTag;
-		bool encrypted = tag != null && tag.Encrypted;
+		MyTreeNode2 node = e.Node as MyTreeNode2;
+		bool encrypted = node != null && node.IsEncrypted;
 		string path = e.Node.FullPath;
 		if (FileSelected != null)
 			FileSelected(this, path);

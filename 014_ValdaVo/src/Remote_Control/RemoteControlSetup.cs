@@ -385,9 +385,8 @@ namespace ValdaVo.Remote_Control
 			contextTree=(TreeView)sender;	
 			// This records which tree and node the drag will start from, because ItemDrag is
 			// handled by one shared handler for all four trees.
-			// the sound tree (MyFileTreeView) holds plain TreeNodes, the menu trees MyTreeNode2
-			contextNode=contextTree.GetNodeAt(e.X,e.Y) as MyTreeNode2;
-			contextTree.SelectedNode = contextTree.GetNodeAt(e.X,e.Y);
+			contextNode=(MyTreeNode2)contextTree.GetNodeAt(e.X,e.Y);
+			contextTree.SelectedNode = contextNode;
 		}
 
 		private void OnItemDrag(object sender, ItemDragEventArgs e) 
@@ -400,12 +399,11 @@ namespace ValdaVo.Remote_Control
 					cn=((MyTreeNode2)contextTree.SelectedNode);
 
 				DataObject d=new DataObject();
-				TreeNode dragged = contextTree.SelectedNode;
-				if (cn != null ? !cn.IsFolder : dragged.Nodes.Count == 0) {
+				if (!cn.IsFolder) {
 					// The tree prefix is added so the key records which category the item came
 					// from. Sounds get "SND", which is outside the three prefixes that
 					// eventTranslate and UsedSounds recognise.
-					string key = cn != null ? cn.Text : dragged.Text;
+					string key = cn.Text;
 					if (contextTree == MedicTree)
 						key = TreeViewUtils.MedicMenuType +key;
 					else if (contextTree == ABCTree)
