@@ -13,6 +13,7 @@ namespace ValdaVo
       Maximum = 59;
       Minimum = 0;
       TextAlign = HorizontalAlignment.Right;
+      if (Type.GetType("Mono.Runtime") != null) TextAlign = HorizontalAlignment.Left; // Mono's number box shows no right-aligned text
     }
     /// <summary>
     /// With Maximum 10 or more the value is zero-padded to two digits, for example 5 shows as "05";
