@@ -1186,6 +1186,8 @@ namespace ValdaVo
     {
       // Fractional input is rounded to whole minutes when the field loses focus, so stored values
       // and the seconds conversion use whole numbers.
+      decimal typed; // under Mono a one-key edit does not reach Value: the typed text is taken here
+      if (decimal.TryParse(startTimeUpDown.Text, out typed) && typed >= startTimeUpDown.Minimum && typed <= startTimeUpDown.Maximum) startTimeUpDown.Value = typed;
       startTimeUpDown.Value = (decimal)Math.Round(this.startTimeUpDown.Value, 0);
     }
 
