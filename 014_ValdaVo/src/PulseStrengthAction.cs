@@ -639,17 +639,17 @@ namespace ValdaVo
             if(functions.HasMoreTokens()) 
             {
                 token = functions.NextToken();
-                int lState = PulseToNumeric(token); // shifted before it is set: the popup takes only its own states
+                LPedPulse.State = PulseToNumeric(token);
                 // Pedal buttons have only three states (on, off, no change), but the text uses the
                 // shared good/weak/no scale. Shifting down maps "no" (2) to Off (1) and "-" (3) to
                 // no change (2). A "weak" token also becomes Off.
-                LPedPulse.State = lState > 0 ? lState - 1 : lState;
+                if(LPedPulse.State > 0) LPedPulse.State-=1;
             }
             if(functions.HasMoreTokens()) 
             {
                 token = functions.NextToken();
-                int rState = PulseToNumeric(token); // shifted before it is set: the popup takes only its own states
-                RPedPulse.State = rState > 0 ? rState - 1 : rState;
+                RPedPulse.State = PulseToNumeric(token);
+                if(RPedPulse.State > 0) RPedPulse.State-=1;
             }
 		}
 		private void unPackAlsIAAttributes(string attributes)

@@ -108,13 +108,13 @@ namespace OpenSaveLibrary
 			}
 		}
 
-		/// <summary>The current state, 0..NumStates-1; a value outside that range is not taken.</summary>
+		/// <summary>The current state, 0..NumStates-1 (the callers may set one beyond and step it back).</summary>
 		public int State
 		{
 			get { return state; }
 			set
 			{
-				if (value < 0 || value >= numStates || value == state)
+				if (value == state)
 					return;
 				state = value;
 				Invalidate();
@@ -268,11 +268,11 @@ namespace OpenSaveLibrary
 		{
 			Graphics g = e.Graphics;
 			Rectangle r = ClientRectangle;
-			Color back = numStates > 0 && state < numStates && buttons[state].backColorSet ? buttons[state].BackColor : BackColor;
+			Color back = state >= 0 && state < numStates && buttons[state].backColorSet ? buttons[state].BackColor : BackColor;
 			using (SolidBrush b = new SolidBrush(back))
 				g.FillRectangle(b, r);
 			ControlPaint.DrawBorder3D(g, r, mouseDown ? Border3DStyle.Sunken : Border3DStyle.Raised);
-			if (numStates > 0 && state < numStates)
+			if (state >= 0 && state < numStates)
 			{
 				string text = buttonTexts[state];
 				Image img = buttons[state].ButtonImage;
