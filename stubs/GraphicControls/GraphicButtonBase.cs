@@ -1,6 +1,6 @@
 // Stand-in for GraphicControls.GraphicButtonBase (the maker's library, not available): the base of the image buttons.
 // It shows NormalImage, and PressedImage while it is pressed (or, for a toggle button, while it is active), scaled to
-// its size, with its Text written over it; with no image it draws a plain button face.
+// its size; with no image it draws a plain button face with its Text (the callers draw their labels into the images).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -95,7 +95,7 @@ namespace GraphicControls
 				g.DrawImage(img, ClientRectangle);
 			else
 				ControlPaint.DrawButton(g, ClientRectangle, ShowsPressed ? ButtonState.Pushed : ButtonState.Normal);
-			if (!string.IsNullOrEmpty(Text))
+			if (img == null && !string.IsNullOrEmpty(Text))
 				TextRenderer.DrawText(g, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, Flags(textAlign));
 			if (Focused)
 				ControlPaint.DrawFocusRectangle(g, Rectangle.Inflate(ClientRectangle, -2, -2));
