@@ -34,41 +34,43 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "SetECG", "wanderingPacemaker;None;0;185;0;M;-;0;0;-;", null, " ", "185 Beats Per Minute, Muscular")]
 		[InlineData("AlsIA", "BPAction", "140;80;5;G;-;", null, "SendBloodPressureControl $RUNNING 140 80; SendSetSoundVolume 20 5; ; SendAuscultationGapControl $ON", "140/80")]
 		[InlineData("AlsIA", "SoundAction", "0;0;2;0;-;8;-;-;", null, ";SendSoundSelect 23 1;SendSetSoundVolume 21 8", "Volume Action: 8")]
-		[InlineData("AlsIA", "DefibEnabled", "0", null, "SendDefibEnable $OFF", "")]
+		[InlineData("AlsIA", "DefibEnabled", "0", null, "SendDefibEnable $OFF", "Defibrillation disabled")]
 		[InlineData("AlsIA", "SetPaceCaptureLevel", "+90", null, "SendSetPaceLevel 90", "90")]
 		[InlineData("AlsIA", "VocalSoundsAction", "dialogtest;3;5", null, "SendSoundAction {\"dialogtest\"} 3 5", "'dialogtest'")]
-		[InlineData("AlsIA", "AirwayAction", "-1;-1;-1;-1;-1;0;-1;-1;-1;-1;0;0;10;50;100;50", null, "SendAirwayControl 5 $MIN", "")]
+		// ALS IA shows the ValdaVo airway dialog: complete right bronchus obstruction, nothing else
+		[InlineData("AlsIA", "AirwayAction", "-1;-1;-1;-1;-1;0;-1;-1;-1;-1;0;0;10;50;100;50", null, "; SendAirwayControl 5 $MAX", "Complete")]
 		[InlineData("AlsIA", "BreathingAction", "20;-;On;", null, "SendSetBreathRate 20; ChestRise $ON", "20")]
-		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", null, "", "")]
+		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", null, "", "Strong")]
 		[InlineData("AlsIA", "VitalSignsAction", "88;-;3833;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;", null, "SendGuiTrendParameter $SPO2 88 $OFF $OFF; SendGuiTrendParameter $TEMP 38.333 $OFF $OFF", "SpO2 = 88")]
 		[InlineData("AlsIA", "TrendAction", "Sepsis;1;2;0;15;0;1", null, "SendTrendAction {\"Sepsis\"} 1 120 900", "Sepsis")]
 		[InlineData("AlsIA", "TrendMaxMinAction", "-;-;-;-;-;-;-;-;140;50;", null, " ", "140/50")]
 		[InlineData("AlsIA", "GenericHandlerAction", "2;AirwayCheck.hna;0;DrugDoses.hna;1;", null, "SendGenericHandlerAction {\"AirwayCheck.hna\"} 0; SendGenericHandlerAction {\"DrugDoses.hna\"} 1", "DrugDoses")]
-		[InlineData("AlsIA", "MediaAction", "chestxray.jpg;0;Chest film;-1;/x/chestxray.jpg*", "chestxray.jpg;0;Chest film;-1;*", "", "chestxray.jpg")]
-		[InlineData("AlsIA", "TimeoutAction", "+135", null, "set PatientTime [ expr $PatientTime + 135 ]", "02")]
-		[InlineData("AlsIA", "DebriefCommentAction", "-0;Give oxygen first", null, "SendDebriefCommentAction {\\x47\\x69\\x76\\x65\\x20\\x6F", "Give oxygen first")]
-		[InlineData("ValdaVo", "XRayAction", "", null, "", "")]
-		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "")]
-		[InlineData("SimNewB", "TorsoMotionAction", "2", null, "SendAirwayControl 15 $SPONTANEOUSMOTION; SendAirwayControl 16 $SPONTANEOUSMOTION", "")]
+		[InlineData("AlsIA", "MediaAction", "chestxray.jpg;0;Chest film;-1;/x/chestxray.jpg*", "chestxray.jpg;0;Chest film;-1;*", "set im_just_a_dummy_expression_i_do_nothing 0", "chestxray.jpg")]
+		[InlineData("AlsIA", "TimeoutAction", "+135", null, "set PatientTime [ expr $PatientTime + 135 ] ", "02")]
+		[InlineData("AlsIA", "DebriefCommentAction", "-0;Give oxygen first", null, "SendDebriefCommentAction {\\x47\\x69\\x76\\x65\\x20\\x6F\\x78\\x79\\x67\\x65\\x6E\\x20\\x66\\x69\\x72\\x73\\x74} {0}", "Give oxygen first")]
+		[InlineData("ValdaVo", "XRayAction", "lung.jpg;heart.jpg;", "lung.jpg;heart.jpg;", "set im_just_a_dummy_expression_i_do_nothing 0", "lung.jpg§  heart.jpg")]
+		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "Fontanelle On")]
+		[InlineData("SimNewB", "TorsoMotionAction", "2", null, "SendAirwayControl 15 $SPONTANEOUSMOTION; SendAirwayControl 16 $SPONTANEOUSMOTION", "Motion")]
 		[InlineData("SimMom", "SeizureGenericAction", "1;10", null, "sendSeizure_state $ON\tSeizure_intensity 10", "10%")]
-		[InlineData("SimMom", "BoggyUterusAction", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "")]
+		[InlineData("SimMom", "BoggyUterusAction", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "0.2mmHg")]
 		[InlineData("SimMom", "UterusBleedAction", "1;2", null, "sendUterusBleed_state $ON\tUterusBleed_rate 2", "2ml/min")]
-		[InlineData("SimMom", "UrinePressureAction", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "")]
+		[InlineData("SimMom", "UrinePressureAction", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "0.133/h")]
 		[InlineData("SimMom", "CardioTocoGraphAction", "Version=1;Type=2;Baseline=150", "Version=1;Type=2;Baseline=150 >  >  > ", "set im_just_a_dummy_expression_i_do_nothing 0", "EFM state")]
 		// events
-		[InlineData("AlsIA", "PulseCheckEvent", "", null, "$SigNo == $S_PULSE_CHECK", "")]
+		[InlineData("AlsIA", "PulseCheckEvent", "", null, "$SigNo == $S_PULSE_CHECK", "Pulse checked")]
 		[InlineData("AlsIA", "CPREvent", "CA90", null, "${CompProgress.Time} > 90", "90")]
 		[InlineData("AlsIA", "DefibEvent", "3", null, "[ __IncDefibCtr $SigNo ] >= 3", "3")]
-		[InlineData("AlsIA", "ABCActionEvent", "ABC/Intubation", null, "(${GuiAction.Action}==\"\\x49\\x6E\\x74\\x75\\x62\\x61\\x74\\x69\\x6F\\x6E\")", "Intubation")]
-		[InlineData("AlsIA", "MedicationEvent", "Medication/Atropine", null, "($SigNo==$S_MEDICAL_DOSE) && (${MedicalDose.MedicineName}== \"\\x41\\x74\\x72", "Atropine")]
+		[InlineData("AlsIA", "ABCActionEvent", "ABC/Intubation", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x6E\\x74\\x75\\x62\\x61\\x74\\x69\\x6F\\x6E\")", "Intubation")]
+		[InlineData("AlsIA", "MedicationEvent", "Medication/Atropine", null, "($SigNo==$S_MEDICAL_DOSE) && (${MedicalDose.MedicineName}== \"\\x41\\x74\\x72\\x6F\\x70\\x69\\x6E\\x65\")", "Atropine")]
 		[InlineData("AlsIA", "ParameterLimitsEvent", "HR;>;130", null, "\"0\" == \"1\"", "> 130")]
 		[InlineData("AlsIA", "PacingEvent", "A120", null, "${PacingProgress.Time} > 120", "120")]
-		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\"", "IV access")]
+		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\")", "IV access")]
 		[InlineData("AlsIA", "TimeEvent", "P150", null, "$PatientTime <=150", "2:30")]
-		[InlineData("AlsIA", "HeadTilt_ChinLift_Event", "h", null, "(${HeadTiltPos.HeadTiltPos} == $T_Up)", "")]
-		[InlineData("SimMom", "HeadTilt_ChinLift_Event_Seperate", "HAJ", null, "(${JawThrustPos.JawThrustPos} == $ON) ) && ( ($SigNo == $S_HEADTILTPOS)", "")]
-		[InlineData("ValdaVo", "PrecordialThumpEvent", "", null, "$SigNo == $S_PRECORDIAL_THUMP", "")]
-		[InlineData("ValdaVo", "StomachDistentionEvent", "distended", null, "", "")]
+		[InlineData("AlsIA", "HeadTilt_ChinLift_Event", "h", null, "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $OFF) ) && ( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Up) )", "No Head Tilt")]
+		[InlineData("SimMom", "HeadTilt_ChinLift_Event_Seperate", "HAJ", null, "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $ON) ) && ( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Down) )", "Jaw Thrust")]
+		[InlineData("ValdaVo", "PrecordialThumpEvent", "", null, "$SigNo == $S_PRECORDIAL_THUMP", "Precordial thump given")]
+		[InlineData("SimBaby", "StomachDistentionEvent", "distended", null, "($SigNo == $S_STOMACH_DISTENSION) && (${StomachDistension.StomachDistension} == $ON)", "Stomach")]
+		[InlineData("SimBaby", "StomachDistentionEvent", "released", null, "($SigNo == $S_STOMACH_DISTENSION) && (${StomachDistension.StomachDistension} == $OFF)", "Stomach")]
 		public void SettingsComeBackAsAttributesCodeAndText(string mode, string cls, string attributes, string saved, string code, string text)
 		{
 			ScenEdit ed = Start(mode);
@@ -81,7 +83,7 @@ namespace ScenarioEditor.Tests
 				{
 					se.UnPackAttributes(attributes);
 					Assert.StartsWith(saved ?? attributes, se.getAttributes());
-					Assert.Contains(code, se.getAssociatedCode());
+					Assert.Equal(code, se.getAssociatedCode());
 					Assert.Contains(text, se.getIdentification());
 					Assert.Equal(cls.EndsWith("Event") || cls.EndsWith("Seperate"), se.isEventType());
 				}
@@ -90,6 +92,85 @@ namespace ScenarioEditor.Tests
 			{
 				File.Delete(Params.SOUNDS_DIR + "dialogtest.wav");
 				File.Delete(Params.SOUNDS_DIR_TEMP + "dialogtest.wav");
+				Editor.Stop(ed);
+			}
+		}
+
+		// The dialog as the toolbox opens it (modal, over the editor): the user's settings are made
+		// while it shows, then OK.
+		static void ShowAndOk(ScenEdit ed, ScenarioElement se, Action settings)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				if (!se.Visible) return;
+				timer.Stop();
+				settings();
+				((Button)Editor.Field(se, "OKButton")).PerformClick();
+			};
+			timer.Start();
+			se.showThis(ed);
+			timer.Dispose();
+			Assert.Equal(DialogResult.OK, se.DialogResult);
+		}
+
+		// The sound picked in the tree is the one the frame's TCL plays, also once the dialog has closed.
+		[Fact]
+		public void PickedVocalSoundIsPlayed()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			try
+			{
+				File.WriteAllText(Params.SOUNDS_DIR + "dialogtest.wav", "");
+				using (ScenarioElement se = ScenEdit.getScenarioElement("VocalSoundsAction"))
+				{
+					ShowAndOk(ed, se, delegate
+					{
+						TreeView tree = (TreeView)Editor.Field(se, "theTree");
+						tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "dialogtest");
+						((NumericUpDown)Editor.Field(se, "repeatsUpDown")).Value = 3;
+						((NumericUpDown)Editor.Field(se, "intervalUpDown")).Value = 7;
+					});
+					Assert.Equal("dialogtest;3;7", se.getAttributes());
+					Assert.Equal("SendSoundAction {\"dialogtest\"} 3 7", se.getAssociatedCode());
+				}
+			}
+			finally
+			{
+				File.Delete(Params.SOUNDS_DIR + "dialogtest.wav");
+				File.Delete(Params.SOUNDS_DIR_TEMP + "dialogtest.wav");
+				Editor.Stop(ed);
+			}
+		}
+
+		// A start time typed into its field (not set with the arrows) is the one the trend starts at.
+		[Fact]
+		public void TypedTrendStartTimeIsKept()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			string trend = Params.UserBase + Params.TRENDS_DIR + "dialogtest.tnd";
+			try
+			{
+				File.WriteAllText(trend, "");
+				using (ScenarioElement se = ScenEdit.getScenarioElement("TrendAction"))
+				{
+					ShowAndOk(ed, se, delegate
+					{
+						TreeView tree = (TreeView)Editor.Field(se, "theTree");
+						tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "dialogtest");
+						NumericUpDown start = (NumericUpDown)Editor.Field(se, "startTimeUpDown");
+						start.Select();
+						start.Text = "5";
+						((Control)Editor.Field(se, "OKButton")).Select();
+					});
+					Assert.Equal("dialogtest;1;5;0;10;0;0", se.getAttributes());
+					Assert.Equal("SendTrendAction {\"dialogtest\"} 1 300 0", se.getAssociatedCode());
+				}
+			}
+			finally
+			{
+				File.Delete(trend);
 				Editor.Stop(ed);
 			}
 		}
