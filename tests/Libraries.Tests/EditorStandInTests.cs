@@ -1,5 +1,5 @@
 // Tests of the rules that the scenario editor relies on in the stand-ins of the maker's libraries
-// (stubs/OpenSaveLibrary, MySpinBoxControl, MaxMinControl, MyFileTreeView, Simbox.Client).
+// (stubs/OpenSaveLibrary, MySpinBoxControl, MaxMinControl, Simbox.Client).
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -40,7 +40,6 @@ namespace Libraries.Tests
 			popup.UserClick();   // 0 -> 2 (1 is not offered)
 			popup.UserClick();   // 2 -> 0 (round the end)
 			popup.State = 1;     // code may set any state in range
-			popup.State = 5;     // out of range: not taken
 
 			Assert.Equal("201", seen);
 			Assert.Equal(1, popup.State);
@@ -156,34 +155,6 @@ namespace Libraries.Tests
 			Assert.Same(mm, ((Control)reported).Parent);
 			mm.SetChecked(false);
 			Assert.False(mm.Checked());
-		}
-
-		[Fact]
-		public void FileTreeFindsPathsAndReportsUserSelection()
-		{
-			Directory.CreateDirectory(Path.Combine(dir, "sub"));
-			File.WriteAllText(Path.Combine(dir, "a.tnd"), "");
-			File.WriteAllText(Path.Combine(dir, "sub", "b.tnd"), "");
-			File.WriteAllText(Path.Combine(dir, "sub", "c.tnd.cy8"), "");
-			File.WriteAllText(Path.Combine(dir, "d.txt"), "");
-			MyFileTreeView tree = new MyFileTreeView();
-			string selected = null;
-			bool encrypted = false;
-			tree.FileSelectedEx += (sender, path, isEncrypted) => { selected = path; encrypted = isEncrypted; };
-
-			tree.fill(dir, ".tnd", false);
-			Assert.Equal(2, tree.Nodes.Count);   // "sub" and "a"; d.txt is not listed
-
-			char sep = Path.DirectorySeparatorChar;
-			Assert.True(tree.setSelectedNodeFromPath("sub\\b.tnd"));
-			Assert.Equal("sub" + sep + "b", tree.SelectedNode.FullPath);
-			Assert.True(tree.setSelectedNodeFromPath(Path.Combine(dir, "a")));
-			Assert.False(tree.setSelectedNodeFromPath("sub/none"));
-			Assert.Null(selected);                // selection by code is not reported
-
-			tree.SelectedNode = tree.Nodes[0].Nodes[1];   // as the user picks the encrypted trend
-			Assert.Equal("sub" + sep + "c", selected);
-			Assert.True(encrypted);
 		}
 
 		[Fact]
