@@ -24,8 +24,8 @@ namespace ValdaVo
 			this.checkImageList = new System.Windows.Forms.ImageList(this.components);
 			this.Reset = new System.Windows.Forms.Button();
 			this.delayLabel = new System.Windows.Forms.Label();
-			this.minuteUpDown = new GraphicControls.FormattedNumericUpDown();
-			this.secondUpDown = new GraphicControls.FormattedNumericUpDown();
+			this.minuteUpDown = new FormattedNumericUpDown();
+			this.secondUpDown = new FormattedNumericUpDown();
 			this.minuteLabel = new System.Windows.Forms.Label();
 			this.secondLabel = new System.Windows.Forms.Label();
 			this.Trismus = new OpenSaveLibrary.ButtonMultiStatePopup();

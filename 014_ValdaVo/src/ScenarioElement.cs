@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using SpinBoxControl;
 
 namespace ValdaVo
 {
@@ -104,8 +103,8 @@ namespace ValdaVo
             neverOccursButton = new System.Windows.Forms.RadioButton();
             notOccursButton = new System.Windows.Forms.RadioButton();
             occursButton = new System.Windows.Forms.RadioButton();
-            secondUpDown = new SpinBoxControl.FormattedNumericUpDown();
-            minuteUpDown = new SpinBoxControl.FormattedNumericUpDown();
+            secondUpDown = new FormattedNumericUpDown();
+            minuteUpDown = new FormattedNumericUpDown();
             bottomPanel.SuspendLayout();
             testPanel.SuspendLayout();
             OKCancelPanel.SuspendLayout();
