@@ -325,9 +325,12 @@ namespace ValdaVo
         {
             IsPreview = true;
 
+            PrintController printController = PrintController;
             PrintPreviewDialog ppd = new PrintPreviewDialog();
             ppd.Document = this;
-            if (ppd.ShowDialog(ownerForm) == DialogResult.OK) 
+            DialogResult result = ppd.ShowDialog(ownerForm);
+            PrintController = printController;  // Mono's preview leaves its own controller on the document
+            if (result == DialogResult.OK) 
             {
                 //do NOT display prompt to select printer for preview!
                 Print();

@@ -2,6 +2,7 @@ using System;
 using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using ValdaVo;
@@ -109,7 +110,7 @@ namespace ScenarioEditor.Tests
 			Assert.Contains(diagram.Replace("\n", "\r\n"), tcl);
 			foreach (string proc in new string[] { "Frame0", "Frame1", "Frame2" })
 			{
-				Assert.Contains("proc " + proc + " { SigNo } {", tcl);
+				Assert.Contains("proc " + proc + " { } {", tcl);
 				Assert.Contains("\t\t" + proc + "_State { ", tcl);
 			}
 			Assert.Contains("set InitState Frame0_State", tcl);
@@ -119,6 +120,35 @@ namespace ScenarioEditor.Tests
 			Assert.True(se.createDiagramFromFile("round.sca", dir));
 			Assert.Equal(diagram, se.createStringFromDiagram());
 			Assert.Equal("first\nsecond", se.getScenarioComments());
+		}
+
+		[Fact]
+		public void ASavedScenarioDeclaresWhatItsLoopAndBodiesUse()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			foreach (FrameIconComponent f in se.panel2.Controls)       // every link waits 5 s in its frame
+				foreach (MyCanvas output in f.outputEvents)
+					if (f.GetConnectionsToFrameFromOutput(f, output.outputField) != null)
+					{
+						TimeEvent timeout = new TimeEvent();
+						timeout.UnPackAttributes("T5");
+						f.onRequestFinished(timeout, output, false);
+					}
+			new TCLCodeGenerator(se, se.createStringFromDiagram(), "loop.sca", dir, "");
+			string tcl = Entry(Path.Combine(dir, "loop.sca"), "scenario.tcl").Replace("\r\n", "\n");
+
+			Assert.Equal(3, Regex.Matches(tcl, @"\$StateTime >=5").Count);
+			MatchCollection procs = Regex.Matches(tcl, @"\nproc (\w+) \{([^}]*)\} \{\n\tglobal ([^\n]*)\n(.*?)\n\}\n", RegexOptions.Singleline);
+			Assert.Equal(3, procs.Count);
+			foreach (Match proc in procs)
+			{
+				Assert.Contains("set Result [" + proc.Groups[1].Value + "]", tcl);    // the loop passes no argument
+				Assert.Equal("", proc.Groups[2].Value.Trim());
+				string[] globals = proc.Groups[3].Value.Split(' ');
+				foreach (Match used in Regex.Matches(proc.Groups[4].Value, @"\$(\w+)"))
+					Assert.Contains(used.Groups[1].Value, globals);
+			}
 		}
 
 		[Fact]
@@ -241,6 +271,17 @@ namespace ScenarioEditor.Tests
 				Assert.NotEmpty(preview.GetPreviewPageInfo());
 			}
 			Assert.Equal(0.5f, se.panel2.DisplayPageScale);
+		}
+
+		[Fact]
+		public void PrintAfterAPreviewGoesToThePrinter()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			PrintController printer = se.printDoc.PrintController;
+			ScenarioEditor.Tests.Editor.Answer<PrintPreviewDialog>(d => { d.PrintPreviewControl.Refresh(); d.Close(); });
+			se.printDoc.ShowPreview(se);                     // Print Preview, then Close
+			Assert.Same(printer, se.printDoc.PrintController);
 		}
 	}
 }
