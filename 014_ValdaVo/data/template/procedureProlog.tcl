@@ -1,7 +1,8 @@
 
 # Frame %ProcName%
-proc %ProcName% { SigNo } {
-	global PreviousProcedure Result
+proc %ProcName% { } {
+	global PreviousProcedure Result SigNo StateTime PatientTime
+	eval [linsert [info globals] 0 global]
 	set Result ""
 	if { $PreviousProcedure != "%ProcName%" } {
 		set PreviousProcedure "%ProcName%"

@@ -4,3 +4,5 @@
 %Diagram%
 
 # Procedures of the frames follow, then the main loop.
+set PreviousProcedure ""
+set Result ""
