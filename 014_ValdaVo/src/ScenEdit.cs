@@ -565,6 +565,7 @@ namespace ValdaVo
                     // The comment is only read if the open succeeded. Its line breaks are stored
                     // as tabs, so "a\r\nb" becomes "a\tb".
                     this.scenarioComment = new ZIPWrapper().getComment(loadFile).Replace("\r\n", "\t");
+                    if (getFrame0() != null) getFrame0().UpdateInfoView();
 				}
 			}
             TranslateMenuItemTexts();
