@@ -284,8 +284,7 @@ namespace ValdaVo
             int steps = 0;
             allowedHrValuePair[] retArray;
 
-            // The directory of the running assembly is taken by cutting at the last backslash, so
-            // the ini file is expected next to the executable.
+            // The ini file is expected next to the executable, in the directory of the running assembly.
             string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             exePath = Path.GetDirectoryName(exePath);
             if (RuntimeModeController.IsSimNewBMode()) {

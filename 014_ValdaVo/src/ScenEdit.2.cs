@@ -154,7 +154,7 @@ namespace ValdaVo
         {
             string profileName = ValdaVoSetup.getCurrentProfile();
             string relativepath = "";
-            // The mode folder name keeps a trailing backslash, so it can be appended directly and
+            // The mode folder name ends with a slash, so it can be appended directly and
             // also used as the last segment of a combined path.
             string mode = "SimBaby/";
 
