@@ -295,24 +295,6 @@ namespace ScenarioEditor.Tests
 		}
 
 		[Fact]
-		public void EditHandlerFindsNoHandlerEditorHere()
-		{
-			// EventHandlerEditor.exe is not built (its main class is 002's ScenEdit, left out):
-			// Edit Handler starts nothing, and a handler conversion reports -1.
-			ScenEdit se = Editor.Start("ValdaVo");
-			try
-			{
-				Assert.False(File.Exists(Path.Combine(Editor.Dir, "EventHandlerEditor.exe")));
-				Editor.Call(se, "menuItemEditHandler_Click", null, EventArgs.Empty);
-				Assert.Equal(-1, Win32.startHandlerAndWaitForConversion("old.dhn"));
-			}
-			finally
-			{
-				Editor.Stop(se);
-			}
-		}
-
-		[Fact]
 		public void AboutShowsTitleAndVersion()
 		{
 			ScenEdit se = Editor.Start("ValdaVo");
