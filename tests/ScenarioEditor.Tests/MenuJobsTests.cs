@@ -138,7 +138,7 @@ namespace ScenarioEditor.Tests
 				Assert.True(list.Visible);
 				string[] events = ((ListBox)Editor.Field(list, "eventList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
 				string[] trends = ((ListBox)Editor.Field(list, "trendList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
-				Assert.Contains("Vent Started", events);
+				Assert.Contains("Ventilation started", events);
 				Assert.Contains("Precordial thump given", events);
 				Assert.Contains(trends, t => t.Contains("Bradycardia"));
 			}
