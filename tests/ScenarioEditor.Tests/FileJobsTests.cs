@@ -167,6 +167,23 @@ namespace ScenarioEditor.Tests
 		}
 
 		[Fact]
+		public void OpenFileAtStartShowsThePatientInFrameZero()
+		{
+			Editor("runningmode=AlsIA");
+			PatientDescription patient = new PatientDescription();     // Edit > Patient Description, a name, OK
+			((TextBox)Field(patient, "nameField")).Text = "Anna Berg";
+			patient.StoreXml();
+			patient.Dispose();
+			new TCLCodeGenerator(se, se.createStringFromDiagram(), "patient.sca", dir, "");
+			se.doClose();
+			se.Dispose();
+
+			Editor("runningmode=AlsIA", "OpenFile=" + Path.Combine(dir, "patient.sca"));
+			ListBox info = (ListBox)Field(Frame("Initial State"), "additionalInfo");
+			Assert.Equal("Patient: Anna Berg", info.Items[0].ToString());
+		}
+
+		[Fact]
 		public void APlainTclFileOpensAndADamagedZipDoesNot()
 		{
 			Editor("runningmode=AlsIA");
