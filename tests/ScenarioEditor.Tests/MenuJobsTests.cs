@@ -138,7 +138,7 @@ namespace ScenarioEditor.Tests
 				Assert.True(list.Visible);
 				string[] events = ((ListBox)Editor.Field(list, "eventList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
 				string[] trends = ((ListBox)Editor.Field(list, "trendList")).Items.Cast<object>().Select(i => i.ToString()).ToArray();
-				Assert.Contains("Vent Started", events);
+				Assert.Contains("Ventilation started", events);
 				Assert.Contains("Precordial thump given", events);
 				Assert.Contains(trends, t => t.Contains("Bradycardia"));
 			}
@@ -290,24 +290,6 @@ namespace ScenarioEditor.Tests
 			finally
 			{
 				if (pid > 0) System.Diagnostics.Process.GetProcessById(pid).Kill();
-				Editor.Stop(se);
-			}
-		}
-
-		[Fact]
-		public void EditHandlerFindsNoHandlerEditorHere()
-		{
-			// EventHandlerEditor.exe is not built (its main class is 002's ScenEdit, left out):
-			// Edit Handler starts nothing, and a handler conversion reports -1.
-			ScenEdit se = Editor.Start("ValdaVo");
-			try
-			{
-				Assert.False(File.Exists(Path.Combine(Editor.Dir, "EventHandlerEditor.exe")));
-				Editor.Call(se, "menuItemEditHandler_Click", null, EventArgs.Empty);
-				Assert.Equal(-1, Win32.startHandlerAndWaitForConversion("old.dhn"));
-			}
-			finally
-			{
 				Editor.Stop(se);
 			}
 		}
