@@ -52,9 +52,9 @@ namespace ScenarioEditor.Tests
 		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "Fontanelle On")]
 		[InlineData("SimNewB", "TorsoMotionAction", "2", null, "SendAirwayControl 15 $SPONTANEOUSMOTION; SendAirwayControl 16 $SPONTANEOUSMOTION", "Motion")]
 		[InlineData("SimMom", "SeizureGenericAction", "1;10", null, "sendSeizure_state $ON\tSeizure_intensity 10", "10%")]
-		[InlineData("SimMom", "BoggyUterusAction", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "0.2mmHg")]
+		[InlineData("SimMom", "Ident", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "0.2mmHg")]
 		[InlineData("SimMom", "UterusBleedAction", "1;2", null, "sendUterusBleed_state $ON\tUterusBleed_rate 2", "2ml/min")]
-		[InlineData("SimMom", "UrinePressureAction", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "0.133/h")]
+		[InlineData("SimMom", "Urine", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "0.133/h")]
 		[InlineData("SimMom", "CardioTocoGraphAction", "Version=1;Type=2;Baseline=150", "Version=1;Type=2;Baseline=150 >  >  > ", "set im_just_a_dummy_expression_i_do_nothing 0", "EFM state")]
 		// events
 		[InlineData("AlsIA", "PulseCheckEvent", "", null, "$SigNo == $S_PULSE_CHECK", "Pulse checked")]
