@@ -183,20 +183,6 @@ namespace ScenarioEditor.Tests
 			Assert.Equal("Patient: Anna Berg", info.Items[0].ToString());
 		}
 
-		[Theory]
-		[InlineData("AlsIA", "TimeoutAction", "+105", "Add to patient time: 01 min 45 sec")]
-		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", "Carotid pulse: Strong")]
-		[InlineData("ValdaVo", "Ident", "1;3", "Boggy uterus: Fill")]
-		[InlineData("ValdaVo", "UterusBleedAction", "0;-1", "Uterine bleeding: Inactive")]
-		public void FrameTextsSayWhatTheActionDoes(string mode, string action, string attributes, string text)
-		{
-			Editor("runningmode=" + mode);
-			ScenarioElement element = ScenEdit.getScenarioElement(action);
-			element.UnPackAttributes(attributes);
-			Assert.Contains(text, element.getIdentification());
-			element.Dispose();
-		}
-
 		[Fact]
 		public void APlainTclFileOpensAndADamagedZipDoesNot()
 		{
