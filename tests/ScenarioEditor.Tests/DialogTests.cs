@@ -100,18 +100,12 @@ namespace ScenarioEditor.Tests
 		// while it shows, then OK.
 		static void ShowAndOk(ScenEdit ed, ScenarioElement se, Action settings)
 		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			Editor.Answer<ScenarioElement>(d =>
 			{
-				if (!se.Visible) return;
-				timer.Stop();
 				settings();
 				((Button)Editor.Field(se, "OKButton")).PerformClick();
-			};
-			timer.Start();
+			}, d => d == se);
 			se.showThis(ed);
-			timer.Dispose();
 			Assert.Equal(DialogResult.OK, se.DialogResult);
 		}
 
@@ -220,19 +214,12 @@ namespace ScenarioEditor.Tests
 				{
 					se.UnPackAttributes("-0;" + new string('x', 2501));
 					string message = null;
-					Timer timer = new Timer();
-					timer.Interval = 100;
-					timer.Tick += delegate
+					Editor.Answer<Form>(box =>
 					{
-						Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-						if (box == null) return;
-						timer.Stop();
 						message = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
 						box.Close();
-					};
-					timer.Start();
+					}, f => f.GetType().Name == "MessageBoxForm");
 					se.onExit();
-					timer.Dispose();
 					Assert.NotNull(message);
 					Assert.NotEqual(DialogResult.OK, se.DialogResult);
 				}
