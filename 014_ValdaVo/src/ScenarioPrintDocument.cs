@@ -326,6 +326,7 @@ namespace ValdaVo
             IsPreview = true;
 
             PrintController printController = PrintController;
+            PrintController = null;  // Mono's preview prints through a status-dialog controller it finds here (a print leaves one)
             PrintPreviewDialog ppd = new PrintPreviewDialog();
             ppd.Document = this;
             DialogResult result = ppd.ShowDialog(ownerForm);

@@ -300,5 +300,34 @@ namespace ScenarioEditor.Tests
 			se.printDoc.ShowPreview(se);                     // Print Preview, then Close
 			Assert.Same(printer, se.printDoc.PrintController);
 		}
+
+		// File > Print..., Print..., OK prints the diagram; File > Print..., Preview... then shows its page.
+		[Fact]
+		public void APreviewAfterAPrintShowsThePage()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			ScenarioEditor.Tests.Editor.Answer<PrintForm>(f =>
+			{
+				((RadioButton)Field(f, "fitToOnepagePrintButton")).Checked = true;
+				((Button)Field(f, "printButton")).PerformClick();
+			});
+			ScenarioEditor.Tests.Editor.Answer<Form>(d => ((Button)d.AcceptButton).PerformClick(), d => d.GetType().DeclaringType == typeof(CommonDialog));
+			Call(se, "OnMenuPrint", null, EventArgs.Empty);
+			Array pages = null;
+			ScenarioEditor.Tests.Editor.Answer<PrintForm>(f =>
+			{
+				((Button)Field(f, "PreviewButton")).PerformClick();
+				f.Close();
+			});
+			ScenarioEditor.Tests.Editor.Answer<PrintPreviewDialog>(d =>
+			{
+				d.PrintPreviewControl.Refresh();
+				pages = (Array)Field(d.PrintPreviewControl, "page_infos");
+				d.Close();
+			});
+			Call(se, "OnMenuPrint", null, EventArgs.Empty);
+			Assert.NotEmpty(pages);
+		}
 	}
 }
