@@ -65,8 +65,10 @@ namespace MySpinBoxControl
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);
-			int w = Width, h = Height;
-			int label = w * 30 / 100, box = w * 25 / 100, unit = w * 15 / 100;
+			// One row as high as the number box, so that the texts stand level with its value; the box gets room for
+			// the "no change" text.
+			int w = Width, h = upDown.Height;
+			int label = w * 32 / 100, box = w * 28 / 100, unit = w * 15 / 100;
 			textLabel.SetBounds(0, 0, label, h);
 			upDown.SetBounds(label, 0, box, h);
 			unitLabel.SetBounds(label + box + 2, 0, unit, h);
