@@ -33,7 +33,7 @@ namespace ScenarioEditor.Tests
 		// actions
 		[InlineData("AlsIA", "SetECG", "wanderingPacemaker;None;0;185;0;M;-;0;0;-;", null, " ", "185 Beats Per Minute, Muscular")]
 		[InlineData("AlsIA", "BPAction", "140;80;5;G;-;", null, "SendBloodPressureControl $RUNNING 140 80; SendSetSoundVolume 20 5; ; SendAuscultationGapControl $ON", "140/80")]
-		[InlineData("AlsIA", "SoundAction", "0;0;2;0;-;8;-;-;", null, ";SendSoundSelect 23 1;SendSetSoundVolume 21 8", "Volume Action: 8")]
+		[InlineData("AlsIA", "SoundAction", "0;0;2;0;-;8;-;-;", null, ";SendSoundSelect 23 1;SendSetSoundVolume 21 8", "Sound volume: 8")]
 		[InlineData("AlsIA", "DefibEnabled", "0", null, "SendDefibEnable $OFF", "Defibrillation disabled")]
 		[InlineData("AlsIA", "SetPaceCaptureLevel", "+90", null, "SendSetPaceLevel 90", "90")]
 		[InlineData("AlsIA", "VocalSoundsAction", "dialogtest;3;5", null, "SendSoundAction {\"dialogtest\"} 3 5", "'dialogtest'")]
@@ -49,11 +49,11 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "TimeoutAction", "+135", null, "set PatientTime [ expr $PatientTime + 135 ] ", "Add to patient time: 02 min 15 sec")]
 		[InlineData("AlsIA", "DebriefCommentAction", "-0;Give oxygen first", null, "SendDebriefCommentAction {\\x47\\x69\\x76\\x65\\x20\\x6F\\x78\\x79\\x67\\x65\\x6E\\x20\\x66\\x69\\x72\\x73\\x74} {0}", "Give oxygen first")]
 		[InlineData("ValdaVo", "XRayAction", "lung.jpg;heart.jpg;", "lung.jpg;heart.jpg;", "set im_just_a_dummy_expression_i_do_nothing 0", "lung.jpg§  heart.jpg")]
-		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "Fontanelle on")]
+		[InlineData("SimNewB", "FontanelleAction", "1", null, "SendAirwayControl 20 $ON", "Fontanelle: Bulging")]
 		[InlineData("SimNewB", "TorsoMotionAction", "2", null, "SendAirwayControl 15 $SPONTANEOUSMOTION; SendAirwayControl 16 $SPONTANEOUSMOTION", "Motion")]
 		[InlineData("SimMom", "SeizureGenericAction", "1;10", null, "sendSeizure_state $ON\tSeizure_intensity 10", "10%")]
-		[InlineData("SimMom", "Ident", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "Boggy uterus: Fill, 0.2mmHg")]
-		[InlineData("SimMom", "UterusBleedAction", "1;2", null, "sendUterusBleed_state $ON\tUterusBleed_rate 2", "Uterine bleeding: Active, 2ml/min")]
+		[InlineData("SimMom", "Ident", "1;3", null, "sendUterus_state $FILL\tUterinelink_pressure 3", "Boggy uterus: Fill, 0.2 mmHg")]
+		[InlineData("SimMom", "UterusBleedAction", "1;2", null, "sendUterusBleed_state $ON\tUterusBleed_rate 2", "Uterine bleeding: Active, 2 ml/min")]
 		[InlineData("SimMom", "Urine", "1;2", null, "sendNurse_urine_pressure $ON\tsendNurse_urine_setpoint 2", "0.133")]
 		[InlineData("SimMom", "CardioTocoGraphAction", "Version=1;Type=2;Baseline=150", "Version=1;Type=2;Baseline=150 >  >  > ", "set im_just_a_dummy_expression_i_do_nothing 0", "EFM state")]
 		// events
