@@ -59,6 +59,10 @@ namespace ValdaVo
 
 			layoutArea.Location = new Point(12, 40);
 			layoutArea.Size = new Size(464, 336);
+			// each layout is stretched to the area's height, so that its lowest fields (Big numerics'
+			// 40-px waveform 3) show the item's name apart from its start state below it
+			foreach (MonitorLayoutPanel p in layouts)
+				p.Scale(new SizeF(1f, (float)layoutArea.Height / p.Height));
 			selectedLayoutLabel.Location = new Point(12, 384);
 			selectedLayoutLabel.Size = new Size(464, 20);
 			selectedLayoutLabel.Visible = false;
