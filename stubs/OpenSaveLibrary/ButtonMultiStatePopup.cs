@@ -4,6 +4,10 @@
 // off, opens a popup with one button per state, and a click there picks that state. Space/Enter step on, the arrow
 // keys step up and down. Every change of State, by the user or by code, raises StateChanged. Behaviour is kept as
 // set: in this stand-in a state changes only on a click in every behaviour (no change on hover or drag).
+// The state images here are blank placeholders, so the DescriptionText the caller sets is shown as a caption line at
+// the top of the control, and the button with the state's text fills the rest of the caller's size. A state the caller
+// gave neither text nor image is not offered; a control with no such state (a mode that never sets it up) is drawn
+// greyed and does nothing.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -123,9 +127,19 @@ namespace OpenSaveLibrary
 			}
 		}
 
+		/// <summary>A state is offered unless the caller disabled it or gave it neither text nor image.</summary>
 		bool Offered(int i)
 		{
-			return i >= 0 && i < numStates && !buttons[i].ButtonIsDisabled;
+			return i >= 0 && i < numStates && !buttons[i].ButtonIsDisabled
+				&& (!string.IsNullOrEmpty(buttonTexts[i]) || buttons[i].ButtonImage != null);
+		}
+
+		bool AnyOffered()
+		{
+			for (int i = 0; i < numStates; i++)
+				if (Offered(i))
+					return true;
+			return false;
 		}
 
 		/// <summary>Steps to the next (or previous) offered state, round the end.</summary>
@@ -145,7 +159,7 @@ namespace OpenSaveLibrary
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
-			if (e.Button != MouseButtons.Left || numStates == 0)
+			if (e.Button != MouseButtons.Left || !AnyOffered())
 				return;
 			Focus();
 			mouseDown = true;
@@ -224,6 +238,10 @@ namespace OpenSaveLibrary
 			popup.Show();
 			int x = 2;
 			int h = Math.Max(ButtonSize.Height + 24, Height);
+			// tall enough for each state's image and its text as it wraps in the item width
+			for (int i = 0; i < numStates; i++)
+				h = Math.Max(h, TextRenderer.MeasureText(buttonTexts[i] ?? "", Font, new Size(Math.Max(1, ItemWidth - 8), 0),
+					TextFormatFlags.WordBreak).Height + ButtonSize.Height + 12);
 			for (int i = 0; i < numStates; i++)
 			{
 				StateButton b = buttons[i];
@@ -268,26 +286,41 @@ namespace OpenSaveLibrary
 		{
 			Graphics g = e.Graphics;
 			Rectangle r = ClientRectangle;
-			Color back = state >= 0 && state < numStates && buttons[state].backColorSet ? buttons[state].BackColor : BackColor;
-			using (SolidBrush b = new SolidBrush(back))
+			using (SolidBrush b = new SolidBrush(BackColor))
 				g.FillRectangle(b, r);
-			ControlPaint.DrawBorder3D(g, r, mouseDown ? Border3DStyle.Sunken : Border3DStyle.Raised);
-			if (state >= 0 && state < numStates)
+			bool known = state >= 0 && state < numStates;
+			// on the button a text given in two lines for the popup ("Pneumo-" / "thorax") reads as one
+			string text = known && buttonTexts[state] != null ? buttonTexts[state].Replace("\r", "").Replace("-\n", "").Replace('\n', ' ') : "";
+			Image img = known ? buttons[state].ButtonImage : null;
+			// a state the caller gave neither text nor image (or no states at all) is drawn greyed, as not in use
+			bool inert = text == "" && img == null;
+			if (descriptionText != "")
 			{
-				string text = buttonTexts[state];
-				Image img = buttons[state].ButtonImage;
-				int textHeight = string.IsNullOrEmpty(text) ? 0 : Font.Height;
-				if (img != null)
-				{
-					int side = Math.Max(1, Math.Min(r.Width - 6, r.Height - 6 - textHeight));
-					g.DrawImage(img, new Rectangle((r.Width - side) / 2, 3, side, side));
-				}
-				if (textHeight > 0)
-				{
-					Rectangle tr = img != null ? new Rectangle(0, r.Height - textHeight - 2, r.Width, textHeight) : r;
-					TextRenderer.DrawText(g, text, Font, tr, ForeColor,
-						TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-				}
+				int captionHeight = Math.Min(r.Height, Font.Height + 1);
+				TextRenderer.DrawText(g, descriptionText, Font, new Rectangle(r.X, r.Y, r.Width, captionHeight),
+					inert ? SystemColors.GrayText : ForeColor,
+					TextFormatFlags.HorizontalCenter | TextFormatFlags.Top | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+				r = new Rectangle(r.X, r.Y + captionHeight, r.Width, r.Height - captionHeight);
+			}
+			if (inert)
+				ControlPaint.DrawBorder3D(g, r, Border3DStyle.Etched);
+			else
+			{
+				Color back = buttons[state].backColorSet ? buttons[state].BackColor : BackColor;
+				using (SolidBrush b = new SolidBrush(back))
+					g.FillRectangle(b, r);
+				ControlPaint.DrawBorder3D(g, r, mouseDown ? Border3DStyle.Sunken : Border3DStyle.Raised);
+			}
+			int textHeight = text == "" ? 0 : Font.Height;
+			// the image goes above the text where the button is tall enough for both
+			int side = img == null ? 0 : Math.Min(r.Width - 6, r.Height - 6 - textHeight);
+			if (side >= 8)
+				g.DrawImage(img, new Rectangle(r.X + (r.Width - side) / 2, r.Y + 3, side, side));
+			if (textHeight > 0)
+			{
+				Rectangle tr = side >= 8 ? new Rectangle(r.X, r.Bottom - textHeight - 2, r.Width, textHeight) : r;
+				TextRenderer.DrawText(g, text, Font, tr, ForeColor,
+					TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
 			}
 			if (Focused)
 				ControlPaint.DrawFocusRectangle(g, Rectangle.Inflate(r, -3, -3));
