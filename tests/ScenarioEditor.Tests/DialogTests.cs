@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ValdaVo;
 using Xunit;
@@ -107,6 +110,79 @@ namespace ScenarioEditor.Tests
 			}, d => d == se);
 			se.showThis(ed);
 			Assert.Equal(DialogResult.OK, se.DialogResult);
+		}
+
+		// Each dialog of the toolbox, opened as its tool opens it on frame 0, lies wholly on the screen; the middle of
+		// every control a user sets lies inside the dialog and each box around it and on no other such control, and
+		// every list is high enough for its items' text.
+		[Theory]
+		[InlineData("ValdaVo", "")]
+		[InlineData("SimBaby", "")]
+		[InlineData("SimMom", "seizureActionTool boggyUtActionTool bleedingUtActionTool urinePressActionTool")]
+		public void ToolDialogsShowEveryControlOnTheScreen(string mode, string modeTools)
+		{
+			ScenEdit ed = Start(mode);
+			List<string> faults = new List<string>();
+			try
+			{
+				FrameIconComponent frame = Editor.Frame0(ed);
+				IEnumerable<string> tools = typeof(ScenEdit).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+					.Where(f => (f.Name.EndsWith("ActionTool") || f.Name.EndsWith("EventTool") || f.Name == "headTiltChinLiftTool")
+						&& f.Name != "cardioTocoGraphActionTool" && ((Control)f.GetValue(ed)).Visible)
+					.Select(f => f.Name).Concat(modeTools.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+				foreach (string tool in tools)
+				{
+					Editor.Answer<ScenarioElement>(d =>
+					{
+						if (!Screen.PrimaryScreen.Bounds.Contains(d.Bounds))
+							faults.Add(tool + " at " + d.Bounds);
+						Reachable(d, tool, faults);
+						d.Close();
+					});
+					ed.selectTheObject(Editor.Field(ed, tool));
+					frame.selectedItem = frame.outputEvents[0];          // an event is set on the frame's first output
+					if (tool.EndsWith("ActionTool"))
+						Editor.Call(ed, "OnActionsClicked", frame, EventArgs.Empty);
+					else
+						Editor.Call(ed, "OnEventsClicked", frame, EventArgs.Empty, "");
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+			Assert.True(faults.Count == 0, string.Join("; ", faults));
+		}
+
+		static bool UserSets(Control c)
+		{
+			return c.Visible && (c is ButtonBase || c is ListControl || c is UpDownBase || c is TextBoxBase || c is TrackBar
+				|| c is TreeView || c is UserControl || c is GraphicControls.GraphicButtonBase);
+		}
+
+		static void Reachable(Control parent, string tool, List<string> faults)
+		{
+			foreach (Control c in parent.Controls.Cast<Control>().Where(c => c.Visible))
+			{
+				if (c is UserControl || !UserSets(c))
+					Reachable(c, tool, faults);
+				if (!UserSets(c))
+					continue;
+				// a control that the boxes around it hide wholly (a folded part of the dialog) isn't shown
+				Rectangle seen = c.RectangleToScreen(c.ClientRectangle);
+				for (Control box = parent; box != null; box = box.Parent)
+					seen.Intersect(box.RectangleToScreen(box.ClientRectangle));
+				if (seen.IsEmpty)
+					continue;
+				Point middle = c.PointToScreen(new Point(c.Width / 2, c.Height / 2));
+				if (!seen.Contains(middle))
+					faults.Add(tool + ": " + c.Name + " cut off");
+				foreach (Control other in parent.Controls.Cast<Control>().Where(o => o != c && UserSets(o)))
+					if (other.RectangleToScreen(other.ClientRectangle).Contains(middle))
+						faults.Add(tool + ": " + c.Name + " under " + other.Name);
+				if (c is ComboBox && ((ComboBox)c).ItemHeight < TextRenderer.MeasureText("Xy", c.Font).Height)
+					faults.Add(tool + ": " + c.Name + " items " + ((ComboBox)c).ItemHeight + " high");
+			}
 		}
 
 		// The sound picked in the tree is the one the frame's TCL plays, also once the dialog has closed.
