@@ -150,6 +150,9 @@ namespace ScenarioEditor.Tests
 			finally
 			{
 				Editor.Stop(ed);
+				// the dialogs left behind are finalized now, not on Mono's finalizer thread while a later test prints
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
 			}
 			Assert.True(faults.Count == 0, string.Join("; ", faults));
 		}
