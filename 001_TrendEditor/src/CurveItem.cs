@@ -64,7 +64,7 @@ namespace TrendEditor
         {
             // copy the properties from rhs to this
             symbol = new Symbol(rhs.Symbol);
-            symbolSelected = new Symbol(rhs.Symbol);
+            symbolSelected = new Symbol(rhs.SymbolSelected);
             line = new Line(rhs.Line);
 
             label = rhs.Label;
