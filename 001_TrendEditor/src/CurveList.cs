@@ -205,11 +205,13 @@ namespace TrendEditor
 		/// <param name="scaleFactor">The current scale factor to use for this graph</param>
 		public void Draw( Graphics g, GraphPane pane, double scaleFactor )
 		{
-            int index = 0;
+            int index = this.NumBars;
 			// Curves are drawn from last to first, so earlier curves in the list are painted over
 			// later ones.
 			for ( int i=this.Count-1; i >= 0; i-- )
 			{
+				if ( this[i].IsBar )
+					index--;
 				this[i].Draw( g, pane, index,scaleFactor );
 			}
 		}
