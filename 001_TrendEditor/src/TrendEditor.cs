@@ -2362,7 +2362,7 @@ namespace TrendEditor
 				if (newLength <= 0)
 				{
 					MessageBox.Show(Translator.resTranslate("NotValidPositiveInteger"));
-					txtTrendLength.Clear();
+					txtTrendLength.Text = Convert.ToString(trendWindowLength);
 				}
 				else
 				{
@@ -2859,6 +2859,17 @@ namespace TrendEditor
 			return offset >= 0 && bytes >= 0 && offset + bytes <= size;
 		}
 
+		//Number of bytes before the null terminator starting at 'offset'
+		private static int AnsiByteLength(IntPtr basePtr, int offset, long size)
+		{
+			int n = 0;
+			while (offset + n < size && Marshal.ReadByte(new IntPtr(basePtr.ToInt64() + offset + n)) != 0)
+			{
+				n++;
+			}
+			return n;
+		}
+
 		//True if a null terminator exists between 'offset' and the end of the payload
 		private static bool HasTerminator(IntPtr basePtr, int offset, long size)
 		{
@@ -2995,7 +3006,7 @@ namespace TrendEditor
 								return;
 							}
 							String tName = Marshal.PtrToStringAnsi(new IntPtr(cds.lpData.ToInt64() + dataCount));
-							dataCount = dataCount + tName.Length + 1;
+							dataCount = dataCount + AnsiByteLength(cds.lpData, dataCount, size) + 1;
 							if (!Fits(dataCount, 24, size))
 							{
 								return;
