@@ -93,9 +93,9 @@ namespace TrendEditor
                 trendsFitPage = totalTrends;
             }
 
-            // Example: 10 trends at 4.7 per page give Ceiling(2.13) = 3 pages, and the slices
-            // below take 4 whole trends each.
-            double numberOfPages = (Math.Ceiling(totalTrends / trendsFitPage));
+            // Example: 10 trends at 4.7 per page fit 4 whole trends, giving Ceiling(2.5) = 3 pages,
+            // and the slices below take 4 whole trends each.
+            double numberOfPages = (Math.Ceiling(totalTrends / Math.Floor(trendsFitPage)));
 
 
             numPages = (int)numberOfPages;
@@ -114,10 +114,10 @@ namespace TrendEditor
 
             //Select trends to print
 
-            if (pageLastControlIndex == 0)
+            if (currentPageNum == 1)
             {
-                // A zero last index marks the first page, because OnBeginPrint resets it before
-                // each run.
+                // The first page starts at trend zero, because OnBeginPrint resets the page count
+                // before each run.
                 pageFirstControlIndex = 0;
                 pageLastControlIndex = (int)trendsFitPage - 1;
             }
