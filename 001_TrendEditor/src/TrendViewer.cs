@@ -213,7 +213,7 @@ namespace TrendEditor
             // With no positive offset only the last two entries are kept.
             if (!flag)
             {
-                list.RemoveRange(0, list.Count - 2);
+                list.RemoveRange(0, Math.Max(0, list.Count - 2));
             }
             double[] numArray = new double[list.Count];
             double[] numArray2 = new double[list.Count];
@@ -701,6 +701,10 @@ namespace TrendEditor
                 this.hscrollMaximum = 0;
                 foreach (historyDataType datatype in this.historyData)
                 {
+                    if (datatype.yVal.Count == 0)
+                    {
+                        continue;
+                    }
                     bool flag2 = false;
                     int index = -1;
                     for (int i = 0; i < this.displayedTrendsList.Count; i++)
