@@ -579,6 +579,7 @@ namespace ValdaVo {
 				value = tok.NextToken();
 				if (value.Equals("-")) {
 					BPVolume = -1;
+					korotkoffValueLabel.Text = "---";
 				} else {
 					korotkoffTrackBar.CurrentValue = int.Parse(value.ToString());
 					BPVolume = int.Parse(value.ToString());
