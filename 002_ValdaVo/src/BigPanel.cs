@@ -116,6 +116,11 @@ namespace ValdaVo
                 {
                     currentSize = Standard11x17Size;
                 }
+                // The sides are swapped when needed so the size matches the orientation.
+                if (isLandscape != (currentSize.Width > currentSize.Height))
+                {
+                    currentSize = new Size(currentSize.Height, currentSize.Width);
+                }
                 pageBreakWidth = (int) (currentSize.Width * displayPageScale);
                 pageBreakHeight = (int)( currentSize.Height * displayPageScale);
                 Invalidate();
@@ -126,23 +131,13 @@ namespace ValdaVo
         public bool IsLandscape
         {
             get { return isLandscape; } 
-            // Reassigning ChosenPaperKind resets currentSize to portrait before the swap, so
-            // setting true twice does not swap back. Setting false changes only the flag; portrait
-            // returns when ChosenPaperKind or DisplayPageScale is set.
+            // Reassigning ChosenPaperKind resets currentSize and turns it to match the
+            // orientation, so setting true twice does not swap back and setting false restores
+            // portrait.
             set 
             {
                 isLandscape = value;
-                if(isLandscape)
-                {
-                    ChosenPaperKind = chosenPaperKind;
-                    //Coordinates x,y are swaped because of value setup
-                    int curValue = currentSize.Width;
-                    currentSize.Width = currentSize.Height;
-                    currentSize.Height = curValue;
-                    pageBreakWidth = (int)(currentSize.Width * displayPageScale);
-                    pageBreakHeight = (int)(currentSize.Height * displayPageScale);
-                    Invalidate();
-                }
+                ChosenPaperKind = chosenPaperKind;
             }
         }
 
@@ -186,6 +181,7 @@ namespace ValdaVo
         
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             bigStep = Height - 10;
         }
 
