@@ -435,6 +435,7 @@ namespace ValdaVo
 					{
 						respRateNoChangeCheckBox.Checked = true;
 					} else {
+						respRateNoChangeCheckBox.Checked = false;
 						theInt = int.Parse(_currentToken);
 					}
 
@@ -634,7 +635,7 @@ namespace ValdaVo
 			
 			string retStr = "";
 			// Commands are joined with "; ", e.g. "SendSetBreathRate 12; SendExhaleCO2 $ON".
-			retStr = "SendSetBreathRate " + rateUpDown.Value;
+			retStr = this.respRateNoChangeCheckBox.Checked ? "" : "SendSetBreathRate " + rateUpDown.Value;
 			if( ! RuntimeModeController.IsAlsIAMode() && ! RuntimeModeController.IsSimMomMode() )
 			{
 				if (!this.noChangeButton.Checked)
@@ -648,6 +649,14 @@ namespace ValdaVo
 			if( !chestRiseNoChangeButton.Checked )
 			{
 				retStr += "; ChestRise " + (this.chestRiseOnButton.Checked ? "$ON" : "$OFF");
+			}
+			if( retStr.StartsWith( "; " ) )
+			{
+				retStr = retStr.Substring( 2 );
+			}
+			if( retStr.Length == 0 )
+			{
+				return TCLCodeGenerator.TCLNothing();
 			}
 	
 			return retStr;
