@@ -65,9 +65,9 @@ namespace ValdaVo
 
 
         /// <summary>
-        /// Stored patterns are fed into the shared model before Init so the dialog opens showing
+        /// Stored patterns are fed into the model before Init so the dialog opens showing
         /// this step's state. Empty slots are skipped, and nothing here clears those categories in
-        /// the shared model.
+        /// the model.
         /// </summary>
         private bool OpenCardioTocoGraphSetupDialog()
         {
@@ -352,11 +352,10 @@ namespace ValdaVo
         }
 
 	    /// <summary>
-	    /// Static, so one model and its Applied event are shared by every instance. Each instance
-	    /// subscribes in InitializeComponent, so every live instance receives every applied
-	    /// pattern.
+	    /// One model per instance. Each instance subscribes to its own model in
+	    /// InitializeComponent, so only this instance receives the patterns applied in its dialog.
 	    /// </summary>
-	    private static CtgMonitor.CtgModel CTGModel = new CtgMonitor.CtgModel();
+	    private CtgMonitor.CtgModel CTGModel = new CtgMonitor.CtgModel();
        
     }
 }
