@@ -726,6 +726,7 @@ namespace ValdaVo
 			{
 				try
 				{
+					scaleComboBox.SelectedIndex = 0;
 					string qualifierArray = tok.NextToken();
 
 					// only got the qual flag only there
@@ -1225,6 +1226,7 @@ namespace ValdaVo
 			// Selections are saved first because the clearing and reloading below reset them.
 			int index = scaleListBox.SelectedIndex;
 			int gradeIndex = scaleComboBox.SelectedIndex;
+			string gradeText = scaleComboBox.Text;
 			
 			//Remove and repain grades
 			scaleListBox.Items.Clear();
@@ -1234,6 +1236,10 @@ namespace ValdaVo
             }		
 
 			loadGrades();		// not so nice, update the grades anyway for now
+
+			// Follow the selected grade by its displayed name, since its position may have moved.
+			if (gradeIndex >= 0 && scaleComboBox.FindStringExact(gradeText, -1) >= 0)
+				gradeIndex = scaleComboBox.FindStringExact(gradeText, -1);
 
 			// restore selected item after clear and loaded gradescale and reselect the default item from normal view
 			try
@@ -1252,8 +1258,12 @@ namespace ValdaVo
 		private void updateComboView()
 		{
 			// Just clear and update to get correct order in combo and grade dialog
+			string gradeText = scaleComboBox.Text;
 			scaleComboBox.Items.Clear();
 			loadGrades();	// not so nice, update the grades anyway
+			int gradeIndex = scaleComboBox.FindStringExact(gradeText, -1);
+			if (gradeIndex >= 0)
+				scaleComboBox.SelectedIndex = gradeIndex;
 		}
 
         /// <summary>
