@@ -529,11 +529,12 @@ namespace ValdaVo
             }
 
             // With no destination the data goes to the start frame's output that connects to this
-            // box; if there is none, destination stays null and SetEventData will throw.
+            // box; if there is none, destination stays null and no event data is set.
             if (destination == null)
             {
                 destination = this.getFrame0OutputConnectedToMe();
-                SetEventData((MyCanvas)destination, se.Name, se.getIdentification(), se.getAssociatedCode(), se.getAttributes());
+                if (destination != null)
+                    SetEventData((MyCanvas)destination, se.Name, se.getIdentification(), se.getAssociatedCode(), se.getAttributes());
             }
 
             base.onRequestFinished(se, destination, addToUndoRedo);
@@ -553,9 +554,10 @@ namespace ValdaVo
         public string GetAttributesOfSelectedEvent(string compType)
         {
             string att = "";
-            // This throws when no start frame output is connected to this box.
+            // An empty string is returned when no start frame output is connected to this box.
             MyCanvas currentCanvas = getFrame0OutputConnectedToMe();
-            att = currentCanvas.OutputAttr;
+            if (currentCanvas != null)
+                att = currentCanvas.OutputAttr;
             return att;
         }
 
