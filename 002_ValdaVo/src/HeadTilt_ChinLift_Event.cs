@@ -212,7 +212,7 @@ namespace ValdaVo
 			}
 			else
 			{
-				return "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $OFF) ) && ( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Up) )";
+				return "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && (${JawThrustPos.JawThrustPos} == $OFF) && (${HeadTiltPos.HeadTiltPos} == $T_Up)";
 			}
 		}
 
