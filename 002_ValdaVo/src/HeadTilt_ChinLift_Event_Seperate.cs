@@ -333,8 +333,9 @@ namespace ValdaVo
 
         /// <summary>
         /// The jaw thrust clause comes first here, while the attributes and the label put head tilt
-        /// first. Each clause pairs a signal number with a position, and the whole result has no
-        /// outer parentheses.
+        /// first. Each clause pairs a signal number with a position, except that with "and" one
+        /// leading test accepts either signal and the clauses keep only their positions. The whole
+        /// result has no outer parentheses.
         /// </summary>
         public override string getAssociatedCode()
         {
@@ -366,6 +367,12 @@ namespace ValdaVo
             else
             {
                 code += "( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Up) )";
+            }
+
+            if (AndRadio.Checked)
+            {
+                code = "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && "
+                    + code.Replace("($SigNo == $S_JAWTHRUSTPOS) && ", "").Replace("($SigNo == $S_HEADTILTPOS) && ", "");
             }
 
             return code;
