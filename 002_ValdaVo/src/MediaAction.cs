@@ -770,10 +770,10 @@ namespace ValdaVo
 				attributes = string.Empty;
 			}
 
-			// When both the major version is 3 or lower and the minor is 4 or lower, each record
+			// When the major version is below 3, or it is 3 and the minor is 4 or lower, each record
 			// is a bare file name. Category, display name and time are filled in as radiology, the
 			// placeholder and "0".
-			if((RuntimeModeController.CurrentScenarioVersionMajor() <= 3 && RuntimeModeController.CurrentScenarioVersionMinor() <= 4))
+			if(RuntimeModeController.CurrentScenarioVersionMajor() < 3 || (RuntimeModeController.CurrentScenarioVersionMajor() == 3 && RuntimeModeController.CurrentScenarioVersionMinor() <= 4))
 			{
 				loadingVersion3_4_3OrPrevious = true;
 			}
@@ -1217,15 +1217,15 @@ namespace ValdaVo
 					switch(currentTab)
 					{
 						case _RADIOLOGY:
-							if(currentTab == immediateAction[_TAB] && radiologyListView.FocusedItem.Index == immediateAction[_ITEM])
+							if(immediateExist && currentTab == immediateAction[_TAB] && radiologyListView.FocusedItem.Index == immediateAction[_ITEM])
 							{chosenSelected = true;}
 							break;
 						case _OTHER:
-							if(currentTab == immediateAction[_TAB] && otherfilesListView.FocusedItem.Index == immediateAction[_ITEM])
+							if(immediateExist && currentTab == immediateAction[_TAB] && otherfilesListView.FocusedItem.Index == immediateAction[_ITEM])
 							{chosenSelected = true;}
 							break;
 						case _LABS:
-							if(currentTab == immediateAction[_TAB] && labsListView.FocusedItem.Index == immediateAction[_ITEM])
+							if(immediateExist && currentTab == immediateAction[_TAB] && labsListView.FocusedItem.Index == immediateAction[_ITEM])
 							{chosenSelected = true;}
 							break;
 						default:
@@ -1822,12 +1822,24 @@ namespace ValdaVo
 			switch(currentTab)
 			{
 				case _RADIOLOGY:
+					if(radiologyListView.FocusedItem == null)
+					{
+						return;
+					}
 					fileName = radiologyListView.FocusedItem.SubItems[_FILENAME].Text;
 					break;
 				case _OTHER:
+					if(otherfilesListView.FocusedItem == null)
+					{
+						return;
+					}
 					fileName = otherfilesListView.FocusedItem.SubItems[_FILENAME].Text;
 					break;
 				case _LABS:
+					if(labsListView.FocusedItem == null)
+					{
+						return;
+					}
 					fileName = labsListView.FocusedItem.SubItems[_FILENAME].Text;
 					break;
 				default:
