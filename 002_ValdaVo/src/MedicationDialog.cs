@@ -1142,15 +1142,15 @@ namespace ValdaVo
 			// coordinates. Only the tree under the pointer gets PaintLines, so the other trees
 			// stop drawing the indicator.
 			Rectangle screenPosABCTree = new Rectangle(absPosABCTree.X + ABCTree.Bounds.X, ABCTree.Parent.Bounds.Y + 
-				ABCTree.Bounds.Y, ABCTree.Height, ABCTree.Width);
+				ABCTree.Bounds.Y, ABCTree.Width, ABCTree.Height);
 
 			Rectangle absPosMiscTree = MiscTree.Parent.Bounds;
 			Rectangle screenPosMiscTree = new Rectangle(absPosMiscTree.X + MiscTree.Bounds.X, MiscTree.Parent.Bounds.Y + 
-				MiscTree.Bounds.Y, MiscTree.Height, MiscTree.Width);
+				MiscTree.Bounds.Y, MiscTree.Width, MiscTree.Height);
 
 			Rectangle absPosMedicTree = MedicTree.Parent.Bounds;
 			Rectangle screenPosMedicTree = new Rectangle(absPosMedicTree.X + MedicTree.Bounds.X, MedicTree.Parent.Bounds.Y + 
-				MedicTree.Bounds.Y, MedicTree.Height, MedicTree.Width);
+				MedicTree.Bounds.Y, MedicTree.Width, MedicTree.Height);
 
 			// Test if the current position is inside some of the trees.
 			ABCTree.PaintLines = screenPosABCTree.Contains(clientPos);
@@ -1401,6 +1401,10 @@ namespace ValdaVo
 			}
 			// Lets keyboard commands apply to the tree that has focus, even before any click.
 			contextTree = (TreeView) sender;
+			if (contextNode != null && contextNode.TreeView != contextTree)
+			{
+				contextNode = null;
+			}
 		}
 
 		private void TreeView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
