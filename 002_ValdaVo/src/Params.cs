@@ -378,8 +378,8 @@ namespace ValdaVo
             TrendParamXmlPath = Path.Combine(CodeBase, "..\\TrendEdit\\TrendParamValdaVo.xml");
             TrendEditorPath = Path.Combine(CodeBase, "..\\TrendEdit\\TrendEditor.exe");
 
-            // The SimMom and SimJunior modes use the ValdaVo host executable. No AlsIA branch
-            // exists, so in that mode the field keeps its earlier value.
+            // The SimMom and SimJunior modes use the ValdaVo host executable. The remaining
+            // mode, AlsIA, falls through to the final branch.
             if (RuntimeModeController.IsValdaVoMode())
             {
                 HOST_EXECUTABLE_FILENAME = "Hs3kHost.exe";
@@ -399,6 +399,10 @@ namespace ValdaVo
             else if (RuntimeModeController.IsSimJuniorMode())
             {
                 HOST_EXECUTABLE_FILENAME = "Hs3kHost.exe";
+            }
+            else
+            {
+                HOST_EXECUTABLE_FILENAME = HOST_EXECUTABLE_FILENAME_AlsIA;
             }
             
             imageResource = new System.Resources.ResourceManager("ValdaVo.midero_common_scenario_files.myTreeViewImages2", Assembly.GetExecutingAssembly());
