@@ -873,9 +873,9 @@ namespace ValdaVo
       if (RuntimeModeController.IsAlsIAMode())
         return Params.resTranslate("Handler Files for AlsIA") + " (*" + Params.HANDLER_EXTENSION_AlsIA + ")|*" + Params.HANDLER_EXTENSION_AlsIA;
       if (RuntimeModeController.IsSimMomMode())
-        return Params.resTranslate("Handler files for SimMom") + " (*" + Params.HANDLER_EXTENSION_SIMMOM + "  )" + Params.HANDLER_EXTENSION_SIMMOM;
+        return Params.resTranslate("Handler files for SimMom") + " (*" + Params.HANDLER_EXTENSION_SIMMOM + ")|*" + Params.HANDLER_EXTENSION_SIMMOM;
       if (RuntimeModeController.IsSimJuniorMode())
-        return Params.resTranslate("Handler files for SimJunior") + " (*" + Params.HANDLER_EXTENSION_SIMJUNIOR + "  )" + Params.HANDLER_EXTENSION_SIMJUNIOR;
+        return Params.resTranslate("Handler files for SimJunior") + " (*" + Params.HANDLER_EXTENSION_SIMJUNIOR + ")|*" + Params.HANDLER_EXTENSION_SIMJUNIOR;
       return Params.resTranslate("Handler Files for SimBaby") + " (*" + Params.HANDLER_EXTENSION_SIMBABY + ")|*" + Params.HANDLER_EXTENSION_SIMBABY;
     }
 
