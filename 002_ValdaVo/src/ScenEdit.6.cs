@@ -237,6 +237,7 @@ namespace ValdaVo
                         MessageBox.Show(this, Params.resTranslate("UnableSaveFileText") + ": " +
                             ex.Message, Params.resTranslate("File save error"));
                     }
+                    return false;
                 }
 
                 // Update name of loaded file to new name
