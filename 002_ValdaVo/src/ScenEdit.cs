@@ -557,7 +557,7 @@ namespace ValdaVo
 
 			#endregion
 
-            StringBuilder	ZalrevelMedicalPath = new StringBuilder();
+            StringBuilder	ZalrevelMedicalPath = new StringBuilder(260);
 			// CommonDocuments is the shell folder id passed to SHGetFolderPath. The returned
 			// HRESULT is not checked, so on failure the builder stays empty and the path becomes
 			// rooted at a bare separator.
