@@ -228,9 +228,9 @@ namespace ValdaVo
 			{
 				get
 				{
-					// Counts all empty elements, read or not. For example "a  b" splits into a,
-					// "", b, so Count is 2.
-					return elements.Count-currPos-nrEmptyStrings;
+					// Remaining non-empty elements: the empty ones already read are added back. For
+					// example "a  b" splits into a, "", b, so Count is 2.
+					return elements.Count-currPos-nrEmptyStrings+nrEmptyStringsRead;
 				}
 			}
 
@@ -510,7 +510,7 @@ namespace ValdaVo
 			byte[] getRowLength = new byte[] { 0, 0, 0, 60 };
 			outputBytes.AddRange(getRowLength);
 
-			byte[] getNumRows = new byte[] { 0, 0, 0, (byte)_htable.Count};
+			byte[] getNumRows = new byte[] { (byte)(_htable.Count>>24), (byte)(_htable.Count>>16), (byte)(_htable.Count>>8), (byte)_htable.Count};
 			outputBytes.AddRange(getNumRows);
 
 			byte s2 = 116;
@@ -551,7 +551,7 @@ namespace ValdaVo
 
 
 			byte[] output = (byte[])outputBytes.ToArray(typeof(byte));
-			using(FileStream f = File.OpenWrite(_path)){
+			using(FileStream f = File.Create(_path)){
 				f.Write(output, 0, output.Length);
 				f.Flush();
 			}
