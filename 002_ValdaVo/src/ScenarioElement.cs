@@ -409,15 +409,15 @@ namespace ValdaVo
 
 					// fill in the data with the debugger
 					identity.dwData = 2;
-					identity.cbData = str1.Length*3; 
+					identity.cbData = System.Text.Encoding.Default.GetByteCount(str1) + 1; 
 					identity.lpData = Marshal.StringToCoTaskMemAnsi(str1);
 
 					attrib.dwData = 1;
-					attrib.cbData = str2.Length*3;
+					attrib.cbData = System.Text.Encoding.Default.GetByteCount(str2) + 1;
 					attrib.lpData = Marshal.StringToCoTaskMemAnsi(str2);
 					
 					code.dwData = 3;
-					code.cbData = str3.Length*3; 
+					code.cbData = System.Text.Encoding.Default.GetByteCount(str3) + 1; 
 					code.lpData = Marshal.StringToCoTaskMemAnsi(str3);
 					
 					// The sender's handle goes in wParam so the receiving window knows which
