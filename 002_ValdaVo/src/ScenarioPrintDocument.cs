@@ -69,6 +69,7 @@ namespace ValdaVo
 		private bool customScaling;
 		private float customScalePercent = 1;
 		private bool printComment;
+		private Margins unadjustedMargins;
 
 		private ScenEdit ScenarioToPrint;
 
@@ -332,9 +333,10 @@ namespace ValdaVo
 			physBint = (int)physB + 1;
 			if (!IsPreview)
 			{
-				// Margins is a reference object, so these edits change DefaultPageSettings.Margins
-				// directly; the hard margins are subtracted on every real print, not just once.
-				Margins adjMargins = this.DefaultPageSettings.Margins;
+				// The edits are made on a copy, and the unadjusted margins are put back in
+				// OnEndPrint, so the hard margins are subtracted once for each print.
+				unadjustedMargins = (Margins)this.DefaultPageSettings.Margins.Clone();
+				Margins adjMargins = (Margins)unadjustedMargins.Clone();
 				// The left and top hard margins are moved into right and bottom, and the left and
 				// top margins are floored at zero, so the printable rectangle keeps its position
 				// on the physical page.
@@ -350,6 +352,16 @@ namespace ValdaVo
 			// Preview mode lasts for one print run only; the next print adjusts margins unless
 			// ShowPreview sets the flag again.
 			IsPreview = false;
+		}
+
+		protected override void OnEndPrint(System.Drawing.Printing.PrintEventArgs e)
+		{
+			if (unadjustedMargins != null)
+			{
+				DefaultPageSettings.Margins = unadjustedMargins;
+				unadjustedMargins = null;
+			}
+			base.OnEndPrint(e);
 		}
 
 
