@@ -878,10 +878,13 @@ namespace ValdaVo {
                     // Outside ValdaVo mode the stored rate is first mapped through the rhythm's
                     // allowed-value table, so the slider can hold an index into that table rather
                     // than a raw rate.
-                    if (EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), iHeartRate) >= HeartRateChoice.Minimum 
-                     && EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), iHeartRate) <= HeartRateChoice.Maximum) {
-                        HeartRateChoice.Value = EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), iHeartRate);
-                        HeartRateTxt.Text = EcgUtil.getAllowedHrStringValue(getCurrentEcgIndex(), EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), iHeartRate));
+                    int iSliderValue = EcgUtil.allowedValuesSet(getCurrentEcgIndex())
+                        ? EcgUtil.getAllowedHrIndex(getCurrentEcgIndex(), iHeartRate)
+                        : EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), iHeartRate);
+                    if (iSliderValue >= HeartRateChoice.Minimum 
+                     && iSliderValue <= HeartRateChoice.Maximum) {
+                        HeartRateChoice.Value = iSliderValue;
+                        HeartRateTxt.Text = EcgUtil.getAllowedHrStringValue(getCurrentEcgIndex(), iSliderValue);
                     }
                 }
             }
@@ -901,13 +904,15 @@ namespace ValdaVo {
 
             if (attrTokenizer.HasMoreTokens()) {
                 strData = attrTokenizer.NextToken();
-                // Only "M" and "E" change the checkboxes; "-" leaves them as they were, so an
-                // unchecked state is not restored here.
+                // "M" and "E" check one artifact box; "-" clears both.
                 if (strData.Equals("M")) {
                     MuscularCheckBox.Checked = true;
                     Hz5060CheckBox.Checked = false;
                 } else if (strData.Equals("E")) {
                     Hz5060CheckBox.Checked = true;
+                    MuscularCheckBox.Checked = false;
+                } else if (strData.Equals("-")) {
+                    Hz5060CheckBox.Checked = false;
                     MuscularCheckBox.Checked = false;
                 }
 
@@ -1448,6 +1453,7 @@ namespace ValdaVo {
             } else if (ecgType == "ventricularStandstill") {
                 HeartRateGroup.Visible = false;
                 SeverityGroup.Visible = false;
+                SeveritySlider.Minimum = 1;
                 SeveritySlider.Value = 1;
             } else {
                 SeverityGroup.Visible = false;
