@@ -1676,7 +1676,7 @@ namespace ValdaVo
 					aToken = tok.NextToken();
 					soundID = System.Int32.Parse(aToken);
 
-					// In SimBaby a stored 4 is read as 2 before conversion, so it maps to rhonchi.
+					// In SimBaby a stored 4 selects list entry 2, rhonchi, without conversion.
 					if(RuntimeModeController.IsSimBabyMode() && soundID == 4)
 					{
 						//rhonchi is the default in this case
@@ -1685,7 +1685,7 @@ namespace ValdaVo
 
 					// 0 is the "no change" entry and bypasses the table; other values are
 					// simulator id + 1.
-					if (soundID > 0)
+					else if (soundID > 0)
 					{
 						soundID = sound_ID_Convert(22, soundID - 1, false) + 1;
 					}
@@ -1714,7 +1714,7 @@ namespace ValdaVo
 						soundID = 2;
 					}
 
-					if (soundID > 0)
+					else if (soundID > 0)
 					{
 						soundID = sound_ID_Convert(21, soundID - 1, false) + 1;
 					}
