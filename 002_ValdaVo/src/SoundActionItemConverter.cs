@@ -586,12 +586,18 @@ namespace ValdaVo
 
         /// <summary>
         /// ValdaVo_to_Als maps the sounds. AlsToSimJunior then resets description, notification and
-        /// oldID, so afterwards only its state remains, while the mapped values survive in the
-        /// returned string.
+        /// oldID; the description and notification of the mapping pass are put back afterwards,
+        /// while the mapped values survive in the returned string.
         /// </summary>
         public override string ValdaVoToSimJunior(string _attributeString, string _oldID)
         {
-            return AlsToSimJunior(ValdaVo_to_Als(_attributeString, _oldID), _oldID);
+            string mapped = ValdaVo_to_Als(_attributeString, _oldID);
+            ConverterNotificationObject.NotificationTypes mappedNotification = notification;
+            string mappedDescription = description;
+            string result = AlsToSimJunior(mapped, _oldID);
+            notification = mappedNotification;
+            description = mappedDescription;
+            return result;
         }
 
         /// <summary>
@@ -599,7 +605,13 @@ namespace ValdaVo
         /// </summary>
         public override string ValdaVoToSimMom(string _attributeString, string _oldID)
         {
-            return AlsToSimMom(ValdaVo_to_Als(_attributeString, _oldID), _oldID);
+            string mapped = ValdaVo_to_Als(_attributeString, _oldID);
+            ConverterNotificationObject.NotificationTypes mappedNotification = notification;
+            string mappedDescription = description;
+            string result = AlsToSimMom(mapped, _oldID);
+            notification = mappedNotification;
+            description = mappedDescription;
+            return result;
         }
 	}
 }
