@@ -321,10 +321,10 @@ namespace ValdaVo
 
 		public override void UnPackAttributes(String attributes)
 		{
-			// Time in frame is the default whenever the string is empty, starts with "#" or has an
-			// unknown type letter.
-			PatientTimeButton.Checked = false;
-			TimeInFrameButton.Checked = true;
+			// Time in frame is the default in scenario mode, and patient time otherwise, whenever
+			// the string is empty, starts with "#" or has an unknown type letter.
+			PatientTimeButton.Checked = !RuntimeModeController.IsScenarioMode();
+			TimeInFrameButton.Checked = RuntimeModeController.IsScenarioMode();
 
 			if(attributes == null)
 				attributes="";
