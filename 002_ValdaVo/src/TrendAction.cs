@@ -339,7 +339,7 @@ namespace ValdaVo
 			Win32.COPYDATASTRUCT cds;
 			cds = new Win32.COPYDATASTRUCT();
 			cds.dwData=Convert.ToInt32 (windowMessageTrendEditFileOpen);
-			cds.cbData=_filename.Length*3;
+			cds.cbData=(_filename.Length+1)*2;
 			IntPtr strPtr=System.Runtime.InteropServices.Marshal.StringToCoTaskMemAuto (_filename);
 			cds.lpData=strPtr;
 
