@@ -365,6 +365,12 @@ namespace ValdaVo
 				tempficframe.setSize(tempsize);
 				return;
 			}
+			if (changetype.Equals("FrameLocationComposite"))
+			{
+				foreach (UndoItem temp in _undoitem.Composites)
+					undoChange(temp);
+				return;
+			}
 			if (changetype.Equals("FrameLocation"))
 			{
 				if (argList.Count != CHANGEFRAMELOCATIONCOUNT)
@@ -706,8 +712,8 @@ namespace ValdaVo
 				if (tempficframe == null || tempframe0 == null)
 					throw new UndoRedoException("");
 				
-				// Redo reads the new values: 0, 7, 8, 9, 11 and 13. The new values are not
-				// replaced with " " when recorded, unlike the old ones.
+				// Redo reads the new values: 0, 7, 8, 9, 11 and 13. Null or empty new attributes,
+				// code and id are recorded as " ", like the old ones.
 				if ((string)argList[0] == " ")
 					tempframe0.OutputType = null;
 				else
@@ -742,6 +748,12 @@ namespace ValdaVo
 				// Arguments 3 and 4 are the new width and height.
 				Size tempsize = new Size(Convert.ToInt32((string)argList[3]), Convert.ToInt32((string)argList[4]));
 				tempficframe.setSize(tempsize);
+				return;
+			}
+			if (type.Equals("FrameLocationComposite"))
+			{
+				foreach (UndoItem temp in _undoitem.Composites)
+					redoChange(temp);
 				return;
 			}
 			if (type.Equals("FrameLocation"))
@@ -916,6 +928,12 @@ namespace ValdaVo
 				_oldCode = " ";
 			if (_oldID == null)
 				_oldID = " ";
+			if (_newAttribs == null || _newAttribs.Length == 0)
+				_newAttribs = " ";
+			if (_newCode == null || _newCode.Length == 0)
+				_newCode = " ";
+			if (_newID == null || _newID.Length == 0)
+				_newID = " ";
 			string temp = "Change\nEvent\n"
 				+ _objectType + "\n"
 				+ _oldObjectType + "\n" 
