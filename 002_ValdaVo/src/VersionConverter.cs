@@ -76,8 +76,9 @@ namespace ValdaVo
 					string currentMainVersion = TCLCodeGenerator.CurrentCodeGenVersion_SimBaby.Substring(0,1);
 					string currentSubVersion = TCLCodeGenerator.CurrentCodeGenVersion_SimBaby.Substring(2,1);
 
-					int mainInt = Convert.ToInt32(mainVersion);
-					int subInt = Convert.ToInt32(subVersion);
+					bool noVersion = oldVersion.Equals("NoVersion");
+					int mainInt = noVersion ? 0 : Convert.ToInt32(mainVersion);
+					int subInt = noVersion ? 0 : Convert.ToInt32(subVersion);
 					//Step 1: Check if a newer version is loaded
 					int currentMainInt = Convert.ToInt32(currentMainVersion);
 					int currentSubInt = Convert.ToInt32(currentSubVersion);
