@@ -2711,9 +2711,8 @@ namespace ValdaVo
       }
       if (ICP.Change)
       {
-          // ICP is sent in the displayed unit, unlike the stored attribute, which is converted
-          // back to the base unit.
-          theCode = theCode + "; " + baseText + "$ICP " + ICP.CurrentValue;
+          // ICP is converted back to the base unit before sending, as for the stored attribute.
+          theCode = theCode + "; " + baseText + "$ICP " + (int)((double)ICP.CurrentValue * Params.ICPConversionFactor);
       }
       return theCode;
     }
