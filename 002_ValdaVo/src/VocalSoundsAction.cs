@@ -602,6 +602,8 @@ namespace ValdaVo
 			        }
 			        else
 			        {
+			            startSoundButton.Checked = true;
+			            loopCheckBox.Checked = false;
 			            repeatsUpDown.Value = Int32.Parse(repeats);
 			        }
 				}
@@ -680,9 +682,9 @@ namespace ValdaVo
 			{
 				repeats = "999";
 			}
-		    // This check comes after the stop check, so when both boxes are checked the loop
-		    // marker 955 replaces 999.
-		    if (loopCheckBox.Checked)
+		    // This check comes after the stop check, and the loop marker 955 is used only when
+		    // the stop button is not checked.
+		    else if (loopCheckBox.Checked)
 		    {
 		        repeats = "955";
 		    }
@@ -817,7 +819,7 @@ namespace ValdaVo
                           s = e.Message;
                       }
                   }
-                  if (!copyAttempted)
+                  if (!File.Exists(Params.SOUNDS_DIR_TEMP + origFilename + ".wav") && !File.Exists(Params.SOUNDS_DIR_TEMP + origFilename + ".voc"))
                   {
                       MessageBox.Show(Params.resTranslate("FilenotfoundText") + s);
                       fireCancel();
