@@ -410,7 +410,7 @@ namespace ValdaVo
 			// dwData carries the caller's type code, which tells the receiver how to read the
 			// string.
 			cds.dwData = type;
-			cds.cbData = (s.Length) * 3;
+			cds.cbData = (s.Length + 1) * Marshal.SystemDefaultCharSize;
 			// The receiver gets a pointer into this CoTaskMem block, which stays alive until the
 			// call below returns.
 			IntPtr ptr = Marshal.StringToCoTaskMemAuto(info); 
