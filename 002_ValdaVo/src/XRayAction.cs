@@ -449,8 +449,8 @@ namespace ValdaVo
             openDialog.Title = Params.resTranslate("X-raySelectfilesText");
             if (openDialog.ShowDialog(this) == DialogResult.OK)
             {
-                // The check covers only FileName, which is the first selected file.
-                if (Params.isAscii(openDialog.FileName))
+                // The check covers every selected file.
+                if (AllAscii(openDialog.FileNames))
                 {
                     foreach(string filepath in openDialog.FileNames)
                     {
@@ -470,6 +470,18 @@ namespace ValdaVo
                 }
             }
 
+        }
+
+        private bool AllAscii(string[] paths)
+        {
+            foreach (string path in paths)
+            {
+                if (!Params.isAscii(path))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         private void RemoveXRay(string _filename)
