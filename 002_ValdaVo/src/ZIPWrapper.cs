@@ -240,9 +240,9 @@ namespace ValdaVo
                     Directory.CreateDirectory(dirname);
                 }
 
-                // OpenOrCreate does not truncate: overwriting a longer file leaves its trailing
-                // bytes after the copied data.
-                stream = new FileStream(_toFileName, FileMode.OpenOrCreate, FileAccess.Write);
+                // FileMode.Create truncates an existing target, so an overwrite never leaves old
+                // bytes after a shorter entry.
+                stream = new FileStream(_toFileName, FileMode.Create, FileAccess.Write);
 
                 s = zipFile.GetInputStream(_entry);
 
@@ -636,6 +636,15 @@ namespace ValdaVo
                 catch (Exception e)
                 {
                     Params.log(DateTime.Now.ToString() + " (ZIPWrapper.cs) closeZip(): " + e.Message);
+                    try
+                    {
+                        outStream.Dispose();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    outStream = null;
+                    throw;
                 }
             }
         }
