@@ -472,6 +472,10 @@ namespace ValdaVo
 			// Only the age uses the numeric field. Weight and height go through the placeholder
 			// text boxes, which StoreXml and GenerateReturn also read.
 			ageField.Text = patient.age;
+			if (patient.ageInMonths)
+			{
+				ageUnitComboBox.Text = ageUnitPresentedMonths;
+			}
 			heightField_dummy.Text = patient.height;
 			weightField_dummy.Text = patient.weight;
 
@@ -495,7 +499,7 @@ namespace ValdaVo
 
 			if (patient.isWoman)
 			{
-				genderComboBox.SelectedIndex = 1;
+				genderComboBox.SelectedIndex = genderComboBox.Items.IndexOf(genderUnitPresentedFemale);
 			}
 			else
 			{
@@ -1009,6 +1013,7 @@ namespace ValdaVo
 			if (patientPictureBox.Image != null)
 			{			
 				patientPictureBox.Image.Dispose();
+				patientPictureBox.Image = null;
 			}
 			SetNewImage((string)inRow["picturefile"]);
 
@@ -1197,12 +1202,11 @@ namespace ValdaVo
 			}
 
 			retStruct.weight = weightField_dummy.Text;
-			// Index-based: index 0 means kg, and any other index sets weightInPounds, the grams
-			// index 2 included.
-			retStruct.weightInPounds = (weightUnitComboBox.SelectedIndex == 0) ? false : true;
+			// Only pounds (index 1) sets weightInPounds; kg and grams leave it false.
+			retStruct.weightInPounds = (weightUnitComboBox.SelectedIndex == 1) ? true : false;
 			retStruct.height = heightField_dummy.Text;
 			retStruct.heightInInches = (heightUnitComboBox.SelectedIndex == 0) ? false : true;
-			retStruct.isWoman = (genderComboBox.SelectedIndex == 0) ? false : true;
+			retStruct.isWoman = (genderComboBox.Text == genderUnitPresentedFemale);
 
 			// Reports the temp-folder copy being shown, or empty when no image could be shown.
 			retStruct.imageFullPath = fullpath;
