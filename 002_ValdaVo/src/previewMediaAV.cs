@@ -161,6 +161,8 @@ namespace ValdaVo
 		{	
 			// Stops MCI playback and the timer before the controls are disposed.
 			Stop();
+			sCommand = "close MediaFile";
+			mciSendString(sCommand, null, 0, IntPtr.Zero);
 			if( disposing )
 			{
 				if(components != null)
