@@ -413,8 +413,8 @@ namespace NetDataLib
         }
 
         /// <summary>
-        /// A null hostName matches every entry. Otherwise the lowercased name is searched in
-        /// mSender and mIP, and duplicates are kept.
+        /// A null hostName matches every entry. Otherwise the name is searched in mSender
+        /// ignoring letter case, and lowercased in mIP, and duplicates are kept.
         /// </summary>
         public List<AliveData> GetServerAliveDataNoOlderThan(double maxTime, String hostName)
         {
@@ -425,7 +425,7 @@ namespace NetDataLib
                 {
                     if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * 10000))
                     {
-                        if (hostName == null || lAliveData.mSender.Contains(hostName.ToLower()) || lAliveData.mIP.Contains(hostName.ToLower()))
+                        if (hostName == null || lAliveData.mSender.ToUpper().Contains(hostName.ToUpper()) || lAliveData.mIP.Contains(hostName.ToLower()))
                         {
                             lOutList.Add(lAliveData);
                         }
@@ -453,15 +453,15 @@ namespace NetDataLib
         /// <returns></returns>
         public AliveData GetServerAliveInfoByNameOrIp(string aServerNameOrIp)
         {
-            // Local host synonyms become this machine's name. That name is then matched in lower
-            // case against mSender, and as given against mRPC.
+            // Local host synonyms become this machine's name. That name is then matched ignoring
+            // letter case against mSender, and as given against mRPC.
             aServerNameOrIp = HostNameInfo.ReplaceLocalHostSynonymsWith(aServerNameOrIp, Dns.GetHostName(), true);
             lock (this.mAliveDataList)
             {
                 foreach (AliveData lAliveData in this.mAliveDataList)
                 {
                     AliveData lAlv = lAliveData;
-                    if (lAlv.mSender.Contains(aServerNameOrIp.ToLower()))
+                    if (lAlv.mSender.ToUpper().Contains(aServerNameOrIp.ToUpper()))
                     {
                         return lAlv;
                     }
