@@ -246,7 +246,11 @@ namespace NetDataLib
 
         if (ed != null)
         {
-          WriteData(ed);
+          try
+          {
+            WriteData(ed);
+          }
+          catch (Exception) { }
         }
       }
     }
