@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Xml.Serialization;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using NetCommonLib;
 using NetDataLib.Serialization;
@@ -176,7 +177,28 @@ namespace NetDataLib
             return PushShortByteArrayOntoStream(ms, byteArray);
         }
 
-        static BinaryFormatter binaryFormatter = new BinaryFormatter();
+        // Limits deserialized types to the library's own types and simple values, also as arrays
+        // or lists of them (AliveData.mLink is a List<string>).
+        private sealed class LibraryTypesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                Type element = type;
+                while (element != null && (element.IsArray || (element.IsGenericType && element.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))))
+                {
+                    element = element.IsArray ? element.GetElementType() : element.GetGenericArguments()[0];
+                }
+                if (element == null || !(element.IsPrimitive || element == typeof(string) || element == typeof(decimal) || element == typeof(DateTime)
+                    || element.Assembly == typeof(DataSerialization).Assembly || element.Assembly == typeof(ExceptionData).Assembly))
+                {
+                    throw new SerializationException("Type not permitted: " + typeName);
+                }
+                return type;
+            }
+        }
+
+        static BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new LibraryTypesBinder() };
         static DataPacketFormatter dataPacketFormatter = new DataPacketFormatter();
 
         private static XmlSerializer mXmlAliveDataFormatter = new XmlSerializer(typeof(AliveData));
