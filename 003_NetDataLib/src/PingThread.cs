@@ -51,7 +51,7 @@ namespace NetDataLib
                 }
                 else
                 {
-                    return x.mAccumulatedPing.CompareTo( y.mAccumulatedPing );
+                    return (x.mAccumulatedPing < 0 ? int.MaxValue : x.mAccumulatedPing).CompareTo( y.mAccumulatedPing < 0 ? int.MaxValue : y.mAccumulatedPing );
                 }
             }
         }
