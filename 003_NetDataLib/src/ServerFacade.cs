@@ -39,6 +39,7 @@ namespace NetDataLib
         private List<Uri> mRpcServerUriList = null;
         private SortedList<string, DataTransmitJob> mDataTransmitJobList = null;
         private SortedList<string, ITransportation> mTransportationLinkList = null;
+        private List<ITransportation> mLastTransportationLinks = new List<ITransportation>();
         private string mSimplifiedRPC = null;
         private string mInterfaceNames = "";
 
@@ -141,11 +142,16 @@ namespace NetDataLib
         public DataTransmitJob AddSendJob(string aJobName, string aListeningUri, DataPacketDelegate aOnSendDataCallbackDelegate, RetrieveContentsDataDelegate aOnSendDataFetchDelegate, FormatterType aFormatterType, bool aSendOnChange, int aSendInterval, bool aReceiveAsynchronously, ServiceData aServiceData)
         {
             ITransportation transportationEndpoint;
+            List<ITransportation> transportationEndpoints = new List<ITransportation>();
             if (null == aOnSendDataCallbackDelegate)
             {
                 if (null != aListeningUri && 0 < aListeningUri.Length)
                 {
-                    transportationEndpoint = AddTransportationLink(aListeningUri, aServiceData);
+                    lock (mTransportationLinkList)
+                    {
+                        transportationEndpoint = AddTransportationLink(aListeningUri, aServiceData);
+                        transportationEndpoints.AddRange(mLastTransportationLinks);
+                    }
                     if (null == transportationEndpoint)
                     {
                         return null;
@@ -172,6 +178,13 @@ namespace NetDataLib
                     mDataTransmitJobList.Add(aJobName, dataTransmitJob);
                 }
 
+                foreach (ITransportation linkEndpoint in transportationEndpoints)
+                {
+                    DataPacketDelegate linkDelegate = new DataPacketDelegate(linkEndpoint.SendDataPacket);
+                    dataTransmitJob.RemoveTransportationLink(linkDelegate);
+                    dataTransmitJob.AddTransportationLink(linkDelegate);
+                }
+
                 PrepareServerAliveLink();
             }
 
@@ -187,6 +200,7 @@ namespace NetDataLib
             {
                 aServerUri = HostNameInfo.ReplaceLocalHostSynonymsWith(aServerUri, IPAddress.Any.ToString(), false);
                 aServerUri = HostNameInfo.AutoGeneratePortNumber(aServerUri);
+                mLastTransportationLinks = new List<ITransportation>();
 
                 if (aServerUri.Contains(IPAddress.Any.ToString()))
                 {
@@ -232,6 +246,7 @@ namespace NetDataLib
                         transportation.AddServiceData(aServiceData);
                         mTransportationLinkList.Add(uriFromSocket.ToString(), transportation);
                     }
+                    mLastTransportationLinks.Add(transportation);
                 }
             }
 
