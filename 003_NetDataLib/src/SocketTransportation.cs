@@ -228,17 +228,18 @@ namespace NetDataLib
         }
 
         /// <summary>
-        /// Probes the link with an empty message; parked receivers resume listening only if the
-        /// send reports bytes sent. The list is cleared either way.
+        /// Probes the link with an empty message; parked receivers resume listening only if their
+        /// socket is still connected after the probe. The list is cleared either way.
         /// </summary>
         private void CheckConnections(object state)
         {
             byte[] messageArray = new byte[0];
             lock (mServerList)
             {
-                if (SendMessage(messageArray) > 0)
+                SendMessage(messageArray);
+                foreach (SocketReceiver receiver in mServerList)
                 {
-                    foreach (SocketReceiver receiver in mServerList)
+                    if (receiver.GetSocket().Connected)
                     {
                         receiver.SetupReceiveDataCallback(0);
                     }
