@@ -275,8 +275,12 @@ namespace mDNSServices
             // if we have a modification to a service item, send out a new event to indicate this as well.
             else if (m_ServiceList[a_ServiceItem.hostname] != a_ServiceItem)
             {
-                m_ServiceList[a_ServiceItem.hostname] = a_ServiceItem;
-                activateChangedService(a_ServiceItem.hostname, a_ServiceItem);
+                ServiceItem existing = m_ServiceList[a_ServiceItem.hostname];
+                existing.fullname = a_ServiceItem.fullname;
+                existing.port = a_ServiceItem.port;
+                existing.txtRecord = a_ServiceItem.txtRecord;
+                if (existing.resolved == true)
+                    activateChangedService(a_ServiceItem.hostname, existing);
             }
 
             m_ListMutex.ReleaseMutex();
@@ -482,8 +486,8 @@ namespace mDNSServices
 
 
     /// <summary>
-    /// One resolved service instance. In names and the TXT record, "\\032" (the DNS escape for a
-    /// space) is turned into a real space.
+    /// One resolved service instance. In names and in each entry of the TXT record, "\\032" (the DNS
+    /// escape for a space) is turned into a real space.
     /// </summary>
     public class ServiceItem
     {
@@ -500,7 +504,7 @@ namespace mDNSServices
             m_FullName = a_FullName.Replace("\\032", " ");
             m_HostName = a_hostName;
             m_Port = a_Port;
-            m_TXTRecord = a_TXTRecord.Replace("\\032", " ");
+            m_TXTRecord = a_TXTRecord;
             m_Resolved = false;
 
             m_Addresses = new List<IPAddress>();
@@ -508,7 +512,7 @@ namespace mDNSServices
 
         public string txtRecord
         {
-            set { m_TXTRecord = value.Replace("\\032", " "); }
+            set { m_TXTRecord = value; }
             get { return m_TXTRecord; }
         }
 
@@ -530,7 +534,7 @@ namespace mDNSServices
                     j = (int)m_TXTRecord[i];
                     if (j > m_TXTRecord.Length - i - 1)
                         break;
-                    array.Add(m_TXTRecord.Substring(i + 1, j));
+                    array.Add(m_TXTRecord.Substring(i + 1, j).Replace("\\032", " "));
                     i = i + j + 1;
                 }
 

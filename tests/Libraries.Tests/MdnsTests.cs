@@ -167,7 +167,7 @@ namespace Libraries.Tests
                 manikin.Txt = new[] { "manikin=3", "cid=Other PC" };
                 Assert.Equal("changed " + Host, events.Next());
                 Assert.Contains("cid=Other PC", events.Item.getTXTArray);
-                Assert.Equal("new " + Host, events.Next()); // the new item gets its address again
+                Assert.Equal("changed " + Host, events.Next()); // the kept item gets its address again
                 Assert.Equal(new[] { IPAddress.Loopback }, events.Item.getAddresses());
                 events.Browser.Disconnect();
             }
