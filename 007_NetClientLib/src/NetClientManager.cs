@@ -160,13 +160,9 @@ namespace NetClientLib
                     try
                     {
                         DataTransmitJob job = mClientFacade.GetJob(jobName);
-                        if (job != null)
-                        {
-                            // A delegate is added only when the job is found, so mJobDelegates can
-                            // end up shorter than mJobStoredNames; addOldJobs indexes the two
-                            // lists by the same counter and relies on them staying aligned.
-                            mJobDelegates.Add(job.GetDataPacketDelegate());
-                        }
+                        // A delegate entry is added for every job, null when the job is not found,
+                        // so addOldJobs can index the two lists by the same counter.
+                        mJobDelegates.Add((job != null) ? job.GetDataPacketDelegate() : null);
 
                         // The server-side subscription is removed only while a data URI is set, a
                         // proxy exists and the exception handler still reports a connection;
@@ -351,10 +347,11 @@ namespace NetClientLib
         public virtual int addSubscription(string aHostName, string aParameterListName, DataPacketDelegate aDataPacketDelegate)
         {
             IGenericUserControl parameterHandler = null;
+            string jobName = null;
             try
             {
                 // Make things easy for users of this API - the job name is a concatenation of the parameterlist and formatter
-                string jobName = makeJobName(aParameterListName, mDataEncodingFormatter);
+                jobName = makeJobName(aParameterListName, mDataEncodingFormatter);
                 // A null list name gives a null job name and -1; this happens before the name is
                 // added to the job list.
                 if ((null == jobName) || (0 >= jobName.Length))
@@ -367,8 +364,8 @@ namespace NetClientLib
                     // already have this subscription
                     return 1;
                 }
-                // The job name is recorded before the subscription is routed, so it stays in the
-                // list even when the call below fails or returns an error code.
+                // The job name is recorded before the subscription is routed and removed again
+                // when the call below fails or returns an error code.
                 mJobNameList.Add(jobName);
 
                 // Host routing: null, empty or "server" (any case) go to the proxy, "client" goes
@@ -378,14 +375,14 @@ namespace NetClientLib
                 {
                    if (aHostName.Length > 0 && aHostName.ToLower().Equals("client"))
                    {
-                        return mParameterManager.AddComponentParameterList(aParameterListName);
+                        return keepJobIfAdded(jobName, mParameterManager.AddComponentParameterList(aParameterListName));
                    }
                    parameterHandler = null;
                    if (!mComponentsList.TryGetValue(aHostName, out parameterHandler))
                    {
-                       return -3;
+                       return keepJobIfAdded(jobName, -3);
                    }
-                   return parameterHandler.AddSubscription(aParameterListName);
+                   return keepJobIfAdded(jobName, parameterHandler.AddSubscription(aParameterListName));
                 }
                 string serverDataUri = null;
                 if (null != mServerDataUri)
@@ -394,10 +391,14 @@ namespace NetClientLib
                 }
                 // A server subscription always uses the current formatter and the fixed arguments
                 // true and -1; the job name combines the list name and the formatter.
-                return mSapsManikinProxy.AddSubscription(serverDataUri, mDataEncodingFormatter, true, -1, jobName, aParameterListName, aDataPacketDelegate);
+                return keepJobIfAdded(jobName, mSapsManikinProxy.AddSubscription(serverDataUri, mDataEncodingFormatter, true, -1, jobName, aParameterListName, aDataPacketDelegate));
             }
             catch (Exception e)
             {
+                if (null != jobName)
+                {
+                    mJobNameList.Remove(jobName);
+                }
                 ClientWarningManager.get().reportException(e);
             }
 
@@ -1879,6 +1880,17 @@ namespace NetClientLib
                 return null;
             }
             return aParameterListName + "|" + aFormatter;
+        }
+
+        // drops the recorded job name when the routed subscription failed (a negative result;
+        // the server answers a new subscription with its id, 0 or more)
+        private int keepJobIfAdded(string jobName, int result)
+        {
+            if (0 > result)
+            {
+                mJobNameList.Remove(jobName);
+            }
+            return result;
         }
 
         // returns back aParameterListName

@@ -181,8 +181,8 @@ public class NetClientLibTests : IClassFixture<NetClientLibTests.Services>
             Assert.Null(mClient.addLocalParameterToSubscription("nobody", "x", "X", 0, (d, i) => { }));
             Assert.Equal(-1, mClient.addSubscription("server", null, null));
         }
-        // terminateClient drops the job names without keeping them (stopClient would keep jobs with no
-        // delegate, which addOldJobs cannot take); the next test connects again
+        // terminateClient drops the job names without keeping them (stopClient would keep them, and
+        // addOldJobs would subscribe them again at the server); the next test connects again
         finally { mClient.RemoveComponent("monitor"); mClient.terminateClient(); }
         Assert.False(mClient.IsComponentLoaded("monitor"));
     }
