@@ -104,6 +104,7 @@ namespace ElteNo
         // Restores the other tips in their original order; removing an unlisted control does
         // nothing.
         SetToolTip(ret);
+        ret.Dispose();
       }
     }
 
