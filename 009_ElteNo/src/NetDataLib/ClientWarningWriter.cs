@@ -199,12 +199,14 @@ namespace NetDataLib {
                     data = null;
                     if (theQueue.Count > 0)
                         data = theQueue.Dequeue();
-                    // An exception thrown by WriteData is not caught here and ends the worker
-                    // thread.
+                    // An exception thrown by WriteData is caught below, so the worker goes on
+                    // draining the queue.
                     isContinue = theQueue.Count > 0;
                 }
                 if (data != null)
-                    WriteData(data);
+                    try {
+                        WriteData(data);
+                    } catch (Exception) { };
             }
         }
 
@@ -240,7 +242,7 @@ namespace NetDataLib {
                     fileInfo = finfo;
             }
             if (fileInfo != null)
-                if (!fileInfo.Name.Equals(fileName))
+                if (!Path.GetFileNameWithoutExtension(fileInfo.Name).Equals(fileName))
                     try {
                         fileInfo.Delete();
                     } catch (IOException) { };
