@@ -3,6 +3,7 @@ using NetDataLib;
 using NetDataLib.Serialization;
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml.Serialization;
@@ -12,7 +13,22 @@ namespace NetDataLib
     public static class DataSerialization
     {
         public static readonly Encoding DefaultEncoding = Encoding.GetEncoding("windows-1252");
-        private static BinaryFormatter binaryFormatter = new BinaryFormatter();
+        private static BinaryFormatter binaryFormatter = new BinaryFormatter() { Binder = new LocalTypeBinder() };
+
+        private sealed class LocalTypeBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                // AliveData.mLink is a List<string>, the one outside type its data holds.
+                if (type == null || (type.Assembly != typeof(DataPacket).Assembly && type.Assembly != typeof(AliveData).Assembly && type.Assembly != typeof(SoundData).Assembly
+                    && type != typeof(System.Collections.Generic.List<string>)))
+                {
+                    throw new SerializationException("Type not allowed: " + typeName);
+                }
+                return type;
+            }
+        }
         private static DataPacketFormatter dataPacketFormatter = new DataPacketFormatter();
         private static XmlSerializer mXmlAliveDataFormatter = new XmlSerializer(typeof(AliveData));
         private static XmlSerializer mXmlDataPacketFormatter = new XmlSerializer(typeof(DataPacket));
