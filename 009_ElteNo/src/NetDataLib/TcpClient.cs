@@ -56,7 +56,13 @@ namespace NetDataLib
 
                 // Close server side
 
-                mSocket.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    mSocket.Shutdown(SocketShutdown.Both);
+                }
+                catch (Exception)
+                {
+                }
                 mSocket.Close();
             }
 
