@@ -318,7 +318,7 @@ namespace NetDataLib
 
         /// <summary>
         /// Returns 0 after closing, 1 when neither ready flag is set (the sockets are then left as
-        /// they are), and -1 when a shutdown or close throws.
+        /// they are), and -1 when a close throws.
         /// </summary>
         public override int CloseSocket()
         {
@@ -334,7 +334,14 @@ namespace NetDataLib
                     foreach (KeyValuePair<IPEndPoint, Socket> item in mMultiSockets)
                     {
                         Socket socket = item.Value;
-                        socket.Shutdown(SocketShutdown.Both);
+                        try
+                        {
+                            socket.Shutdown(SocketShutdown.Both);
+                        }
+                        catch (SocketException)
+                        {
+                            // Unconnected datagram sockets cannot be shut down; they are still closed below.
+                        }
                         socket.Close();
                     }
 
