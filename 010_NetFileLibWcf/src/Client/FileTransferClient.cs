@@ -312,10 +312,10 @@ namespace NetFileLib.Wcf.Client
                     // message reaches the progress callback.
                     AddProgressMessage(TransferDirection.UPLOAD, remoteFileName, 0, 0);
 
-                    if (transferComplete != null)
+                    if (transferComplete != null && i == fileTransferTries - 1)
                     {
-                        // Called after every failed attempt, so one upload can report failure up
-                        // to three times before, or even alongside, a later success.
+                        // Called only after the last failed attempt, so one upload reports failure
+                        // at most once.
                         transferComplete.BeginInvoke(remoteFileName, data,  false, null, null);
                     }
                     continue;
@@ -529,9 +529,9 @@ namespace NetFileLib.Wcf.Client
                     AddProgressMessage(TransferDirection.DOWNLOAD, remoteFileName, 0, 0);
                 }
 
-                // Runs once for each failed attempt, so a caller can get up to three failure
-                // callbacks.
-                if (transferComplete != null)
+                // Runs only after the last failed attempt, so a caller gets at most one failure
+                // callback.
+                if (transferComplete != null && i == fileTransferTries - 1)
                 {
                     transferComplete.BeginInvoke(remoteFileName, data, false, null, null);
                 }
