@@ -12,11 +12,11 @@ namespace mDNSServiceUtils
         public ServiceItem(string a_FullName, string a_hostName, int a_Port, string a_TXTRecord)
         {
             // "\032" is the escaped space in a DNS-SD name, so the stored name holds real spaces;
-            // the TXT record and both setters get the same replacement.
+            // the fullname setter and each split-out TXT entry get the same replacement.
             m_FullName = a_FullName.Replace("\\032", " ");
             m_HostName = a_hostName;
             m_Port = a_Port;
-            m_TXTRecord = a_TXTRecord.Replace("\\032", " ");
+            m_TXTRecord = a_TXTRecord;
             m_Resolved = false;
             m_Addresses = new List<System.Net.IPAddress>();
         }
@@ -24,7 +24,7 @@ namespace mDNSServiceUtils
         public string txtRecord
         {
             get { return m_TXTRecord; }
-            set { m_TXTRecord = value.Replace("\\032", " "); }
+            set { m_TXTRecord = value; }
         }
 
         public List<string> getTXTArray
@@ -37,7 +37,7 @@ namespace mDNSServiceUtils
                 while (i < m_TXTRecord.Length)
                 {
                     len = (int)m_TXTRecord[i];
-                    l.Add(m_TXTRecord.Substring(i + 1, len));
+                    l.Add(m_TXTRecord.Substring(i + 1, len).Replace("\\032", " "));
                     i += (len + 1);
                 }
                 return (l);
