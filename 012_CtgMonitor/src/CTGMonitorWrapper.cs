@@ -185,7 +185,7 @@ public class CtgMonitorWrapper : IClassComVisibleWPFLib {
                     // The high word of wParam is the signed wheel delta, in steps of 120 per
                     // notch. The arithmetic shift keeps the sign, so one notch toward the user
                     // gives -120.
-                    wpf.ScrollWheel(ptScreen, (int)wParam >> 16 );
+                    wpf.ScrollWheel(ptScreen, unchecked((int)wParam.ToInt64()) >> 16 );
                     handled = true;
                     break;
                 case WindowsMessages.WM_MOUSELEAVE:
