@@ -141,7 +141,7 @@ namespace CtgMonitor
                     subs.Clear();
                     // Each sub-pattern's text runs up to the next ";Min=" or to the end. The extra
                     // index step skips the ';' so the remainder starts at "Min=". Sub-patterns
-                    // read here get no PatternChanged subscription, unlike those created by Add or
+                    // read here get a PatternChanged subscription, like those created by Add or
                     // Copy(int).
                     for (int x = 0; x < sc; x++)
                     {
@@ -151,6 +151,7 @@ namespace CtgMonitor
                             i = pattern.Length;
                         }
                         CtgCompositeSubPattern sp = new CtgCompositeSubPattern(pattern.Substring(0, i));
+                        sp.PatternChanged += new Action<string>(OnSubPatternChanged);
                         subs.Add(sp);
                         i++;
                         if (i > pattern.Length)
