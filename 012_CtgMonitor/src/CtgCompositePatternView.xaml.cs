@@ -41,7 +41,7 @@ namespace CtgMonitor
             int selected = this.SubPatterns.SelectedIndex;
 
             // Disallow move down if selected is already the last item
-            if (selected >= this.pattern.Count - 1)
+            if (selected == -1 || selected >= this.pattern.Count - 1)
             {
                 return;
             }
