@@ -210,6 +210,7 @@ namespace CtgMonitor
 		public void SetSimpleValues(string value)
 		{
 			patternFetalHeartRateBaseLine = CtgPattern.NewPattern(value);
+			fhrBaseLine_ = patternFetalHeartRateBaseLine.GetSetup().GetInt(CtgParameterNames.HrBase);
 			patternDirtyFHRBaseLine = true;
 
 			patternLive.Apply(value, true);
