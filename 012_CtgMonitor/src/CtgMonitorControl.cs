@@ -55,6 +55,7 @@ namespace CtgMonitor
                     timer.Tick += new EventHandler(timer_Tick);
                     RefreshInterval = 1000;
                     timer.Start();
+                    Loaded += (s, e) => timer.Start();
 
                     model = new CtgModel();
                 }
@@ -350,6 +351,8 @@ namespace CtgMonitor
         /// </summary>
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
+            if (timer != null)
+                timer.Stop();
             if (dlg != null)
             {
                 dlg.Closed -= new EventHandler(dlg_Closed);
@@ -480,7 +483,7 @@ namespace CtgMonitor
                             volumeBtn.Visibility = Visibility.Visible;
                             // The touch is forwarded right away so the press that opened the
                             // slider also acts on it.
-                            volumeBtn.TouchDown(VisualTreeHelper.HitTest(this, pt), pt);
+                            volumeBtn.TouchDown(VisualTreeHelper.HitTest(this, pt), PointToScreen(pt));
                         }
                         else
                         {
@@ -685,7 +688,7 @@ namespace CtgMonitor
         }
         internal void ScrollWheel(Point pt,int delta)
         {
-           MessageBox.Show(string.Format("Scroll at {0} with delta={1}", pt, delta));
+           Debug.WriteLine(string.Format("Scroll at {0} with delta={1}", pt, delta));
             var hitTest = VisualTreeHelper.HitTest(this, pt);
             var fe = hitTest.VisualHit as FrameworkElement;
             while (fe != null)
