@@ -271,13 +271,20 @@ namespace CtgMonitor
             // merged on top of the new factory rows.
             if (curPresetVersion < 2)
             {
-                // File.Copy throws if the "_old" file is already there or the user file is
-                // missing, so this upgrade needs exactly one user file and no leftover copy.
-                File.Copy(UserPatternFile, UserPatternFile + "_old");
+                // The user file is only kept aside when it exists. File.Copy throws if the "_old"
+                // file is already there, so a leftover copy is never overwritten.
+                bool hadUserFile = File.Exists(UserPatternFile);
+                if (hadUserFile)
+                {
+                    File.Copy(UserPatternFile, UserPatternFile + "_old");
+                }
                 CreateTables();
                 CreateFactoryData();
-                File.Delete(UserPatternFile);
-                File.Move(UserPatternFile + "_old", UserPatternFile);
+                if (hadUserFile)
+                {
+                    File.Delete(UserPatternFile);
+                    File.Move(UserPatternFile + "_old", UserPatternFile);
+                }
                 if (File.Exists(UserPatternFile))
                 {
                     // ReadXml merges into the existing tables, so user rows are added next to the
