@@ -23,7 +23,7 @@ namespace CtgMonitor
 
         /// <summary>
         /// A missing native simulator DLL is reported to the user instead of crashing; dataSource
-        /// then stays null, and ApplyPattern would fail on it.
+        /// then stays null, and ApplyPattern draws nothing.
         /// </summary>
         public CtgPreviewControl()
         {
@@ -84,7 +84,30 @@ namespace CtgMonitor
                 CtgPatternType pType = newPattern.PatternType;
                 // Restart comes before the parameters are applied, so the trace starts from the
                 // simulator's initial state each time.
+                if (this.dataSource == null)
+                {
+                    return;
+                }
                 this.dataSource.Restart();
+                // A composite kept from an earlier call restarts at its first sub-pattern.
+                if (this.compPattFHR != null)
+                {
+                    CtgCompositeSubPattern keptFHR = this.compPattFHR.SubPatterns[0];
+                    nextSubPatternStartsAtFHR = keptFHR.Time * SAMPLE_RATE;
+                    this.currentSetup.Apply(keptFHR.GetAsSimplePattern().GetSetup().Serialize());
+                }
+                if (this.compPattBV != null)
+                {
+                    CtgCompositeSubPattern keptBV = this.compPattBV.SubPatterns[0];
+                    nextSubPatternStartsAtBV = keptBV.Time * SAMPLE_RATE;
+                    this.currentSetup.Apply(keptBV.GetAsSimplePattern().GetSetup().Serialize());
+                }
+                if (this.compPattUA != null)
+                {
+                    CtgCompositeSubPattern keptUA = this.compPattUA.SubPatterns[0];
+                    nextSubPatternStartsAtUA = keptUA.Time * SAMPLE_RATE;
+                    this.currentSetup.Apply(keptUA.GetAsSimplePattern().GetSetup().Serialize());
+                }
 
                 // A simple pattern clears only the composite of its own channel, so a composite on
                 // another channel keeps cycling alongside it.
