@@ -26,6 +26,7 @@ namespace CtgMonitor
         private int plotEveryXValue_ = 1;
 
         private Polyline poly = new Polyline();
+        private List<Polyline> polys = new List<Polyline>();
 
         private TranslateTransform gridTransform = new TranslateTransform(0, 0);
         private TranslateTransform labelTransform = new TranslateTransform(0, 0);
@@ -161,13 +162,17 @@ namespace CtgMonitor
         }
 
         /// <summary>
-        /// One shared Polyline is reused for every series. Each pass clears it, so only the last
+        /// Each series has its own Polyline, reused across passes. Each pass clears it, so every
         /// non-empty series stays on the canvas.
         /// </summary>
         public void AddDataLines(ChartStyle cs)
         {
+            int seriesIndex = 0;
             foreach (var dataSeries in DataList)
             {
+                if (polys.Count <= seriesIndex)
+                    polys.Add(new Polyline());
+                poly = polys[seriesIndex++];
                 poly.Points.Clear();
                 poly.Stroke = dataSeries.LineColor;
 
