@@ -39,7 +39,10 @@ public class FetalHeartSoundWrapper : IFetalHeartSound
     }
     ~FetalHeartSoundWrapper()
     {
-        player.Dispose();
+        if (player != null)
+        {
+            player.Dispose();
+        }
     }
     public void SetHeartRate(double FHR)
     {
