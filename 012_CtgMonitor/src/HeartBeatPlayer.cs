@@ -115,7 +115,9 @@ namespace CtgMonitor
                             volume = newVolume;
                         }
                     }
-                    if ((volume > 0) && Play)
+                    int hr = currentHR;
+                    // A rate of zero or less means no beat, so nothing plays.
+                    if ((volume > 0) && Play && (hr > 0))
                     {
                         // PlaySync blocks for the length of the sound, which is why its time is
                         // subtracted from the beat period below.
@@ -126,7 +128,7 @@ namespace CtgMonitor
                     // For example, at 140 bpm the period is 60000/140 = 428 ms, and if playback
                     // took 300 ms the thread sleeps 128 ms. A sound longer than the period gives
                     // zero sleep.
-                    long sleepTime = 60000/currentHR - (end - begin);
+                    long sleepTime = (hr > 0 ? 60000/hr : 100) - (end - begin);
                     if (sleepTime < 0)
                     {
                         sleepTime = 0;
