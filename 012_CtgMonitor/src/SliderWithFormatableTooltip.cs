@@ -26,7 +26,11 @@ namespace CtgMonitor
         }
         private void FormatAutoToolTipContent()
         {
-            AutoToolTip.Content = Value.ToString( System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            ToolTip toolTip = AutoToolTip;
+            if (null != toolTip)
+            {
+                toolTip.Content = Value.ToString( System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            }
         }
         /// <summary>
         /// Reads the Slider's private tooltip field by reflection. The cache is filled only once
