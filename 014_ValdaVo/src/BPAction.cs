@@ -578,6 +578,7 @@ namespace ValdaVo
 				if (tok.Equals("-")) 
 				{
 					BPVolume = -1;
+					korotkoffValueLabel.Text = "---";
 				}
 				else 
 				{
