@@ -60,12 +60,17 @@ namespace ValdaVo
 			numeric3.InitialState = InitialStates.ON;
 			waveForm4.InitialState = InitialStates.IDLE;
 			
-			// These handlers are added on every call, so calling this method again adds Space-key
-			// handlers a second time and one key press then fires OnFieldClicked more than once.
+			// Any handler from an earlier call is removed first, so calling this method again still
+			// leaves one Space-key handler per field and one key press fires OnFieldClicked once.
+			numeric_waveForm1.KeyDown -= new KeyEventHandler(item_KeyDown);
 			numeric_waveForm1.KeyDown += new KeyEventHandler(item_KeyDown);
+			numeric_waveForm2.KeyDown -= new KeyEventHandler(item_KeyDown);
 			numeric_waveForm2.KeyDown += new KeyEventHandler(item_KeyDown);
+			numeric3.KeyDown -= new KeyEventHandler(item_KeyDown);
 			numeric3.KeyDown += new KeyEventHandler(item_KeyDown);
+			nbip.KeyDown -= new KeyEventHandler(item_KeyDown);
 			nbip.KeyDown += new KeyEventHandler(item_KeyDown);			
+			waveForm4.KeyDown -= new KeyEventHandler(item_KeyDown);
 			waveForm4.KeyDown += new KeyEventHandler(item_KeyDown);
 
 			// The NIBP field is made editable here, so a reset restores editability along with its
