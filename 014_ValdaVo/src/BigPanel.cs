@@ -59,6 +59,9 @@ namespace ValdaVo
                     currentSize = LetterSize;
                 else if (chosenPaperKind.Equals(PaperKind.Standard11x17))
                     currentSize = Standard11x17Size;
+                // The sides are swapped when needed so the size matches the orientation.
+                if (isLandscape != (currentSize.Width > currentSize.Height))
+                    currentSize = new Size(currentSize.Height, currentSize.Width);
                 // Break spacing is the page size times the display scale, truncated. For example,
                 // A4 at 0.5 gives 400 x 565.
                 pageBreakWidth = (int)(currentSize.Width * displayPageScale);
@@ -72,18 +75,9 @@ namespace ValdaVo
             set 
             {
                 isLandscape = value;
-                if (isLandscape)
-                {
-                    // Reassigning the paper kind first resets currentSize to portrait, so setting
-                    // landscape again does not swap the sides back.
-                    ChosenPaperKind = chosenPaperKind;
-                    int tmpHeight = currentSize.Width;
-                    currentSize.Width = currentSize.Height;
-                    currentSize.Height = tmpHeight;
-                    pageBreakWidth = (int)(currentSize.Width * displayPageScale);
-                    pageBreakHeight = (int)(currentSize.Height * displayPageScale);
-                    this.Invalidate();
-                }
+                // Reassigning the paper kind resets currentSize and turns it to match the
+                // orientation, so setting landscape again does not swap the sides back.
+                ChosenPaperKind = chosenPaperKind;
             }
         }
 
@@ -144,6 +138,7 @@ namespace ValdaVo
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             bigStep = this.Height-10;
         }
 
