@@ -465,6 +465,7 @@ namespace ValdaVo
           }
           else
           {
+            respRateNoChangeCheckBox.Checked = false;
             value = System.Int32.Parse(nextValue);
           }
         }
@@ -632,15 +633,16 @@ namespace ValdaVo
 
     /// <summary>
     /// SimBaby produces no code. For other modes, rate 30 with CO2 on and chest rise off gives
-    /// "SendSetBreathRate 30; SendExhaleCO2 $ON; ChestRise $OFF". The rate is taken from rateUpDown
-    /// whatever respRateNoChangeCheckBox shows.
+    /// "SendSetBreathRate 30; SendExhaleCO2 $ON; ChestRise $OFF". A checked respRateNoChangeCheckBox
+    /// leaves the rate out, and with nothing to send the code does nothing.
     /// </summary>
     public override string getAssociatedCode()
     {
       if(RuntimeModeController.IsSimBabyMode())
         return TCLCodeGenerator.TCLNothing();
       string code = "";
-      code = "SendSetBreathRate " + rateUpDown.Value;
+      if(!respRateNoChangeCheckBox.Checked)
+        code = "SendSetBreathRate " + rateUpDown.Value;
       if(!RuntimeModeController.IsAlsIAMode() && !RuntimeModeController.IsSimMomMode())
       {
         if(!noChangeButton.Checked)
@@ -650,6 +652,10 @@ namespace ValdaVo
       // ChestRise command is added.
       if(!this.chestRiseNoChangeButton.Checked)
         code += "; ChestRise " + (this.chestRiseOnButton.Checked ? "$ON" : "$OFF");
+      if(code.StartsWith("; "))
+        code = code.Substring(2);
+      if(code.Length == 0)
+        return TCLCodeGenerator.TCLNothing();
 
       return code;
     }
