@@ -26,8 +26,8 @@ namespace ValdaVo
         /// </summary>
 		public CardioTocoGraphAction() : base()
 		{
-			// InitializeComponent subscribes this instance to the Applied event of the model that
-			// all instances share, so every live instance receives each applied pattern.
+			// InitializeComponent subscribes this instance to the Applied event of its own model,
+			// so only this instance receives the patterns applied in its dialog.
 			InitializeComponent();
 
             // The folder must exist before the pattern collection is pointed at it.
@@ -40,7 +40,7 @@ namespace ValdaVo
         }
 
         /// <summary>
-        /// This only unsubscribes from the shared model's Applied event.
+        /// This only unsubscribes from the model's Applied event.
         /// </summary>
         ~CardioTocoGraphAction()
         {
@@ -73,7 +73,7 @@ namespace ValdaVo
 		}
 
         /// <summary>
-        /// The stored panel patterns are fed to the shared model before Init, so the dialog opens
+        /// The stored panel patterns are fed to the model before Init, so the dialog opens
         /// with the last applied values. An AllRythms pattern is stored in all four fields, so it
         /// is fed four times.
         /// </summary>
@@ -343,6 +343,6 @@ namespace ValdaVo
         }
 
         // Instantiate a CTG model output refining the pattern
-        private static CtgMonitor.CtgModel myCtgModel = new CtgMonitor.CtgModel();
+        private CtgMonitor.CtgModel myCtgModel = new CtgMonitor.CtgModel();
 	}
 }
