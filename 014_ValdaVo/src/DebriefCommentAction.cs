@@ -692,6 +692,7 @@ namespace ValdaVo
 			} 
 			else if (ntok == 2)
 			{
+				scaleComboBox.SelectedIndex = 0;
 				try
 				{
 					String tok1 = st.NextToken();
@@ -1117,14 +1118,20 @@ namespace ValdaVo
 		{
 			int index = scaleListBox.SelectedIndex;
             int comboidx = scaleComboBox.SelectedIndex;
+            string comboGrade = comboidx > 0 ? ((StringPair) scaleComboBox.SelectedItem).First : null;
 
 			scaleListBox.Items.Clear();
 			foreach (StringPair sp in gradeScale)
 				scaleListBox.Items.Add(new StringPair(sp.First, sp.Second));
-			// loadGrades rebuilds the combo box and resets its selection, so the indices saved
+			// loadGrades rebuilds the combo box and resets its selection, so the selections saved
 			// above are restored afterwards. An index that is no longer valid throws, and that
 			// exception is ignored.
 			loadGrades();
+			if (comboGrade != null)
+			{
+				int found = scaleComboBox.FindStringExact(comboGrade, 0);
+				if (found >= 0) comboidx = found;
+			}
 
 			try
             {
@@ -1142,9 +1149,15 @@ namespace ValdaVo
         /// </summary>
         private void updateComboView()
         {
+            string grade = scaleComboBox.SelectedIndex > 0 ? ((StringPair) scaleComboBox.SelectedItem).First : null;
             scaleComboBox.Items.Clear();
                  
             loadGrades();
+            if (grade != null)
+            {
+                int found = scaleComboBox.FindStringExact(grade, 0);
+                if (found >= 0) scaleComboBox.SelectedIndex = found;
+            }
         }
 
 		/// <summary>
