@@ -318,10 +318,13 @@ namespace ValdaVo
 			else
 				stopMedicHandlerLabel.Checked=true;
 
-			// An empty path leaves the tree selection and selectedPath as they were.
+			// An empty path clears selectedPath and the shown name; the tree selection stays as it was.
 			if (medicpath.Length >= 1) {
 				theTree.setSelectedNodeFromPath(medicpath);
 				selectedPath = medicpath;
+			} else {
+				selectedPath = "";
+				medicHandlerTextBox.Text = "";
 			}
 		}
 		/// <summary>
