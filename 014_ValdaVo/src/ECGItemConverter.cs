@@ -158,8 +158,13 @@ namespace ValdaVo
 						return "";
 					}
 				}
+				notification = ConverterNotificationObject.NotificationTypes.ALERT;
+				description = Params.resTranslate("EcgDifferText");
+				description += "\r\n\r\n";
+				oldID = _oldID.Replace("§", "\r\n");
+				return "";
 			}
-			// Empty input, or a rhythm and pvcs combination not in the list, returns "" with NONE.
+			// Empty input returns "" with NONE.
 			return "";
 		}
 
