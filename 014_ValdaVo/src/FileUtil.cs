@@ -136,9 +136,13 @@ namespace ValdaVo
 			DirectoryInfo currDir = _localFile.Directory;
 			string fileBaseName = _localFile.Name;
 			#region cut to base name
-			// Cuts at the first dot, so "a.b.xml" gives "a"; a name with no dot makes IndexOf
-			// return -1 and Substring throw.
-			fileBaseName = fileBaseName.Substring(0, fileBaseName.IndexOf("."));
+			// Cuts at the first dot, so "a.b.xml" gives "a"; a name with no dot is kept
+			// whole.
+			int dotIndex = fileBaseName.IndexOf(".");
+			if (dotIndex >= 0)
+			{
+				fileBaseName = fileBaseName.Substring(0, dotIndex);
+			}
 			fileBaseName +="_OLD";
 			#endregion
 	
