@@ -195,8 +195,10 @@ namespace ValdaVo
 				return "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $ON) ) || " + 
 					"( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Down) )";
 			}
-			else return "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $OFF) ) && " + 
-				"( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Up) )";
+			// Released needs both: a jaw-thrust or head-tilt signal, with jaw thrust off and the
+			// head up.
+			else return "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && " + 
+				"(${JawThrustPos.JawThrustPos} == $OFF) && (${HeadTiltPos.HeadTiltPos} == $T_Up)";
 		}
 
 		public override string getIdentification()
