@@ -749,9 +749,9 @@ namespace ValdaVo
 					attributes = string.Empty;
 
 				// Old-format strings hold only file names, so category, display name and time are
-				// filled in below. The test needs both the major number at most 3 and the minor
-				// number at most 4.
-				if (RuntimeModeController.CurrentScenarioVersionMajor() <= 3 && RuntimeModeController.CurrentScenarioVersionMinor() <= 4)
+				// filled in below. The test takes versions below 3, and 3 with the minor number at
+				// most 4.
+				if (RuntimeModeController.CurrentScenarioVersionMajor() < 3 || (RuntimeModeController.CurrentScenarioVersionMajor() == 3 && RuntimeModeController.CurrentScenarioVersionMinor() <= 4))
 					oldVersion = true;
 
 				loadSaveObject arrays = new loadSaveObject();
@@ -1165,15 +1165,15 @@ namespace ValdaVo
 					switch (currentTab)
 					{
 						case _RADIOLOGY :
-							if ((currentTab == immediateAction[_TAB]) && (radiologyListView.FocusedItem.Index == immediateAction[_ITEM]))
+							if (this.immediateExist && (currentTab == immediateAction[_TAB]) && (radiologyListView.FocusedItem.Index == immediateAction[_ITEM]))
 								immediateFileTheSameAsThis = true;
 							break;
 						case _OTHER :
-							if ((currentTab == immediateAction[_TAB]) && (otherfilesListView.FocusedItem.Index == immediateAction[_ITEM]))
+							if (this.immediateExist && (currentTab == immediateAction[_TAB]) && (otherfilesListView.FocusedItem.Index == immediateAction[_ITEM]))
 								immediateFileTheSameAsThis = true;
 							break;
 						case _LABS :
-							if ((currentTab == immediateAction[_TAB]) && (labsListView.FocusedItem.Index == immediateAction[_ITEM]))
+							if (this.immediateExist && (currentTab == immediateAction[_TAB]) && (labsListView.FocusedItem.Index == immediateAction[_ITEM]))
 								immediateFileTheSameAsThis = true;
 							break;
 					}
@@ -1927,7 +1927,7 @@ namespace ValdaVo
 
 			private void OnRadiologyListBoxKeyDown(object sender, KeyEventArgs e)
 			{
-				if (e.KeyCode == Keys.Delete)
+				if (e.KeyCode == Keys.Delete && radiologyListView.FocusedItem != null)
 				{
 					OnRemoveMediaFile(sender, e);
 				}
@@ -1935,7 +1935,7 @@ namespace ValdaVo
 
 			private void OnOtherfilesListBoxKeyDown(object sender, KeyEventArgs e)
 			{
-				if (e.KeyCode == Keys.Delete)
+				if (e.KeyCode == Keys.Delete && otherfilesListView.FocusedItem != null)
 				{
 					OnRemoveMediaFile(sender, e);
 				}
@@ -1943,7 +1943,7 @@ namespace ValdaVo
 
 			private void OnLabsListBoxKeyDown(object sender, KeyEventArgs e)
 			{
-				if (e.KeyCode == Keys.Delete)
+				if (e.KeyCode == Keys.Delete && labsListView.FocusedItem != null)
 				{
 					OnRemoveMediaFile(sender, e);
 				}
