@@ -717,9 +717,9 @@ namespace ValdaVo
 
           string itemPath = draggedItem.Text;
 
-          // The string format carries the event name prefixed with its menu type, the same form
-          // used to match scenario user events in checkUsedInScenario. Folders get no string
-          // payload.
+          // The string format carries the event name prefixed with its menu type, the form the
+          // remote control's buttons take (RemoteControlSetup drags the same). Folders get no
+          // string payload.
           if (tree == MedicTree)
             itemPath = TreeViewUtils.MedicMenuType + itemPath;
           else if (tree == ABCTree)
@@ -939,6 +939,7 @@ namespace ValdaVo
             if (draggedItem.TreeView != dropNode.TreeView || isNewItem)
             {
               isCopyOperation = true;
+              e.Effect = DragDropEffects.Copy;
             }
 
             //Move node
@@ -1265,6 +1266,8 @@ namespace ValdaVo
         return;
 
       contextTree = (TreeView) sender;
+      if (contextNode != null && contextNode.TreeView != contextTree)
+        contextNode = null;
     }
 
     private void TreeView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
