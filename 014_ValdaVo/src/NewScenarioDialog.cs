@@ -82,7 +82,7 @@ namespace ValdaVo
             // 
             this.OKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.OKButton.BackColor = System.Drawing.SystemColors.Control;
-            this.OKButton.Location = new System.Drawing.Point(64, 160);
+            this.OKButton.Location = new System.Drawing.Point(64, 208);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(72, 23);
             this.OKButton.TabIndex = 1;
@@ -93,7 +93,7 @@ namespace ValdaVo
             // 
             this.CancelButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.CancelButton.BackColor = System.Drawing.SystemColors.Control;
-            this.CancelButton.Location = new System.Drawing.Point(144, 160);
+            this.CancelButton.Location = new System.Drawing.Point(144, 208);
             this.CancelButton.Name = "CancelButton";
             this.CancelButton.TabIndex = 2;
             this.CancelButton.Text = "<Cancel>";
@@ -120,9 +120,11 @@ namespace ValdaVo
             this.createNewScenarioGroupBox.Controls.Add(this.SimNewBRadioButton);
             this.createNewScenarioGroupBox.Controls.Add(this.valdaVoRadioButton);
             this.createNewScenarioGroupBox.Controls.Add(this.simBabyRadioButton);
+            this.createNewScenarioGroupBox.Controls.Add(this.simMomRadioButton);
+            this.createNewScenarioGroupBox.Controls.Add(this.simJuniorRadioButton);
             this.createNewScenarioGroupBox.Location = new System.Drawing.Point(8, 8);
             this.createNewScenarioGroupBox.Name = "createNewScenarioGroupBox";
-            this.createNewScenarioGroupBox.Size = new System.Drawing.Size(210, 112);
+            this.createNewScenarioGroupBox.Size = new System.Drawing.Size(210, 160);
             this.createNewScenarioGroupBox.TabIndex = 5;
             this.createNewScenarioGroupBox.TabStop = false;
             this.createNewScenarioGroupBox.Text = "<Manikin>:";
@@ -135,11 +137,27 @@ namespace ValdaVo
             this.SimNewBRadioButton.TabIndex = 5;
             this.SimNewBRadioButton.Text = "SimNewB";
             // 
+            // simMomRadioButton
+            // 
+            this.simMomRadioButton.Location = new System.Drawing.Point(16, 96);
+            this.simMomRadioButton.Name = "simMomRadioButton";
+            this.simMomRadioButton.Size = new System.Drawing.Size(160, 24);
+            this.simMomRadioButton.TabIndex = 6;
+            this.simMomRadioButton.Text = "SimMom";
+            // 
+            // simJuniorRadioButton
+            // 
+            this.simJuniorRadioButton.Location = new System.Drawing.Point(16, 120);
+            this.simJuniorRadioButton.Name = "simJuniorRadioButton";
+            this.simJuniorRadioButton.Size = new System.Drawing.Size(160, 24);
+            this.simJuniorRadioButton.TabIndex = 7;
+            this.simJuniorRadioButton.Text = "SimJunior";
+            // 
             // NewScenarioDialog
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(220)))));
-            this.ClientSize = new System.Drawing.Size(226, 192);
+            this.ClientSize = new System.Drawing.Size(226, 240);
             this.Controls.Add(this.createNewScenarioGroupBox);
             this.Controls.Add(this.CancelButton);
             this.Controls.Add(this.OKButton);
@@ -183,6 +201,16 @@ namespace ValdaVo
 		public bool newSimNewBScenario()
 		{
 			return SimNewBRadioButton.Checked;
+		}
+
+		public bool newSimMomScenario()
+		{
+			return simMomRadioButton.Checked;
+		}
+
+		public bool newSimJuniorScenario()
+		{
+			return simJuniorRadioButton.Checked;
 		}
 
 		private void TranslateGUIstrings()
