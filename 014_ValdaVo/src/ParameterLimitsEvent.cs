@@ -575,6 +575,11 @@ namespace ValdaVo
 				// binary rounding digits.
 				return ((decimal)(double)((double) v / Params.ICPConversionFactor)).ToString();
 			}
+			else if ((param.Equals("TEMP") || param.Equals("PTEMP")) && Params.TempInFahrenheit)
+			{
+				// Temperatures are stored in Celsius and shown in Fahrenheit when that mode is set.
+				return (decimal.Multiply(v, 9m) / 5m + 32m).ToString();
+			}
 			return val;				
 		}
 		
