@@ -446,9 +446,12 @@ namespace ValdaVo
 			tempStruct = CreatePatientStruct( _parseMe );
 			
 			nameField.Text	= tempStruct.name;
-			// Age goes to the numeric field, but weight and height go to the designer text boxes;
-			// ageInMonths from the text format is not applied to the combo box.
+			// Age goes to the numeric field, but weight and height go to the designer text boxes.
 			ageField.Text	= tempStruct.age;
+			if (tempStruct.ageInMonths)
+			{
+				ageUnitComboBox.Text	= ageUnitPresentedMonths;
+			}
 			
 			heightField_dummy.Text	= tempStruct.height;
 			weightField_dummy.Text	= tempStruct.weight;
@@ -473,7 +476,7 @@ namespace ValdaVo
 
 			if (tempStruct.isWoman)
 			{
-				genderComboBox.SelectedIndex = 1;
+				genderComboBox.SelectedIndex = genderComboBox.Items.IndexOf(genderUnitPresentedFemale);
 			}
 			else
 			{
@@ -1015,11 +1018,13 @@ namespace ValdaVo
 			
 			availableDuringSimulationCheckBox.Checked = ((string) row["availableatsimulation"] == "true");
 
-			// The image is disposed here, and SetNewImage may dispose it again when an image file
-			// is already loaded.
+			// The image is taken off the picture box and disposed here, so the box is never left
+			// holding a disposed image.
 			if( null != patientPictureBox.Image)
 			{
-				((Image)patientPictureBox.Image).Dispose();
+				Image shownImage = patientPictureBox.Image;
+				patientPictureBox.Image = null;
+				shownImage.Dispose();
 			}
 
 			// picturefile holds a bare name, so File.Exists inside SetNewImage resolves it against
@@ -1182,9 +1187,8 @@ namespace ValdaVo
 			}
 
 		/// <summary>
-		/// Builds the struct from the current control state. Weight, height and gender flags come
-		/// from the selected index, so any index other than 0 counts as pounds, inches or female.
-		/// With only female listed, index 0 still reports male.
+		/// Builds the struct from the current control state. Weight and gender flags come from the
+		/// selected unit; for height, any index other than 0 counts as inches.
 		/// </summary>
 		private PatientDescriptionStruct GenerateReturn()
 		{
@@ -1206,13 +1210,13 @@ namespace ValdaVo
 				tempStruct.ageInWeeks = true;
 
 			tempStruct.weight	= weightField_dummy.Text;
-			// In the three-unit weight list, grams (index 2) also sets weightInPounds.
-			tempStruct.weightInPounds = (weightUnitComboBox.SelectedIndex == 0) ? false : true;
+			// Only pounds (index 1) sets weightInPounds; kg and grams leave it false.
+			tempStruct.weightInPounds = (weightUnitComboBox.SelectedIndex == 1) ? true : false;
 
 			tempStruct.height	= heightField_dummy.Text;
 			tempStruct.heightInInches = (heightUnitComboBox.SelectedIndex == 0) ? false : true;
 
-			tempStruct.isWoman = (genderComboBox.SelectedIndex == 0) ? false : true;
+			tempStruct.isWoman = (genderComboBox.Text == genderUnitPresentedFemale) ? true : false;
 
 			tempStruct.imageFullPath	= fullpath;
 			tempStruct.imageName = StripFileName(fullpath);
