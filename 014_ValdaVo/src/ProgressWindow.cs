@@ -81,6 +81,8 @@ namespace ValdaVo
 			// while it stretches vertically.
 			progBar.Anchor = AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
 			this.Controls.Add(progBar);
+			this.Controls.Add(title);
+			this.Controls.Add(message);
 		    
 		}
 	}
