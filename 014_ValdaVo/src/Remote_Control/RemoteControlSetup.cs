@@ -393,7 +393,7 @@ namespace ValdaVo.Remote_Control
 		{
 			if (e.Button == MouseButtons.Left) {
 				MyTreeNode2 cn;
-				if(contextNode== null) 
+				if(contextNode != null) 
 					cn=contextNode;
 				else
 					cn=((MyTreeNode2)contextTree.SelectedNode);
