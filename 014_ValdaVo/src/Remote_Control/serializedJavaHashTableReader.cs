@@ -141,9 +141,8 @@ namespace ValdaVo.Remote_Control {
 			byte[] hashTableThresholdLengthBytes = {0x00, 0x09};
 			byte[] hashTableThresholdBytes = System.Text.Encoding.UTF8.GetBytes("threshold");
 			byte[] xpAndStuffBytes = {0x78, 0x70, 0x3f, 0x40, 0x00, 0x00, 0x00, 0x00, 0x00, 0x2d, 0x77, 0x08, 0x00, 0x00, 0x00, 0x3c};
-			// Only the low byte of the count is written, so the count must stay under 256 entries
-			// to round-trip.
-			byte[] numEntriesBytes = {0x00, 0x00, 0x00, (byte)lengthPairs}; //the actual length of the table
+			// The count is written as a big-endian 32-bit integer, as read expects.
+			byte[] numEntriesBytes = {(byte)(lengthPairs >> 24), (byte)(lengthPairs >> 16), (byte)(lengthPairs >> 8), (byte)lengthPairs}; //the actual length of the table
 			byte stringTag = (byte)'t';
 			byte endSignature = (byte)'x';
 			
