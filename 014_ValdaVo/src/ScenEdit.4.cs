@@ -614,6 +614,7 @@ namespace ValdaVo
 
 			//save off all the controls in order
 			StringDictionary dict = new StringDictionary();
+			bool[] used = new bool[numberOfControls];
 			for (int q = 0; q < numberOfControls; q++)
 			{
 				//find the smallest desired 
@@ -621,11 +622,11 @@ namespace ValdaVo
 				{
 					fcc = (BaseFrameIconComponent)panel2.Controls[el];
 					currentFrameNumber = fcc.getFrameNumber();
-					if (currentFrameNumber == array[q])
+					if (!used[el] && currentFrameNumber == array[q])
 					{
-						// Marking the used slot with -1 keeps the outer loop from matching the
+						// Marking the matched control as used keeps the outer loop from matching the
 						// same frame again when two frames share a frame number.
-						array[q] = -1;
+						used[el] = true;
 						break;
 					}
 				}
