@@ -414,10 +414,11 @@ namespace ValdaVo
                     {
                         MessageBox.Show(this, Params.resTranslate("UnableSaveFileText") + ": " + e.Message, Params.resTranslate("File save error"));
                     }
+                    return false;
                 } // try-catch
 
 
-                // These steps run even when the write above failed. The editor then shows the
+                // These steps run only when the write above succeeded. The editor then shows the
                 // scenario as saved under the new name with file_changed cleared.
                 labelScenarioName.Text = scenarioFileName;
                 this.filename = path;
