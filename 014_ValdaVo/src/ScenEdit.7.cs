@@ -73,7 +73,7 @@ namespace ValdaVo
 		}
 
 		/// <summary>
-		/// Unlike the patient description, a changed layout here does not call setFileChanged.
+		/// Like the patient description, an accepted layout here calls setFileChanged.
 		/// </summary>
 		internal void EditMonitorLayout()
 		{
@@ -87,6 +87,7 @@ namespace ValdaVo
 			{
                 monitorLayoutData =    msgf.Store();
                 monitorLayoutDescription = msgf.getSelectedLayoutName();
+                setFileChanged();
 			}
 
 			FrameIconComponent frame = getFrame0();
@@ -671,10 +672,10 @@ namespace ValdaVo
                 }
                 int result = Win32.startHandlerAndWaitForConversion(fileSubPath + oldName + Params.GENERIC_HANDLER_EXTENSION);
                 // A result below 1 counts as a failed conversion. In conversion-only mode it
-                // becomes the process exit code, which Main checks against -1 before saving.
+                // sets the process exit code to -1, which Main checks before saving.
                 if (OnlyDoConversion && result < 1)
                 {
-                    Environment.ExitCode = result;
+                    Environment.ExitCode = -1;
                 }
                 if (wasReadOnly)
                 {
