@@ -91,6 +91,7 @@ namespace ValdaVo
 
 
         private Margins storedMargins = new Margins(0, 0, 0, 0);
+        private Margins marginsBeforePrint = null;
         public Margins StoredMargins
         {
             get { return storedMargins; }
@@ -437,12 +438,13 @@ namespace ValdaVo
             if (!IsPreview)
             {
                 //shift the margins to account for the printer hardware margins
-                Margins margins = DefaultPageSettings.Margins;
+                marginsBeforePrint = DefaultPageSettings.Margins;
+                Margins margins = (Margins)marginsBeforePrint.Clone();
                 // Right and bottom grow by both hardware offsets, while left and top shrink by
                 // them (clamped at 0). This shifts the printable area to allow for the printer's
-                // unprintable border. This runs on every real print, so
-                // DefaultPageSettings.Margins keeps growing across repeated prints unless it is
-                // reset.
+                // unprintable border. The edits are made on a copy and the original margins
+                // (possibly StoredMargins itself) are put back in OnEndPrint, so repeated prints
+                // start from the same values.
                 margins.Right = margins.Right + minLeftMargin + minRightMargin;
                 margins.Bottom = margins.Bottom + minTopMargin + minBottomMargin;
 
@@ -464,6 +466,16 @@ namespace ValdaVo
             IsPreview = false;			
         }
 
+
+        protected override void OnEndPrint(PrintEventArgs e)
+        {
+            if (marginsBeforePrint != null)
+            {
+                DefaultPageSettings.Margins = marginsBeforePrint;
+                marginsBeforePrint = null;
+            }
+            base.OnEndPrint(e);
+        }
 
 		protected override void OnPrintPage(PrintPageEventArgs e)
 		{
