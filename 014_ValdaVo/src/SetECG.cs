@@ -912,8 +912,8 @@ namespace ValdaVo
                 foo = fegga.NextToken();
                 int foo2 = Int32.Parse(foo);
                 // In ValdaVo mode the stored number is used directly as the slider value. In other
-                // modes it first goes through getAllowedIntValue, in case the rhythm uses a list
-                // of allowed rates.
+                // modes, when the rhythm uses a list of allowed rates, the stored rate is turned
+                // into its index in that list, which is what the slider holds.
                 if (RuntimeModeController.IsValdaVoMode())
                 {
                     if (foo2 >= HeartRateChoice.Minimum && foo2 <= HeartRateChoice.Maximum)
@@ -924,12 +924,15 @@ namespace ValdaVo
                 }
                 else
                 {
-                    if (EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2) >= HeartRateChoice.Minimum
-                        && EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2) <= HeartRateChoice.Maximum)
+                    int sliderValue = EcgUtil.allowedValuesSet(getCurrentEcgIndex())
+                        ? EcgUtil.getAllowedHrIndex(getCurrentEcgIndex(), foo2)
+                        : EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2);
+                    if (sliderValue >= HeartRateChoice.Minimum
+                        && sliderValue <= HeartRateChoice.Maximum)
                     {
-                        HeartRateChoice.Value = EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2);
+                        HeartRateChoice.Value = sliderValue;
                         HeartRateTxt.Text = EcgUtil.getAllowedHrStringValue(getCurrentEcgIndex(), 
-                            EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2));
+                            sliderValue);
                     }
                 }
             }
@@ -956,7 +959,8 @@ namespace ValdaVo
             {
                 foo = fegga.NextToken();
 
-                // Any token other than "M" or "E" leaves both artifact boxes as they were.
+                // "M" and "E" check one artifact box and "-" clears both; any other token leaves
+                // them as they were.
                 if (foo.Equals("M"))
                 {
                     MuscularCheckBox.Checked = true;
@@ -965,6 +969,11 @@ namespace ValdaVo
                 else if (foo.Equals("E"))
                 {
                     Hz5060CheckBox.Checked = true;
+                    MuscularCheckBox.Checked = false;
+                }
+                else if (foo.Equals("-"))
+                {
+                    Hz5060CheckBox.Checked = false;
                     MuscularCheckBox.Checked = false;
                 }
             }
@@ -1642,6 +1651,7 @@ namespace ValdaVo
             {
                 HeartRateGroup.Visible = false;
                 SeverityGroup.Visible = false;
+                SeveritySlider.Minimum = 1;
                 SeveritySlider.Value = 1;
             }
             else
