@@ -54,14 +54,16 @@ namespace ValdaVo
 					string currentCodeGenSecondPart = TCLCodeGenerator.CurrentCodeGenVersion_SimJunior.Substring(2,1);
 
 					//convert version number check to a int
-					int verNumFirstPart = Convert.ToInt32(firstPart);
-					int verNumSecondPart = Convert.ToInt32(secondPart);
+					bool noVersion = version.Equals("NoVersion");
+					int verNumFirstPart = noVersion ? 0 : Convert.ToInt32(firstPart);
+					int verNumSecondPart = noVersion ? 0 : Convert.ToInt32(secondPart);
 					int currentCodeGenFirstPartInt = Convert.ToInt32(currentCodeGenFirstPart);
 					int currentCodeGenSecondPartInt = Convert.ToInt32(currentCodeGenSecondPart);
 
 
-					//save version num in the ModeController
-					RuntimeModeController.SetScenarioVersion(verNumFirstPart, verNumSecondPart);
+					//save version num in the ModeController; "NoVersion" has no number to save
+					if (!noVersion)
+						RuntimeModeController.SetScenarioVersion(verNumFirstPart, verNumSecondPart);
 					
 					string thisOrThat = "versionTextScenario";
 					if(!RuntimeModeController.IsScenarioMode())
