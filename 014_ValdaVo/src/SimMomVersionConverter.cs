@@ -49,13 +49,17 @@ namespace ValdaVo
                     String s_version = versionString.Substring(2, 1);
                     String my_m_version = TCLCodeGenerator.CurrentCodeGenVersion_SimMom.Substring(0, 1);
                     String my_s_version = TCLCodeGenerator.CurrentCodeGenVersion_SimMom.Substring(2, 1);
-                    int m = Convert.ToInt32(m_version);
-                    int s = Convert.ToInt32(s_version);
+                    bool noVersion = versionString.Equals("NoVersion");
+                    int m = noVersion ? 0 : Convert.ToInt32(m_version);
+                    int s = noVersion ? 0 : Convert.ToInt32(s_version);
                     int my_m = Convert.ToInt32(my_m_version);
                     int my_s = Convert.ToInt32(my_s_version);
-                    // The version is recorded before any comparison, so it is set whether or not
+                    // A numeric version is recorded before any comparison, so it is set whether or not
                     // the scenario is upgraded.
-                    RuntimeModeController.SetScenarioVersion(m, s);
+                    if (!noVersion)
+                    {
+                        RuntimeModeController.SetScenarioVersion(m, s);
+                    }
 
                     String versionTextKey = "versionTextScenario";
                     if (!RuntimeModeController.IsScenarioMode())
