@@ -529,19 +529,37 @@ namespace ValdaVo
 	
 		/// <summary>
 		/// The ALS pass sets description and notification, and the Junior pass then resets them, so
-		/// any sound alert from the first step is overwritten.
+		/// any sound alert from the first step is restored afterwards.
 		/// </summary>
 		public override string ValdaVoToSimJunior (string _attributeString, string _oldID)
 		{
 			// just do als to junior after running simvitals from valdavo to als
-			return AlsToSimJunior(ValdaVo_to_Als(_attributeString, _oldID), _oldID);
+			string als = ValdaVo_to_Als(_attributeString, _oldID);
+			bool alsMismatch = mismatch;
+			string alsDescription = description;
+			string result = AlsToSimJunior(als, _oldID);
+			if (alsMismatch)
+			{
+				notification = ConverterNotificationObject.NotificationTypes.ALERT;
+				description = alsDescription;
+			}
+			return result;
 		}
 		
 		
 		public override string ValdaVoToSimMom (string _attributeString, string _oldID)
 		{
 			// just do als to mom after running simvitals from valdavo to als
-			return AlsToSimMom(ValdaVo_to_Als(_attributeString, _oldID), _oldID);
+			string als = ValdaVo_to_Als(_attributeString, _oldID);
+			bool alsMismatch = mismatch;
+			string alsDescription = description;
+			string result = AlsToSimMom(als, _oldID);
+			if (alsMismatch)
+			{
+				notification = ConverterNotificationObject.NotificationTypes.ALERT;
+				description = alsDescription;
+			}
+			return result;
 		}
 	}
 }
