@@ -55,7 +55,7 @@ namespace ValdaVo
 				{
 					// Remaining non-empty tokens, e.g. "a  b" gives 3 elements, 1 empty, so Count
 					// starts at 2.
-					return elements.Count-currPos-nrEmptyStrings;
+					return elements.Count-currPos-nrEmptyStrings+nrEmptyStringsRead;
 				}
 			}
 
