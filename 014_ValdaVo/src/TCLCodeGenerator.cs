@@ -1073,20 +1073,25 @@ namespace ValdaVo
 		}
 
 		/// <summary>
-		/// Replaces every occurrence by repeating a single replacement until nothing changes. If
-		/// the replacement contains the searched token, this never ends.
+		/// Replaces every occurrence, scanning left to right and continuing after each inserted
+		/// replacement, so text inside the replacement is not searched again.
 		/// </summary>
 		public string Replace(string src, string what, string to)
 		{
 			string dest = string.Copy(src);
 			bool replaced = false;
+			int pos = 0;
 			while (!replaced)
 			{
-				string tmp = string.Copy(dest);
-				dest = replaceFn(dest, what, to);
-				if (dest.Equals(tmp))
+				int start = dest.IndexOf(what, pos);
+				if (start == -1)
 				{
 					replaced = true;
+				}
+				else
+				{
+					dest = dest.Substring(0, start) + to + dest.Substring(start + what.Length);
+					pos = start + to.Length;
 				}
 			}
 			return dest;
