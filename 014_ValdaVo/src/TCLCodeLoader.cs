@@ -225,7 +225,7 @@ namespace ValdaVo
 
                     // see if dir string is null or empty and if so use current dir
 
-                    if (!temp_path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    if (temp_path.Length > 0 && !temp_path.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         path += Path.DirectorySeparatorChar;
 
                     String fileSpec = path + infileName;
@@ -299,11 +299,11 @@ namespace ValdaVo
                                 // Consider extracting file
                                 ConsiderExtract(zipper, user_medic_handler_target_path, backSlashFileName, z);
                             }
-                            else if ((fileNameInZip.EndsWith(".wav") || fileNameInZip.EndsWith(".voc")) && !fileNameInZip.StartsWith("MediaFiles\\"))
+                            else if ((fileNameInZip.EndsWith(".wav") || fileNameInZip.EndsWith(".voc")) && !backSlashFileName.StartsWith("MediaFiles\\"))
                             {
                                 zipper.extractEntry(z, tempMediaFolder + backSlashFileName, false);
                             }
-                            else if (fileNameInZip.StartsWith("XRay\\"))
+                            else if (backSlashFileName.StartsWith("XRay\\"))
                             {
                                 // Get the key filename
                                 backSlashFileName = backSlashFileName.Substring(5);
@@ -311,7 +311,7 @@ namespace ValdaVo
                                 zipper.extractEntry(z, Params.GetTempXRayFolder() + backSlashFileName, false);
                                 ExternalFileManager.get().UsedMediaFileTable.Add(backSlashFileName, new UsedFileItem(Params.GetTempXRayFolder() + backSlashFileName, backSlashFileName));
                             }
-                            else if (fileNameInZip.StartsWith("MediaFiles\\"))
+                            else if (backSlashFileName.StartsWith("MediaFiles\\"))
                             {
                                 // Path is created in Media panel (or song panel) when custom cassette that uses default path for sound files
                                 // is played.
