@@ -341,7 +341,7 @@ namespace ValdaVo
       Win32.COPYDATASTRUCT cds;
       cds = new Win32.COPYDATASTRUCT();
       cds.dwData = Convert.ToInt32(windowMessageTrendEditFileOpen);
-      cds.cbData = (trendPathandName.Length)*3;
+      cds.cbData = (trendPathandName.Length + 1) * Marshal.SystemDefaultCharSize;
       IntPtr ptrtrend = IntPtr.Zero;
       ptrtrend = Marshal.StringToCoTaskMemAuto(trendPathandName);
       cds.lpData = ptrtrend; 
