@@ -2505,6 +2505,10 @@ namespace ValdaVo
 						tempMax = decimal.Divide(tempMax,new decimal(100));
 						tempMax= decimal.Round(tempMax,1);
 					}
+					if (maxMinControlArray[count].IdText=="ICP")
+					{
+						tempMax = (decimal)((double)tempMax / Params.ICPConversionFactor);
+					}
 
 						
 					maxMinControlArray[count].CurrentMaximum = tempMax;
@@ -2538,6 +2542,10 @@ namespace ValdaVo
 						tempMin = decimal.Divide(tempMin,new decimal(100));
 						tempMin= decimal.Round(tempMin,1);
 					}
+					if (maxMinControlArray[count].IdText=="ICP")
+					{
+						tempMin = (decimal)((double)tempMin / Params.ICPConversionFactor);
+					}
 
 					
 					maxMinControlArray[count].CurrentMinimum = tempMin;
@@ -2566,7 +2574,7 @@ namespace ValdaVo
 			// null.
 			for(int count=1; count<=myTrendReader.NumOfCurves; count++) 
 			{
-				if (maxMinControlArray[count].Change) 
+				if (maxMinControlArray[count] != null && maxMinControlArray[count].Change) 
 				{
 					
 					row = myTrendReader.ReadTrendRowFromUniqueCurveId(Convert.ToString(count));
@@ -2642,7 +2650,7 @@ namespace ValdaVo
 			decimal min,max;
 			for (int i=1; i <= myTrendReader.NumOfCurves; i++) 
 			{
-				if (maxMinControlArray[i].Change) 
+				if (maxMinControlArray[i] != null && maxMinControlArray[i].Change) 
 				{
 					row = myTrendReader.ReadUniqueCurveDataRow(Convert.ToString(i));
 					
