@@ -81,6 +81,7 @@ namespace ValdaVo {
         /// <param name="parameter">Which parameter within the Trend from the xml file to read</param>
         /// <param name="defaultVal">Which value to return if value not found and an error occurs pga</param>
         public string ReadTrendValue(string id, string parameter, string defaultVal) {
+            if (myDataSet == null) return defaultVal;
             DataTable myTable = myDataSet.Tables["Trend"];
             string strExpr = "TrendId = '" + EscapeFilterValue(id) + "'";
             DataRow[] myRow = myTable.Select(strExpr);
@@ -105,6 +106,7 @@ namespace ValdaVo {
         /// <param name="id">Id of the curve</param>
         /// <param name="parameter">Which parameter is asked for. Example "color" </param>
         public string ReadCurveValue(string trendId, string id, string parameter, string defaultVal) {
+            if (myDataSet == null) return defaultVal;
             DataTable myTable = myDataSet.Tables["Curve"];
             string strExpr = "TrendId = '" + EscapeFilterValue(trendId) + "' AND CurveId = '" + EscapeFilterValue(id) + "'";
             DataRow[] myRow = myTable.Select(strExpr);
@@ -127,6 +129,7 @@ namespace ValdaVo {
         /// <param name="parameter">Param for reading</param>
         /// <param name="defaultVal">Default value if reading error</param>
         public string ReadUniqueCurve(string absmaxminstrseq, string parameter, string defaultVal) {
+            if (myDataSet == null) return defaultVal;
             DataTable myTable = myDataSet.Tables["Curve"];
             string strExpr = "absmaxminstringsequence = '" + EscapeFilterValue(absmaxminstrseq) + "'";
             DataRow[] myRow = myTable.Select(strExpr);
@@ -143,6 +146,7 @@ namespace ValdaVo {
         }
 
         public DataRow ReadUniqueCurveDataRow(string absmaxminstrseq) {
+            if (myDataSet == null) return null;
             DataTable myTable = myDataSet.Tables["Curve"];
             string strExpr = "absmaxminstringsequence = '" + EscapeFilterValue(absmaxminstrseq) + "'";
             DataRow[] myRow = myTable.Select(strExpr);
