@@ -221,9 +221,9 @@ namespace ValdaVo {
 				table_static.Add( "TrendAction",		new TrendConverter() );
 				table_static.Add( "TrendMaxMinAction", new TrendMaxMinConverter());
 				table_static.Add("PulseStrengthAction",	new PulseStrengthItemConverter());
-				// This entry is keyed by the converter's type name, not an action name, so it only
-				// matches an action literally named "SetPaceCaptureLevelItemConverter".
-				table_static.Add("SetPaceCaptureLevelItemConverter",new SetPaceCaptureLevelItemConverter());
+				// This entry is keyed by the action name, so set pace capture level actions are
+				// converted.
+				table_static.Add("SetPaceCaptureLevel",new SetPaceCaptureLevelItemConverter());
 				table_static.Add("PacingEvent",			  new PacingItemConverter() );
 				table_static.Add("DefibEvent",			  new DefibEventItemConverter() );
                 table_static.Add("DefibEnabled",          new DefibActionItemConverter());
@@ -244,7 +244,7 @@ namespace ValdaVo {
 				table_static.Add( "TrendAction",		new TrendConverter() );
 				table_static.Add( "TrendMaxMinAction", new TrendMaxMinConverter());
 				table_static.Add("PulseStrengthAction",	new PulseStrengthItemConverter());
-				table_static.Add("SetPaceCaptureLevelItemConverter",new SetPaceCaptureLevelItemConverter());
+				table_static.Add("SetPaceCaptureLevel",new SetPaceCaptureLevelItemConverter());
 				table_static.Add("PacingEvent",			  new PacingItemConverter() );
 				table_static.Add("DefibEvent",			  new DefibEventItemConverter() );
                 table_static.Add("DefibEnabled",          new DefibActionItemConverter());
@@ -461,14 +461,15 @@ namespace ValdaVo {
 				LINENUM++;
 				action1= (action.Trim());
 				if(action1.StartsWith("#Action:")){
-                    string commandText = string.Empty;
+                    ArrayList commandTexts = new ArrayList();
+                    int debriefIndex = 0;
 					do{
                         // Each original action takes two lines, a header and a code line. The loop
                         // reads pairs until the line after a code line is no longer a header.
                         action = tok.NextToken().TrimStart();
                         if (action.StartsWith("SendDebriefComment"))
                         {
-                            commandText = action;
+                            commandTexts.Add(action);
                         }
 
 						// The first line that is not "#Action:" is kept in action and written
@@ -491,7 +492,7 @@ namespace ValdaVo {
 						se.UnPackAttributes ( pair.Attributes );
 						temp += "#Action: " + count + "\n";
                         if (pair.ClassName.Equals("DebriefCommentAction") || pair.ClassName.Equals("DebriefCommentAction"))
-                            temp += "\t\t" + commandText + "\n";
+                            temp += "\t\t" + (debriefIndex < commandTexts.Count ? (string)commandTexts[debriefIndex++] : string.Empty) + "\n";
                         else
                             temp     += "\t\t" + se.getAssociatedCode ( ) + "\n";
 	
