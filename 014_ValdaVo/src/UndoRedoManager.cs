@@ -415,6 +415,11 @@ namespace ValdaVo
 				System.Drawing.Point Loc = new Point(-1 * Convert.ToInt32((string)argList[1]), -1 * Convert.ToInt32((string)argList[2]));
 				fic.translate(Loc);
 			}
+			else if( objectType.Equals( "FrameLocationComposite" ) )
+			{
+				foreach (UndoItem ui in _undoitem.Composites)
+					undoChange(ui);
+			}
 
 		}
 
@@ -977,6 +982,11 @@ namespace ValdaVo
 				System.Drawing.Point Loc = new Point(Convert.ToInt32((String)argList[1]), Convert.ToInt32((String)argList[2]));
 				fic.translate(Loc);
 			}
+			else if( objectType.Equals( "FrameLocationComposite" ) )
+			{
+				foreach (UndoItem ui in _undoitem.Composites)
+					redoChange(ui);
+			}
 		}
 
 		private void redoRemove(UndoItem _undoitem)
@@ -1060,7 +1070,7 @@ namespace ValdaVo
 			{
 				//there shouldn't be any events/outputs removed that dont' have to be all in a composite that also contains
 				//a Remove Event.  So you shouldn't have to worry about it
-				if(argList.Count != REMOVEOUTPUTCOUNT)
+				if(argList.Count < REMOVEOUTPUTCOUNT)
 					throw new UndoRedoException("");
 				FrameIconComponent fic = MainApp.stringToFrameIconComponent((String)argList[0]);
 				int outputToRestore = Int32.Parse((String)argList[1]);
@@ -1218,8 +1228,8 @@ namespace ValdaVo
 		}
 
 		/// <summary>
-		/// Null old values are replaced with a single space so every field still produces its own
-		/// token and the argument positions stay fixed.
+		/// Null old values, and null or empty new ones, are replaced with a single space so every
+		/// field still produces its own token and the argument positions stay fixed.
 		/// </summary>
 		public void ChangedEvent(string _objectType, string _oldObjectType, string _frameName, int _outputField, string _oldattribs, string _oldCode, string _oldID, string _newAttribs, string _newCode, string _newID)
 		{
@@ -1234,6 +1244,12 @@ namespace ValdaVo
 				_oldCode = " ";
 			if(_oldID == null)
 				_oldID = " ";
+			if(_newAttribs == null || _newAttribs.Length == 0)
+				_newAttribs = " ";
+			if(_newCode == null || _newCode.Length == 0)
+				_newCode = " ";
+			if(_newID == null || _newID.Length == 0)
+				_newID = " ";
 			String undoStrHelper1 = "Change\nEvent\n"+_objectType+"\n"+_oldObjectType+"\n"+_frameName+"\n"+_outputField+"\n";
 			String undoStrHelper2 = _oldattribs+"\n"+_oldCode+"\n"+_oldID+"\n"+_newAttribs+"\n"+_newCode+"\n"+_newID;
 			String undoStr = undoStrHelper1+undoStrHelper2;
