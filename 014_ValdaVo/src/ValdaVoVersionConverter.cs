@@ -47,8 +47,9 @@ namespace ValdaVo
 					mainApp.setLoadedScenarioCodeGenVersionString(versionString);
 					
 					// extract major, minor from the version string, e.g. major=2 and minor=2 in "2.2.9481"
-					String majorStr = versionString.Substring(0, 1);
-					String minorStr = versionString.Substring(2, 1);
+					bool isNoVersion = versionString.Equals("NoVersion");
+					String majorStr = isNoVersion ? TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(0, 1) : versionString.Substring(0, 1);
+					String minorStr = isNoVersion ? TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(2, 1) : versionString.Substring(2, 1);
 
 					// extract supported major, minor from the current codegen, e.g. major=2 and minor=2 in "2.2.9481"
 					String otherMajorStr = TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(0, 1);
