@@ -2594,7 +2594,7 @@ namespace ValdaVo
 				TCLCodes=TCLCodes + "; " + TCLCodeRequestParameter + "$ETANES " + value;
 			}
 
-			// TOF, TOF % and ICP are sent unscaled, as the displayed value.
+			// TOF and TOF % are sent unscaled, as the displayed value. ICP is sent in the base unit.
 			if(TOF.Change)
 				TCLCodes=TCLCodes + "; " + TCLCodeRequestParameter + "$TO4 " + TOF.CurrentValue;
 
@@ -2603,7 +2603,7 @@ namespace ValdaVo
 			
 			if(ICP.Change)
 			{
-				TCLCodes=TCLCodes + "; " + TCLCodeRequestParameter + "$ICP " + ICP.CurrentValue;
+				TCLCodes=TCLCodes + "; " + TCLCodeRequestParameter + "$ICP " + (int)((double)ICP.CurrentValue*Params.ICPConversionFactor);
 			}
 
 			return(TCLCodes);
