@@ -716,9 +716,8 @@ namespace ValdaVo
 			string interval = "" + intervalUpDown.Value;
 			if (stopSoundButton.Checked)
 				repeats = "999";
-			// This check comes after the stop check, so if loopCheckBox is still checked, 955
-			// overwrites 999. UnPackAttributes reads that value back as a looping start action.
-			if (loopCheckBox.Checked)
+			// A leftover checked loop is ignored for a stop action, so 999 is kept.
+			else if (loopCheckBox.Checked)
 				repeats = "955";
 			first = first + ";" + repeats + ";" + interval;
 			return first;
@@ -828,18 +827,18 @@ namespace ValdaVo
 					if (!selectedPath.Equals(" ") && selectedPath != previousActionSound)
 					{
 						string filename = path.Substring(path.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-						bool anyFileFound = false;
+						bool anyFileFound = File.Exists(Params.SOUNDS_DIR_TEMP + filename + ".wav") || File.Exists(Params.SOUNDS_DIR_TEMP + filename + ".voc");
 						string exceptionMessage ="";
-						// anyFileFound is set before File.Copy runs. It stays false only when both
-						// temp files already exist, so an existing copy leads to the "not found"
+						// anyFileFound is true when a temp copy already exists or a copy succeeds,
+						// so only a sound missing in both formats leads to the "not found"
 						// message and a cancel. A FileNotFoundException for one extension is
 						// expected, since a sound may exist in only one format.
 						if (!File.Exists(Params.SOUNDS_DIR_TEMP + filename + ".wav"))
 						{
 							try 
 							{
-								anyFileFound = true;
 								File.Copy(Params.SOUNDS_DIR + selectedPath + ".wav", Params.SOUNDS_DIR_TEMP + filename + ".wav");
+								anyFileFound = true;
 							}
 							catch (FileNotFoundException ex)
 							{
@@ -850,8 +849,8 @@ namespace ValdaVo
 						{
 							try 
 							{
-								anyFileFound = true;
 								File.Copy(Params.SOUNDS_DIR + selectedPath + ".voc", Params.SOUNDS_DIR_TEMP + filename + ".voc");
+								anyFileFound = true;
 							}
 							catch (FileNotFoundException ex)
 							{
