@@ -58,6 +58,13 @@ namespace ValdaVo
 			numeric3.InitialState = InitialStates.ON;
 
 			// Event handlers
+			numeric1.KeyDown -= new KeyEventHandler( item_KeyDown );
+			numeric2.KeyDown -= new KeyEventHandler( item_KeyDown );
+			numeric3.KeyDown -= new KeyEventHandler( item_KeyDown );
+			waveForm1.KeyDown -= new KeyEventHandler( item_KeyDown );
+			waveForm2.KeyDown -= new KeyEventHandler( item_KeyDown );
+			waveForm3.KeyDown -= new KeyEventHandler( item_KeyDown );
+			nbp.KeyDown -= new KeyEventHandler( item_KeyDown );
 			numeric1.KeyDown += new KeyEventHandler( item_KeyDown );
 			numeric2.KeyDown += new KeyEventHandler( item_KeyDown );
 			numeric3.KeyDown += new KeyEventHandler( item_KeyDown );
