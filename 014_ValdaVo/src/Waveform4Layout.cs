@@ -65,21 +65,21 @@ namespace ValdaVo
 			numeric5.InitialState = InitialStates.ON;
 			numeric6.InitialState = InitialStates.ON;
 			numeric7.InitialState = InitialStates.ON;
-			waveForm1.KeyDown+=new KeyEventHandler(item_KeyDown);
-			waveForm2.KeyDown+=new KeyEventHandler(item_KeyDown);
-			waveForm3.KeyDown+=new KeyEventHandler(item_KeyDown);
-			waveForm4.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric1.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric2.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric3.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric4.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric5.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric6.KeyDown+=new KeyEventHandler(item_KeyDown);
-			numeric7.KeyDown+=new KeyEventHandler(item_KeyDown);
+			waveForm1.KeyDown-=new KeyEventHandler(item_KeyDown); waveForm1.KeyDown+=new KeyEventHandler(item_KeyDown);
+			waveForm2.KeyDown-=new KeyEventHandler(item_KeyDown); waveForm2.KeyDown+=new KeyEventHandler(item_KeyDown);
+			waveForm3.KeyDown-=new KeyEventHandler(item_KeyDown); waveForm3.KeyDown+=new KeyEventHandler(item_KeyDown);
+			waveForm4.KeyDown-=new KeyEventHandler(item_KeyDown); waveForm4.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric1.KeyDown-=new KeyEventHandler(item_KeyDown); numeric1.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric2.KeyDown-=new KeyEventHandler(item_KeyDown); numeric2.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric3.KeyDown-=new KeyEventHandler(item_KeyDown); numeric3.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric4.KeyDown-=new KeyEventHandler(item_KeyDown); numeric4.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric5.KeyDown-=new KeyEventHandler(item_KeyDown); numeric5.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric6.KeyDown-=new KeyEventHandler(item_KeyDown); numeric6.KeyDown+=new KeyEventHandler(item_KeyDown);
+			numeric7.KeyDown-=new KeyEventHandler(item_KeyDown); numeric7.KeyDown+=new KeyEventHandler(item_KeyDown);
 
             // Only the NIBP field's Editable, content and state are set here; the other labels
             // keep the Editable value set in InitializeComponent.
-            nbp.KeyDown += new KeyEventHandler(item_KeyDown);
+            nbp.KeyDown -= new KeyEventHandler(item_KeyDown); nbp.KeyDown += new KeyEventHandler(item_KeyDown);
             nbp.Editable = true;
             nbp.Content = NBP_MonitorItem;
             nbp.InitialState = InitialStates.IDLE;
