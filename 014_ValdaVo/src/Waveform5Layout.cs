@@ -33,6 +33,7 @@ namespace   ValdaVo
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
+		private bool keysHooked = false;
 
 		public Waveform5Layout(MonitorSelection ms) : base(ms)
 		{
@@ -79,6 +80,7 @@ namespace   ValdaVo
 			numeric6.InitialState = InitialStates.ON;
 			numeric7.InitialState = InitialStates.ON;
 			numeric8.InitialState = InitialStates.ON;
+			if (!keysHooked) { keysHooked = true;
 			waveForm1.KeyDown += new KeyEventHandler(item_KeyDown);
 			waveForm2.KeyDown += new KeyEventHandler(item_KeyDown);
 			waveForm3.KeyDown += new KeyEventHandler(item_KeyDown);
@@ -93,6 +95,7 @@ namespace   ValdaVo
 			numeric7.KeyDown += new KeyEventHandler(item_KeyDown);
 			numeric8.KeyDown += new KeyEventHandler(item_KeyDown);
 			nibp.KeyDown += new KeyEventHandler(item_KeyDown);
+			}
 
 			nibp.Editable = true;
 			nibp.Content = NBP_MonitorItem;
