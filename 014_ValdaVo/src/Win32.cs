@@ -338,9 +338,9 @@ namespace ValdaVo {
 			//set the type of message being sent.
 			cds.dwData = type;
 
-			// cbData is three bytes per character, e.g. 10 characters gives 30 bytes, so the byte
-			// count sent is larger than the string's own length.
-			cds.cbData = (stringToSend.Length) * 3;
+			// cbData is the system character size times the length plus the terminating null, e.g.
+			// 10 characters give 22 bytes on Windows, matching the buffer allocated for the string.
+			cds.cbData = (stringToSend.Length + 1) * Marshal.SystemDefaultCharSize;
 			IntPtr ptrCopyOfString = System.Runtime.InteropServices.Marshal.StringToCoTaskMemAuto(info);
 			cds.lpData = ptrCopyOfString;
 
