@@ -418,7 +418,7 @@ namespace ValdaVo
 
             if (this.openDialog.ShowDialog(this) == DialogResult.OK)
             {
-                if (Params.isAscii(openDialog.FileName))
+                if (Params.isAscii(String.Join("", openDialog.FileNames)))
                 {
                     string filename, entry;
                     foreach (string fullPordFilename in this.openDialog.FileNames) // there can be a list of files involved
