@@ -684,6 +684,16 @@ namespace ValdaVo
 				catch (Exception exc)
 				{
 					Params.log(System.DateTime.Now.ToString() + " (ZIPWrapper.cs) closeZip(): " + exc.Message);
+					// The file is released before the failure goes to the caller.
+					try
+					{
+						outStream.Dispose();
+					}
+					catch (Exception)
+					{
+					}
+					outStream = null;
+					throw;
 				}
 			}
 		}
