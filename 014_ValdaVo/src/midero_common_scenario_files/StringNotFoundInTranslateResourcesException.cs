@@ -4,8 +4,8 @@ using System.Runtime.Serialization;
 namespace ValdaVo.midero_common_scenario_files
 {
   /// <summary>
-  /// Each constructor sets only the private field, so the base Exception.Message keeps its own
-  /// default text.
+  /// The message constructors also pass their arguments to the base Exception; the others set
+  /// only the private field, so the base Exception.Message keeps its own default text.
   /// </summary>
   [global::System.Serializable]
   public class StringNotFoundInTranslateResourcesException : Exception
@@ -16,11 +16,13 @@ namespace ValdaVo.midero_common_scenario_files
     }
 
     public StringNotFoundInTranslateResourcesException(string message)
+      : base(message)
     {
       this.message = message;
     }
 
     public StringNotFoundInTranslateResourcesException(string message, Exception inner)
+      : base(message, inner)
     {
       this.message = message;
     }
