@@ -177,6 +177,8 @@ namespace ValdaVo
 		protected override void Dispose(bool disposing)
 		{
 			Stop();
+			sCommand = "close MediaFile";
+			mciSendString(sCommand, null, 0, IntPtr.Zero);
 			if(disposing)
 			{
 				if(components != null)
