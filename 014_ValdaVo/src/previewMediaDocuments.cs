@@ -153,7 +153,13 @@ namespace ValdaVo {
 
 			this.MinimumSize = new System.Drawing.Size(controlPanel.Width / 2, controlPanel.Height + titleBarOffset); 
 
-			textViewer.LoadFile(fileName, RichTextBoxStreamType.PlainText);
+			try {
+				textViewer.LoadFile(fileName, Path.GetExtension(fileName).ToLower() == ".rtf" ? RichTextBoxStreamType.RichText : RichTextBoxStreamType.PlainText);
+			} catch  {
+				MessageBox.Show(this, errorMsg + ":\r\nLoading Text.", 
+					errorCaption, MessageBoxButtons.OK, MessageBoxIcon.Information) ;
+				return false;
+			}
 			return true;
 		}
 
