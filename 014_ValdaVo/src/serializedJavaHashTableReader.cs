@@ -138,9 +138,8 @@ namespace ValdaVo
             byte length1 = 8;
 
             byte[] p10 = { 0, 0, 0, 0x3c }; //60, 20*03f (float) (capacity?)
-            // Only the low byte of Count is written, so 256 or more entries give a wrong row
-            // count.
-            byte[] p10a = { 0, 0, 0, (byte)_htable.Count }; //row count (int?)
+            // Count is written as a big-endian int.
+            byte[] p10a = { (byte)(_htable.Count >> 24), (byte)(_htable.Count >> 16), (byte)(_htable.Count >> 8), (byte)_htable.Count }; //row count (int?)
 
 
             byte c2 = (byte)'t';
@@ -198,9 +197,8 @@ namespace ValdaVo
 
             byte[] bytes = (byte[])byteArray.ToArray(typeof(Byte));
 
-            // OpenWrite does not truncate, so a shorter new file leaves old trailing bytes in
-            // place.
-            using (FileStream outStream = File.OpenWrite(_path))
+            // Create truncates, so no trailing bytes of an older, longer file remain.
+            using (FileStream outStream = File.Create(_path))
             {
                 outStream.Write(bytes, 0, bytes.Length);
                 outStream.Flush();
