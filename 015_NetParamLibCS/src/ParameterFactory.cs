@@ -90,12 +90,15 @@ namespace NetParamLibCS
                     break;
                 case (int)VariantType.VARIANT_BOOL:
                     {
-                        // A BOOL parameter that is not DOC gets no object, so null is returned and
-                        // nothing is registered.
+                        // A BOOL parameter that is not DOC gets a plain Parameter.
                         if (isDocParam)
                         {
                             retParameter = new ParameterDocValue<bool>(aVariantData, 
                                 aSetParamCall);
+                        }
+                        else
+                        {
+                            retParameter = new Parameter(aVariantData, aSetParamCall);
                         }
                     };
                     break;

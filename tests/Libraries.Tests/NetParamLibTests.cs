@@ -353,7 +353,7 @@ public class NetParamLibTests
         Func<string, ParameterType, int, Parameter> make = (name, type, variant) => ParameterFactory.sGet().createParameter(
             new VariantData { mParameterName = name, mParameterType = (int)type, mVariantType = variant, mValue = "" }, null);
         // the numbers the server sends: BOOL 1, INT 2, REAL 3, STRING 4, ENUM 5, EVENT 6, EVENT_ACTION 7, EVENT_BOOL 8, TIMELIST_INT 12
-        Assert.Null(make("b", ParameterType.MODEL, 1));
+        Assert.IsType<Parameter>(make("b", ParameterType.MODEL, 1));
         Assert.IsType<ParameterDocValue<bool>>(make("b", ParameterType.DOC, 1));
         Assert.IsType<ParameterVariableDouble>(make("r", ParameterType.MODEL, 3));
         Assert.IsType<ParameterDocValue<string>>(make("s", ParameterType.DOC, 4));
