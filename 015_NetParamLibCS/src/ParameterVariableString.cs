@@ -114,9 +114,9 @@ namespace NetParamLibCS
             try
             {
                 // Converts the pending value to DefaultEncoding bytes interpreted as UTF-8, the
-                // inverse of the decoding in DeserializeData, and stores the converted form back.
-                mStringValueToSend = DataSerialization.DefaultEncoding.GetString(Encoding.UTF8.GetBytes(mStringValueToSend));
-                DataSerialization.PushStringOntoStream(stream, mStringValueToSend);
+                // inverse of the decoding in DeserializeData, and pushes the converted form.
+                string encodedValue = DataSerialization.DefaultEncoding.GetString(Encoding.UTF8.GetBytes(mStringValueToSend));
+                DataSerialization.PushStringOntoStream(stream, encodedValue);
                 return true;
             }
             catch (Exception e)
