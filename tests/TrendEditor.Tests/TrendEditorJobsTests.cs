@@ -70,6 +70,21 @@ namespace TrendEditor.Tests
 			Call(editor, "menuItemSave_Click", null, EventArgs.Empty);
 		}
 
+		// closes the next message box that the editor shows
+		static void CloseMessageBox()
+		{
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+				if (box == null) return;
+				timer.Dispose();
+				box.Close();
+			};
+			timer.Start();
+		}
+
 		// mouse event on a trend control at axis values (x, y)
 		static void Mouse(TE.TrendControl tc, string what, double x, double y, MouseButtons button = MouseButtons.Left)
 		{
@@ -302,6 +317,22 @@ namespace TrendEditor.Tests
 		}
 
 		[Fact]
+		public void RefusedTrendLengthLeavesTheLastOneToSave()
+		{
+			string folder;
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				folder = (string)Field(editor, "strTrendsFolder");
+				((TextBox)Field(editor, "txtTrendLength")).Text = "0";   // typed, Enter pressed: refused with a message
+				CloseMessageBox();
+				Call(editor, "txtTrendLength_ValueChangedHandler");
+				SaveAs(editor, Path.Combine(folder, "length.tnd"));
+			}
+			using (TE.TrendEditor editor = TrendEditorTests.StartEditor("trendsFolder=" + folder, "fileToEdit=length"))
+				Assert.Equal(10, editor.TrendLength);
+		}
+
+		[Fact]
 		public void RegistryUnitsAreShownAndSavedInStorageUnits()
 		{
 			const string key = @"Software\Zalrevel Medical\ValdaVo\GUI\setup";
@@ -351,6 +382,23 @@ namespace TrendEditor.Tests
 		}
 
 		[Fact]
+		public void TrendsBeyondWholePagesPrintOnAnotherPage()
+		{
+			// nine trends, about 4.7 rows of 150 under the header of a page 760 high: pages of four
+			string trends = string.Concat(new string[] { "BPSys", "HR", "SpO2", "RR", "CO2", "Tblood", "CO", "CVP", "PAWP" }.Select(n => n + "\n0;10;\n5;5;\n"));
+			using (TE.TrendEditor editor = Open("nine\nTrendLength\n10\n" + trends))
+			{
+				Assert.Equal(9, editor.DisplayedTrendList.Count);
+				TE.TrendPrintDocument doc = new TE.TrendPrintDocument(editor);
+				doc.DefaultPageSettings.PaperSize = new PaperSize("rows", 850, 760);
+				PreviewPrintController preview = new PreviewPrintController();
+				doc.PrintController = preview;
+				doc.Print();
+				Assert.Equal(3, preview.GetPreviewPageInfo().Length);
+			}
+		}
+
+		[Fact]
 		public void EnableWarningsClearsTheRegistryFlag()
 		{
 			RegistryKey rk = Registry.CurrentUser.CreateSubKey(@"Software\Zalrevel Medical\Trend Editor");
@@ -396,6 +444,38 @@ namespace TrendEditor.Tests
 			{
 				Call(editor, "closeLog");
 				Assert.NotEmpty(Directory.GetFiles(Environment.CurrentDirectory, "log_*.txt"));
+			}
+		}
+
+		[Fact]
+		public void ViewerRedrawsCurvesWithoutSamplesOrFuture()
+		{
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			new ValdaVo.CommandLineArgs(new string[] { "trendViewer=1" });
+			TE.TrendEditor.editorMode = false;
+			try
+			{
+				using (TE.TrendViewer viewer = new TE.TrendViewer())
+				{
+					// a running trend drives the systolic pressure only; the host sent samples of both curves
+					int trend = viewer.addTrendData("Shock", 1, false, 0, 0, 60);
+					viewer.addTrendCurveData(trend, 0, 0, new int[] { 0, 5000 }, new int[] { 120000, 90000 });
+					viewer.addHistoryData(0, 0, 60, 120000);
+					viewer.addHistoryData(0, 1, 60, 80000);
+					viewer.setCurrentSecond(60);
+					Call(viewer, "onTimer", null, EventArgs.Empty);
+					Assert.Equal(1, viewer.DisplayedTrendList.Count);
+					// the host cleared its history and the timer ticks before new samples arrive
+					viewer.clearHistoryData();
+					Call(viewer, "onTimer", null, EventArgs.Empty);
+					viewer.addHistoryData(0, 0, 61, 119000);
+					Call(viewer, "onTimer", null, EventArgs.Empty);
+					Assert.Equal(1, viewer.DisplayedTrendList.Count);
+				}
+			}
+			finally
+			{
+				TE.TrendEditor.editorMode = true;
 			}
 		}
 	}
