@@ -415,7 +415,14 @@ namespace NetDataLib
                     foreach (KeyValuePair<IPEndPoint, Socket> p in mMultiSockets) 
                     {
                         Socket s = p.Value;
-                        s.Shutdown(SocketShutdown.Both);
+                        try
+                        {
+                            s.Shutdown(SocketShutdown.Both);
+                        }
+                        catch (SocketException)
+                        {
+                            // Unconnected datagram sockets cannot be shut down on Linux; they are still closed below.
+                        }
                         s.Close();
                     }
                     mMultiSockets.Clear();
