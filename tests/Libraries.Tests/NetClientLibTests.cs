@@ -209,4 +209,18 @@ public class NetClientLibTests : IClassFixture<NetClientLibTests.Services>
         mServices.Manikin.SetServerValue("labs", "pH", "7.3");
         Assert.True(WaitFor(() => { mClient.processBufferedData(); return packets > 0; }));
     }
+
+    [Fact]
+    public void ASubscriptionRefusedBeforeItsComponentIsLoadedIsMadeOnceItIs()
+    {
+        var trends = new Component();
+        try
+        {
+            Assert.Equal(-3, mClient.addSubscription("trends", "curves", null));
+            Assert.Equal(0, mClient.AddComponent("trends", trends));
+            Assert.Equal(5, mClient.addSubscription("trends", "curves", null));
+            Assert.Equal(new[] { "sub curves" }, trends.Calls);
+        }
+        finally { mClient.RemoveComponent("trends"); mClient.terminateClient(); }
+    }
 }
