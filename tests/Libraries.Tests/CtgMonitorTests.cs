@@ -311,5 +311,22 @@ namespace Libraries.Tests
             // a current pattern needs no upgrade
             Assert.Equal("", CtgPatternCollection.UpgradePatternToCurrentVersion("Version=1;Type=2;Acc=1"));
         }
+
+        [Fact]
+        public void OldFactoryPresetsAreRebuiltWithoutAUserFile()
+        {
+            string folder = NewPresetFolder();
+            string factoryFile = Path.Combine(folder, "ZalrevelCtgPatterns.xml");
+            DataSet factory = new DataSet();
+            factory.ReadXmlSchema(Path.Combine(folder, "CtgPatternsSchema.xml"));
+            factory.ReadXml(factoryFile);
+            factory.Tables["Misc"].Rows.Find("FactoryPresetVersion")["Value"] = "1";
+            factory.WriteXml(factoryFile);
+            File.Delete(Path.Combine(folder, "UserCtgPatterns.xml"));
+
+            CtgPatternCollection.Path = folder;
+            Assert.Contains("<Value>2</Value>", File.ReadAllText(factoryFile));
+            Assert.Equal(10, CtgPatternCollection.FetalHeartPatterns.Count);
+        }
     }
 }
