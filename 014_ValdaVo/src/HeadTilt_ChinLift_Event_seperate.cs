@@ -323,7 +323,8 @@ namespace ValdaVo
 
 		/// <summary>
 		/// Puts the jaw thrust clause first and the head tilt clause second, the reverse of the
-		/// order used by getAttributes and getIdentification.
+		/// order used by getAttributes and getIdentification. With "and" one leading test accepts
+		/// either signal and the clauses keep only their positions.
 		/// </summary>
 		public override string getAssociatedCode()
 		{
@@ -348,6 +349,12 @@ namespace ValdaVo
 				line += "( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Down) )";
 			} else {
 				line += "( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Up) )";
+			}
+
+			if(AndRadio.Checked)
+			{
+				line = "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && "
+					+ line.Replace("($SigNo == $S_JAWTHRUSTPOS) && ", "").Replace("($SigNo == $S_HEADTILTPOS) && ", "");
 			}
 
 			return line;

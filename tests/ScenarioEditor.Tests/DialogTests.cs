@@ -70,7 +70,7 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\")", "IV access")]
 		[InlineData("AlsIA", "TimeEvent", "P150", null, "$PatientTime <=150", "2:30")]
 		[InlineData("AlsIA", "HeadTilt_ChinLift_Event", "h", null, "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && (${JawThrustPos.JawThrustPos} == $OFF) && (${HeadTiltPos.HeadTiltPos} == $T_Up)", "No Head tilt/chin lift")]
-		[InlineData("SimMom", "HeadTilt_ChinLift_Event_Seperate", "HAJ", null, "( ($SigNo == $S_JAWTHRUSTPOS) && (${JawThrustPos.JawThrustPos} == $ON) ) && ( ($SigNo == $S_HEADTILTPOS) && (${HeadTiltPos.HeadTiltPos} == $T_Down) )", "Jaw thrust")]
+		[InlineData("SimMom", "HeadTilt_ChinLift_Event_Seperate", "HAJ", null, "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && ( (${JawThrustPos.JawThrustPos} == $ON) ) && ( (${HeadTiltPos.HeadTiltPos} == $T_Down) )", "Jaw thrust")]
 		[InlineData("ValdaVo", "PrecordialThumpEvent", "", null, "$SigNo == $S_PRECORDIAL_THUMP", "Precordial thump given")]
 		[InlineData("SimBaby", "StomachDistentionEvent", "distended", null, "($SigNo == $S_STOMACH_DISTENSION) && (${StomachDistension.StomachDistension} == $ON)", "Stomach")]
 		[InlineData("SimBaby", "StomachDistentionEvent", "released", null, "($SigNo == $S_STOMACH_DISTENSION) && (${StomachDistension.StomachDistension} == $OFF)", "Stomach")]
