@@ -126,8 +126,10 @@ namespace ValdaVo
 				
 				string locaFileNameWithNumber = _localFile.Name;
 				// The name is cut at its first '.', so "scen.v2.xml" gives the base "scen_OLD". A
-				// name with no '.' throws.
-				locaFileNameWithNumber = locaFileNameWithNumber.Substring(0, locaFileNameWithNumber.IndexOf("."));
+				// name with no '.' is kept whole.
+				if(locaFileNameWithNumber.IndexOf(".") >= 0){
+					locaFileNameWithNumber = locaFileNameWithNumber.Substring(0, locaFileNameWithNumber.IndexOf("."));
+				}
 				locaFileNameWithNumber += "_OLD";
 				string localFileNameWithNumber = "";
 
