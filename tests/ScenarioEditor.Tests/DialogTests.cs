@@ -43,6 +43,7 @@ namespace ScenarioEditor.Tests
 		// ALS IA shows the ValdaVo airway dialog: complete right bronchus obstruction, nothing else
 		[InlineData("AlsIA", "AirwayAction", "-1;-1;-1;-1;-1;0;-1;-1;-1;-1;0;0;10;50;100;50", null, "; SendAirwayControl 5 $MAX", "Complete")]
 		[InlineData("AlsIA", "BreathingAction", "20;-;On;", null, "SendSetBreathRate 20; ChestRise $ON", "20")]
+		[InlineData("AlsIA", "BreathingAction", "-;-;On;", null, "ChestRise $ON", "No change")]
 		[InlineData("AlsIA", "PulseStrengthAction", "-;strong;-;-;strong;strong;strong", null, "", "Carotid pulse: Strong")]
 		[InlineData("AlsIA", "VitalSignsAction", "88;-;3833;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;-;", null, "SendGuiTrendParameter $SPO2 88 $OFF $OFF; SendGuiTrendParameter $TEMP 38.333 $OFF $OFF", "SpO2 = 88")]
 		[InlineData("AlsIA", "TrendAction", "Sepsis;1;2;0;15;0;1", null, "SendTrendAction {\"Sepsis\"} 1 120 900", "Sepsis")]
