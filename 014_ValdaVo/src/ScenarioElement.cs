@@ -311,13 +311,13 @@ namespace ValdaVo
 					string att = getAttributes();
 					string code = getAssociatedCode();
 					cds1.dwData = 2;
-					cds1.cbData = id.Length*3;
+					cds1.cbData = System.Text.Encoding.Default.GetByteCount(id) + 1;
 					cds1.lpData = Marshal.StringToCoTaskMemAnsi(id);
 					cds2.dwData = 1;
-					cds2.cbData = att.Length*3;
+					cds2.cbData = System.Text.Encoding.Default.GetByteCount(att) + 1;
 					cds2.lpData = Marshal.StringToCoTaskMemAnsi(att);
 					cds3.dwData = 3;
-					cds3.cbData = code.Length*3;
+					cds3.cbData = System.Text.Encoding.Default.GetByteCount(code) + 1;
 					cds3.lpData = Marshal.StringToCoTaskMemAnsi(code);
 
 					int   intptr = this.Handle.ToInt32();
