@@ -445,8 +445,7 @@ namespace ValdaVo.Remote_Control
 			{
 				MyTreeNode2 node;
 
-				//this isn't a treenode.
-				if(contextNode==null)
+				if(contextNode!=null)
 				{
 					node = contextNode;
 				}
