@@ -67,6 +67,7 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "ABCActionEvent", "ABC/Intubation", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x6E\\x74\\x75\\x62\\x61\\x74\\x69\\x6F\\x6E\")", "Intubation")]
 		[InlineData("AlsIA", "MedicationEvent", "Medication/Atropine", null, "($SigNo==$S_MEDICAL_DOSE) && (${MedicalDose.MedicineName}== \"\\x41\\x74\\x72\\x6F\\x70\\x69\\x6E\\x65\")", "Atropine")]
 		[InlineData("AlsIA", "ParameterLimitsEvent", "HR;>;130", null, "\"0\" == \"1\"", "> 130")]
+		[InlineData("AlsIA", "ParameterLimitsEvent", "TEMP;>;38", null, "\"0\" == \"1\"", "> 100")]
 		[InlineData("AlsIA", "PacingEvent", "A120", null, "${PacingProgress.Time} > 120", "120")]
 		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\")", "IV access")]
 		[InlineData("AlsIA", "TimeEvent", "P150", null, "$PatientTime <=150", "2:30")]

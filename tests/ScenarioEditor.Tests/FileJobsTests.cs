@@ -301,6 +301,24 @@ namespace ScenarioEditor.Tests
 			Assert.Same(printer, se.printDoc.PrintController);
 		}
 
+		// File > Print..., Print..., OK prints with the margins chosen in Page Setup and leaves them as they were.
+		[Fact]
+		public void APrintLeavesThePageSetupMargins()
+		{
+			Editor("runningmode=AlsIA");
+			Draw();
+			se.printDoc.StoredMargins = new Margins(50, 50, 50, 50);     // as Page Setup..., OK keeps them
+			ScenarioEditor.Tests.Editor.Answer<PrintForm>(f =>
+			{
+				((RadioButton)Field(f, "fitToOnepagePrintButton")).Checked = true;
+				((Button)Field(f, "printButton")).PerformClick();
+			});
+			ScenarioEditor.Tests.Editor.Answer<Form>(d => ((Button)d.AcceptButton).PerformClick(), d => d.GetType().DeclaringType == typeof(CommonDialog));
+			Call(se, "OnMenuPrint", null, EventArgs.Empty);
+			Assert.Equal(new Margins(50, 50, 50, 50), se.printDoc.StoredMargins);
+			Assert.Equal(new Margins(50, 50, 50, 50), se.printDoc.DefaultPageSettings.Margins);
+		}
+
 		// File > Print..., Print..., OK prints the diagram; File > Print..., Preview... then shows its page.
 		[Fact]
 		public void APreviewAfterAPrintShowsThePage()

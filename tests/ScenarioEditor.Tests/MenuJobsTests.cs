@@ -126,6 +126,29 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// An opened scenario's patient.txt (the old text form) is converted at Edit > Patient Description: an age in
+		// months stays in months.
+		[Fact]
+		public void AnOldTextPatientDescriptionKeepsItsAgeInMonths()
+		{
+			ScenEdit se = Editor.Start("SimNewB");
+			try
+			{
+				typeof(ScenEdit).GetField("patientDescriptionData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.SetValue(se, "#name\tBaby\n#age\tMONTHS\t3\n#EndProfile\n");   // as TCLCodeLoader reads it
+				Editor.Answer<Form>(d => d.Close(), d => d.GetType().Name == "MessageBoxForm");   // "...has been converted", OK
+				Editor.Answer<PatientDescription>(d => ((Button)Editor.Field(d, "OKButton")).PerformClick());
+				Editor.Call(se, "EditPatientDescription");
+				PatientDescriptionStruct p = (PatientDescriptionStruct)Editor.Field(se, "patientDescStruct");
+				Assert.Equal("3", p.age);
+				Assert.True(p.ageInMonths);
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
 		[Fact]
 		public void ListEventsAndTrendsShowsTheScenarioEventsAndTrends()
 		{
