@@ -1642,7 +1642,7 @@ namespace ValdaVo
 
                     indexToPass = Int32.Parse(attr);
 
-                    // A stored 4 on SimBaby is read as 2 before conversion.
+                    // A stored 4 on SimBaby selects combo index 2, rhonchi, without conversion.
                     if (RuntimeModeController.IsSimBabyMode() && indexToPass == 4)
                         indexToPass = 2;
 
@@ -1650,7 +1650,7 @@ namespace ValdaVo
                     // non-zero values are shifted, converted mannequin-to-GUI, and shifted back.
                     // For example, on ValdaVo a stored 7 becomes sound 6, then position 3, then
                     // index 4.
-                    if (indexToPass > 0)
+                    else if (indexToPass > 0)
                             indexToPass = sound_ID_Convert(22, indexToPass - 1, false) + 1;
 
 					// A converted value beyond the combo list falls back to "no change" instead of
@@ -1674,7 +1674,7 @@ namespace ValdaVo
                     if (RuntimeModeController.IsSimBabyMode() && indexToPass == 4)
                         indexToPass = 2;
 
-					if(indexToPass > 0)
+					else if(indexToPass > 0)
                         indexToPass = sound_ID_Convert(21, indexToPass - 1, false) + 1;
 
 					try 
