@@ -346,10 +346,11 @@ namespace ValdaVo
 	
 		public override void UnPackAttributes(String attributes)
 		{
-			// Defaults to time in state, so an empty attribute string or one starting with "#"
-			// loads as "T" with zero time.
-			PatientTimeButton.Checked = false;
-			TimeInFrameButton.Checked = true;
+			// Defaults to time in state in scenario mode, and to patient time otherwise, where
+			// the time-in-state option is removed; so an empty attribute string or one starting
+			// with "#" loads as "T" (or "P") with zero time.
+			PatientTimeButton.Checked = !RuntimeModeController.IsScenarioMode();
+			TimeInFrameButton.Checked = RuntimeModeController.IsScenarioMode();
 
 			if (attributes == null)
 				attributes = "";
