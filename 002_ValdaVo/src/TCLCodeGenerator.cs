@@ -1215,18 +1215,15 @@ namespace ValdaVo
         /// <returns></returns>
         public string Replace(string src, string what, string to)
         {
-            // Each occurrence is replaced one at a time until the text stops changing. If the
-            // replacement itself contains the search text, this loop never ends.
+            // Each occurrence is replaced one at a time, left to right; the search goes on after
+            // the inserted replacement, so text inside it is not searched again.
             String tocompare = String.Copy(src);
-            bool fin = false;
-            while (!fin)
+            int pos = 0;
+            int index;
+            while ((index = tocompare.IndexOf(what, pos)) != -1)
             {
-                String tocompare2 = String.Copy(tocompare);
-                tocompare = this.replaceFn(tocompare, what, to);
-                if (tocompare.Equals(tocompare2))
-                {
-                    fin = true;
-                }
+                tocompare = tocompare.Substring(0, index) + to + tocompare.Substring(index + what.Length);
+                pos = index + to.Length;
             }
             return tocompare;
         }
