@@ -254,10 +254,9 @@ namespace ValdaVo
 				table_static.Add("TrendAction", new TrendConverter());
                 table_static.Add("TrendMaxMinAction", new TrendMaxMinConverter());
 				table_static.Add("PulseStrengthAction", new PulseStrengthItemConverter());
-				// This key is a converter class name, not an action name, so it matches only an
-				// action literally named that way; the AlsToSimJunior/AlsToSimMom branch uses the
-				// same key.
-				table_static.Add("SetPaceCaptureLevelItemConverter", new SetPaceCaptureLevelItemConverter());
+				// This key is the action name, as in the AlsToSimJunior/AlsToSimMom branch, so set
+				// pace capture level actions are converted.
+				table_static.Add("SetPaceCaptureLevel", new SetPaceCaptureLevelItemConverter());
 				table_static.Add("PacingEvent", new PacingItemConverter());
 				table_static.Add("DefibEvent", new DefibEventItemConverter());
 				table_static.Add("DefibEnabled", new DefibActionItemConverter());
@@ -277,7 +276,7 @@ namespace ValdaVo
 				table_static.Add("TrendAction", new TrendConverter());
                 table_static.Add("TrendMaxMinAction", new TrendMaxMinConverter());
 				table_static.Add("PulseStrengthAction", new PulseStrengthItemConverter());
-				table_static.Add("SetPaceCaptureLevelItemConverter", new SetPaceCaptureLevelItemConverter());
+				table_static.Add("SetPaceCaptureLevel", new SetPaceCaptureLevelItemConverter());
 				table_static.Add("PacingEvent", new PacingItemConverter());
 				table_static.Add("DefibEvent", new DefibEventItemConverter());
 				table_static.Add("DefibEnabled", new DefibActionItemConverter());
@@ -569,7 +568,8 @@ namespace ValdaVo
 
 				if (tok.StartsWith("#Action:")) 
 				{
-					string debriefComment = string.Empty;
+					ArrayList debriefComments = new ArrayList();
+					int debriefIndex = 0;
 
 					// Each old action takes two lines, the marker and its code; the loop skips
 					// these pairs and exits with the first line after them, written below as the
@@ -581,7 +581,7 @@ namespace ValdaVo
 						
 						if (line.StartsWith("SendDebriefComment"))
 						{
-							debriefComment = line;
+							debriefComments.Add(line);
 						}
 
 						line = tokenizer.NextToken().TrimStart(new char[]{});
@@ -605,7 +605,7 @@ namespace ValdaVo
 						newActionList += "#Action: " + actionNum.ToString() + "\n";
 						if (pair.ClassName.Equals("DebriefCommentAction") || pair.ClassName.Equals("DebriefCommentAction"))
 						{
-							newActionList += "\t\t" + debriefComment + "\n";
+							newActionList += "\t\t" + (debriefIndex < debriefComments.Count ? (string)debriefComments[debriefIndex++] : string.Empty) + "\n";
 						}
 						else
 						{
