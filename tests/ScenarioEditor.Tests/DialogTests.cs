@@ -284,6 +284,28 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// In the ECG dialog, ventricular standstill can be chosen after VF, whose amplitude
+		// range starts above the standstill's fixed severity.
+		[Fact]
+		public void EcgRhythmChangesFromVfToVentricularStandstill()
+		{
+			ScenEdit ed = Editor.Start("ValdaVo");
+			try
+			{
+				using (ScenarioElement se = ScenEdit.getScenarioElement("SetECG"))
+				{
+					se.UnPackAttributes("vf;None;-;0;150;-;-;0;0;-;");
+					ListBox rhythms = (ListBox)Editor.Field(se, "RhythmChoice");
+					rhythms.SelectedIndex = ((EcgUtilFuncs)Editor.Field(se, "EcgUtil")).findEcgIndex("ventricularStandstill");
+					Assert.StartsWith("ventricularStandstill;", se.getAttributes());
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
 		// A value the dialog checks is refused with a message and the dialog stays open.
 		[Fact]
 		public void OverlongCommentIsRefused()
