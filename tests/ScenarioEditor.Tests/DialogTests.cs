@@ -306,6 +306,28 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// Cancel in the ECG dialog after ticking an artifact box gives back the ECG without artifact.
+		[Fact]
+		public void EcgCancelClearsATickedArtifact()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			try
+			{
+				using (ScenarioElement se = ScenEdit.getScenarioElement("SetECG"))
+				{
+					se.UnPackAttributes("wanderingPacemaker;None;0;185;0;-;-;0;0;-;");
+					se.setAttributes();
+					((CheckBox)Editor.Field(se, "MuscularCheckBox")).Checked = true;
+					Editor.Call(se, "onCancel");
+					Assert.Equal("wanderingPacemaker;None;0;185;0;-;-;0;0;-;", se.getAttributes());
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
 		// A value the dialog checks is refused with a message and the dialog stays open.
 		[Fact]
 		public void OverlongCommentIsRefused()
