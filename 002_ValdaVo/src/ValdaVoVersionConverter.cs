@@ -41,8 +41,9 @@ namespace ValdaVo
 					// Store scenario version for later use
 					mainApp.setLoadedScenarioCodeGenVersionString(codegenStr);
 					// Extract major/minor version and cast it to int
-					String majVer = codegenStr.Substring(0,1);					
-					String minVer = codegenStr.Substring(2,1);
+					bool noVersion = codegenStr.Equals("NoVersion");
+					String majVer = noVersion ? TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(0,1) : codegenStr.Substring(0,1);					
+					String minVer = noVersion ? TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(2,1) : codegenStr.Substring(2,1);
 					String curver = TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(0,1);
 					String curver2 = TCLCodeGenerator.CurrentCodeGenVersion_ValdaVo.Substring(2,1);
 
