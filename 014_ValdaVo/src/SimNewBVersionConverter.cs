@@ -29,8 +29,9 @@ namespace ValdaVo
 				}
 				string version = line.Substring(18);
 				mainApp.setLoadedScenarioCodeGenVersionString(version);
-				int major = Convert.ToInt32(version.Substring(0, 1));
-				int minor = Convert.ToInt32(version.Substring(2, 1));
+				bool noVersion = version.Equals("NoVersion");
+				int major = noVersion ? 0 : Convert.ToInt32(version.Substring(0, 1));
+				int minor = noVersion ? 0 : Convert.ToInt32(version.Substring(2, 1));
 				string curMajorStr = TCLCodeGenerator.CurrentCodeGenVersion_SimNewB.Substring(0, 1);
 				string curMinorStr = TCLCodeGenerator.CurrentCodeGenVersion_SimNewB.Substring(2, 1);
 				int curMajor = Convert.ToInt32(curMajorStr);
