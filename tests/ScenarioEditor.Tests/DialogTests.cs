@@ -219,6 +219,35 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// A loop ticked before the user switched to "stop" is saved as the stop action the TCL plays.
+		[Fact]
+		public void StopAfterLoopIsSavedAsStop()
+		{
+			ScenEdit ed = Editor.Start("AlsIA");
+			try
+			{
+				File.WriteAllText(Params.SOUNDS_DIR + "dialogtest.wav", "");
+				using (ScenarioElement se = ScenEdit.getScenarioElement("VocalSoundsAction"))
+				{
+					ShowAndOk(ed, se, delegate
+					{
+						TreeView tree = (TreeView)Editor.Field(se, "theTree");
+						tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "dialogtest");
+						((CheckBox)Editor.Field(se, "loopCheckBox")).Checked = true;
+						((RadioButton)Editor.Field(se, "stopSoundButton")).Checked = true;
+					});
+					Assert.Contains(";999;", se.getAttributes());
+					Assert.Contains("} 999 ", se.getAssociatedCode());
+				}
+			}
+			finally
+			{
+				File.Delete(Params.SOUNDS_DIR + "dialogtest.wav");
+				File.Delete(Params.SOUNDS_DIR_TEMP + "dialogtest.wav");
+				Editor.Stop(ed);
+			}
+		}
+
 		// A start time typed into its field (not set with the arrows) is the one the trend starts at.
 		[Fact]
 		public void TypedTrendStartTimeIsKept()
