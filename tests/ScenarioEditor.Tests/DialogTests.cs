@@ -248,6 +248,29 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// With ICP shown in another unit than the stored one, the TCL sends the stored value.
+		[Fact]
+		public void IcpInAnotherUnitIsSentAsStored()
+		{
+			ScenEdit ed = Editor.Start("ValdaVo");
+			double factor = Params.ICPConversionFactor;
+			try
+			{
+				Params.ICPConversionFactor = 1.36;
+				using (ScenarioElement se = ScenEdit.getScenarioElement("VitalSignsAction"))
+				{
+					se.UnPackAttributes(string.Concat(Enumerable.Repeat("-;", 23)) + "34");
+					Assert.EndsWith(";34", se.getAttributes());
+					Assert.EndsWith("$ICP 34", se.getAssociatedCode());
+				}
+			}
+			finally
+			{
+				Params.ICPConversionFactor = factor;
+				Editor.Stop(ed);
+			}
+		}
+
 		// A start time typed into its field (not set with the arrows) is the one the trend starts at.
 		[Fact]
 		public void TypedTrendStartTimeIsKept()
