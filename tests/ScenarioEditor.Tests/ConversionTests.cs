@@ -289,6 +289,35 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// A scenario whose header names no version opens as an old one: the user is told it is
+		// upgraded.
+		[Fact]
+		public void ScenarioWithoutVersionOpensUpgraded()
+		{
+			string dir = Editor.TempDir();
+			ScenEdit se = Editor.Start("ValdaVo");
+			string version = TCLCodeGenerator.CurrentCodeGenVersion_AlsIA;
+			try
+			{
+				Editor.Build(se, "BreathingAction=20;-;");
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = ScenEdit.NoVersion;
+				Editor.Save(se, Path.Combine(dir, "noversion.sce"));
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+
+				bool told = false;
+				Editor.Answer<Form>(box => { told = true; box.Close(); }, f => f.GetType().Name == "MessageBoxForm");
+				Assert.True(se.createDiagramFromFile("noversion.sce", dir));
+				Assert.True(told);
+				Assert.Equal("20;-;", Editor.Attributes(se, "BreathingAction"));
+			}
+			finally
+			{
+				TCLCodeGenerator.CurrentCodeGenVersion_AlsIA = version;
+				Editor.Stop(se);
+				Directory.Delete(dir, true);
+			}
+		}
+
 		[Fact]
 		public void AnOldDrugHandlerGoesToTheHandlerEditorWhichIsNotBuiltHere()
 		{
