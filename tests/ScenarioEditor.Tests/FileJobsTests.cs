@@ -227,6 +227,26 @@ namespace ScenarioEditor.Tests
 			Assert.Empty(se.theConnections);
 		}
 
+		// An event that keeps no settings (Pulse checked) set on an output is undone and redone.
+		[Fact]
+		public void UndoAndRedoAnEventWithoutSettings()
+		{
+			Editor("runningmode=AlsIA");
+			FrameIconComponent f1 = ClickFrame(200, 250);
+			MyCanvas output = (MyCanvas)f1.outputEvents[0];
+			Params.saveStateForUndo(output);
+			using (ScenarioElement ev = ScenEdit.getScenarioElement("PulseCheckEvent"))
+			{
+				ev.UnPackAttributes("");
+				f1.onRequestFinished(ev, output, true);
+			}
+			Assert.Equal("PulseCheckEvent", output.OutputType);
+			se.undoRedoManager.undo();
+			Assert.Null(output.OutputType);
+			se.undoRedoManager.redo();
+			Assert.Equal("PulseCheckEvent", output.OutputType);
+		}
+
 		[Fact]
 		public void UndoKeepsFiftySteps()
 		{
