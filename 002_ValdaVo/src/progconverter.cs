@@ -573,8 +573,7 @@ namespace ValdaVo
 				String th = tok.NextToken();
 				String hr = tok.NextToken();
 
-                // A rhythm that does not pass this test falls through to the final return. It
-                // yields an empty string and no notification.
+                // A rhythm that does not pass this test is dropped with an alert.
                 if (rhythm == "sinus" && athrosclerosis != "PVC RonT"
                     || (rhythm == "sinus" && athrosclerosis != "SVES"
                         || (rhythm == "avBlock1"
@@ -681,6 +680,11 @@ namespace ValdaVo
                     }
 
                 }
+                notification = ConverterNotificationObject.NotificationTypes.ALERT;
+                description = Params.resTranslate("EcgDifferText");
+                description += "\r\n\r\n";
+                oldID = _oldID.Replace("§", "\r\n");
+                return "";
 			} // end HasMoreTokens
 
             // keinen Rhythmus festgelegt
