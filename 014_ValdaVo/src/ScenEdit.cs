@@ -166,7 +166,7 @@ namespace ValdaVo
 
         private OpenSaveLibrary.ScenarioSaveDialog.SaveMenusDelegate OnSaveMenusClickHandler;
         private OpenSaveLibrary.ScenarioSaveDialog.OKDelegate OnSaveClickHandler;
-        // the tool and canvas handlers kept by InitializeEventHandlers (ScenEdit.3)
+        // the tool and canvas handlers kept by InitializeEventHandling (ScenEdit.ToolsAndModes.cs)
         private System.EventHandler bk, bm, bn, bo;
         private MouseEventHandler bl;
 
