@@ -16,7 +16,7 @@ using Xunit;
 
 namespace TrendEditor.Tests
 {
-	// One test per editing job (issue 10), through the editor's own code. Private handlers are
+	// One test per editing job, through the editor's own code. Private handlers are
 	// reached by reflection where the job starts from a button or a mouse event.
 	public class TrendEditorJobsTests
 	{
