@@ -119,7 +119,7 @@ namespace Apple.DNSSD
         public delegate void QueryRecordReply(ServiceRef sdRef, ServiceFlags flags, int interfaceIndex, ErrorCode errorCode,
                                               string fullName, int rrtype, int rrclass, byte[] rdata, int ttl);
 
-        const int PTR = 12, SRV = 33, TXT = 16;
+        internal const int PTR = 12, SRV = 33, TXT = 16;
 
         static string Dotted(string name)
         {

@@ -164,9 +164,9 @@ namespace Apple.DNSSD
                 p += 10;
                 Array.Copy(m, p, r.Data, 0, r.Data.Length);
                 int q = p;
-                if (r.Type == 12)
+                if (r.Type == DNSService.PTR)
                     r.Target = ReadName(m, ref q);
-                if (r.Type == 33)
+                if (r.Type == DNSService.SRV)
                 {
                     r.Port = Read16(m, p + 4);
                     q = p + 6;
