@@ -7,7 +7,7 @@ internal partial class Module1
     /// Allocates a 4-byte proxy block, stores retval's address in it, and then stores the proxy's
     /// address back into retval's first word, so the container and its proxy point at each other.
     /// </summary>
-    internal static unsafe std.als* efd(std.als* retval, std.ael* _Al)
+    internal static unsafe std.als* AuxContainerCreate(std.als* retval, std.ael* _Al)
     {
         void* rawmem = @new(4u);
         std._Aux_cont* ptr;
@@ -45,10 +45,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same two-way proxy link as efd, for the amn container type; the allocator argument is not
+    /// Same two-way proxy link as above, for the amn container type; the allocator argument is not
     /// read.
     /// </summary>
-    internal static unsafe std.amn* eff(std.amn* retval, std.afc* _Al)
+    internal static unsafe std.amn* AuxContainerCreate(std.amn* retval, std.afc* _Al)
     {
         void* rawmem = @new(4u);
         std._Aux_cont* ptr;
