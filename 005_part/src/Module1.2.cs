@@ -140,7 +140,7 @@ internal partial class Module1
         eko(container, _Where, _First, _Last, _Cat);
     }
 
-    internal static unsafe void efw(int* _First, int* _Last, std.ajq* _Al)
+    internal static unsafe void DestroyRange(int* _First, int* _Last, std.ajq* _Al)
     {
     }
 
@@ -149,7 +149,7 @@ internal partial class Module1
     /// be _First plus a whole multiple of 28 bytes, or the != test is never true and the loop runs
     /// past the range.
     /// </summary>
-    internal static unsafe void efx(std.cm* _First, std.cm* _Last, std.adg* _Al)
+    internal static unsafe void DestroyRange(std.cm* _First, std.cm* _Last, std.adg* _Al)
     {
         std.cm* current = _First;
         // An empty range must be checked first, because the do-while would otherwise call fht once
@@ -168,7 +168,7 @@ internal partial class Module1
     /// Destroys menu items with epo at a 136-byte stride. An empty range does nothing, and _Last
     /// must sit on a 136-byte boundary from _First.
     /// </summary>
-    internal static unsafe void efz(PatientMonitorMenuDialogItem* _First, PatientMonitorMenuDialogItem* _Last, std.afz* _Al)
+    internal static unsafe void DestroyRange(PatientMonitorMenuDialogItem* _First, PatientMonitorMenuDialogItem* _Last, std.afz* _Al)
     {
         PatientMonitorMenuDialogItem* current = _First;
         if (_First != _Last)
@@ -182,31 +182,31 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// UnitElement and aod elements get no per-element destruction here, so this and egb leave the
+    /// UnitElement and aod elements get no per-element destruction here, so this and the next leave the
     /// memory untouched.
     /// </summary>
-    internal static unsafe void ega(UnitElement* _First, UnitElement* _Last, std.age* _Al)
+    internal static unsafe void DestroyRange(UnitElement* _First, UnitElement* _Last, std.age* _Al)
     {
     }
 
-    internal static unsafe void egb(ggcl.aod* _First, ggcl.aod* _Last, std.aoe* _Al)
+    internal static unsafe void DestroyRange(ggcl.aod* _First, ggcl.aod* _Last, std.aoe* _Al)
     {
     }
 
     /// <summary>
     /// Dispatches to the overload that takes the non-scalar tag, where each element is destroyed.
     /// </summary>
-    internal static unsafe void egc(std.aoh* _First, std.aoh* _Last, std.aoi* _Al)
+    internal static unsafe void DestroyRange(std.aoh* _First, std.aoh* _Last, std.aoi* _Al)
     {
         std._Nonscalar_ptr_iterator_tag _Cat;
-        egc(_First, _Last, _Al, _Cat);
+        DestroyRange(_First, _Last, _Al, _Cat);
     }
 
     /// <summary>
     /// Destroys Algorithm records with epp at an 80-byte stride. It has the same empty-range check
-    /// and alignment rule as efx.
+    /// and alignment rule as the cm overload.
     /// </summary>
-    internal static unsafe void egd(Aid.Algorithm* _First, Aid.Algorithm* _Last, std.aor* _Al)
+    internal static unsafe void DestroyRange(Aid.Algorithm* _First, Aid.Algorithm* _Last, std.aor* _Al)
     {
         Aid.Algorithm* current = _First;
         if (_First != _Last)
@@ -222,7 +222,7 @@ internal partial class Module1
     /// <summary>
     /// Destroys AtomicTest records with epq at a 152-byte stride.
     /// </summary>
-    internal static unsafe void ege(Scripting.AtomicTest* _First, Scripting.AtomicTest* _Last, std.apb* _Al)
+    internal static unsafe void DestroyRange(Scripting.AtomicTest* _First, Scripting.AtomicTest* _Last, std.apb* _Al)
     {
         Scripting.AtomicTest* current = _First;
         if (_First != _Last)
@@ -235,10 +235,10 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void egf(boost.apr* _First, boost.apr* _Last, std.ahk* _Al)
+    internal static unsafe void DestroyRange(boost.apr* _First, boost.apr* _Last, std.ahk* _Al)
     {
         std._Nonscalar_ptr_iterator_tag _Cat;
-        egf(_First, _Last, _Al, _Cat);
+        DestroyRange(_First, _Last, _Al, _Cat);
     }
 
     internal static unsafe std.aqz* egh(std.aqz* retVal, std.acn* source)
@@ -340,7 +340,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ehc(uint* _First, uint* _Last, std.afk* _Al)
+    internal static unsafe void DestroyRange(uint* _First, uint* _Last, std.afk* _Al)
     {
     }
 
@@ -380,7 +380,7 @@ internal partial class Module1
     /// Destroys ActionVariable records with epr at a 184-byte stride, so _Last must be a whole
     /// number of 184-byte steps from _First.
     /// </summary>
-    internal static unsafe void ehs(Scripting.ActionVariable* _First, Scripting.ActionVariable* _Last, std.ahc* _Al)
+    internal static unsafe void DestroyRange(Scripting.ActionVariable* _First, Scripting.ActionVariable* _Last, std.ahc* _Al)
     {
         Scripting.ActionVariable* current = _First;
         if (_First != _Last)
@@ -398,10 +398,10 @@ internal partial class Module1
         return retVal;
     }
 
-    internal static unsafe void ehv(Scripting.TestVariable* _First, Scripting.TestVariable* _Last, std.ahg* _Al)
+    internal static unsafe void DestroyRange(Scripting.TestVariable* _First, Scripting.TestVariable* _Last, std.ahg* _Al)
     {
         std._Nonscalar_ptr_iterator_tag _Cat;
-        ehv(_First, _Last, _Al, _Cat);
+        DestroyRange(_First, _Last, _Al, _Cat);
     }
 
     internal static unsafe std.aqx* ehw(std.aqx* retVal, std.ahg* source)
@@ -414,10 +414,10 @@ internal partial class Module1
         return retVal;
     }
 
-    internal static unsafe void eia(std.vj* _First, std.vj* _Last, std.aho* _Al)
+    internal static unsafe void DestroyRange(std.vj* _First, std.vj* _Last, std.aho* _Al)
     {
         std._Nonscalar_ptr_iterator_tag _Cat;
-        eia(_First, _Last, _Al, _Cat);
+        DestroyRange(_First, _Last, _Al, _Cat);
     }
 
     internal static unsafe std.aqx* eib(std.aqx* retVal, std.aho* source)
@@ -702,11 +702,11 @@ internal partial class Module1
         return res;
     }
 
-    internal static unsafe void efw(int* _First, int* _Last, std.ajq* _Al, std._Scalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(int* _First, int* _Last, std.ajq* _Al, std._Scalar_ptr_iterator_tag tag)
     {
     }
 
-    internal static unsafe void efx(std.cm* _First, std.cm* _Last, std.adg* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(std.cm* _First, std.cm* _Last, std.adg* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (_First != _Last)
         {
@@ -724,7 +724,7 @@ internal partial class Module1
         return res;
     }
 
-    internal static unsafe void efz(PatientMonitorMenuDialogItem* _First, PatientMonitorMenuDialogItem* _Last, std.afz* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(PatientMonitorMenuDialogItem* _First, PatientMonitorMenuDialogItem* _Last, std.afz* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (_First != _Last)
         {
@@ -736,15 +736,15 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ega(UnitElement* _First, UnitElement* _Last, std.age* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(UnitElement* _First, UnitElement* _Last, std.age* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
     }
 
-    internal static unsafe void egb(ggcl.aod* _First, ggcl.aod* _Last, std.aoe* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(ggcl.aod* _First, ggcl.aod* _Last, std.aoe* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
     }
 
-    internal static unsafe void egd(Aid.Algorithm* _First, Aid.Algorithm* _Last, std.aor* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(Aid.Algorithm* _First, Aid.Algorithm* _Last, std.aor* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (_First != _Last)
         {
@@ -756,7 +756,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ege(Scripting.AtomicTest* _First, Scripting.AtomicTest* _Last, std.apb* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(Scripting.AtomicTest* _First, Scripting.AtomicTest* _Last, std.apb* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (_First != _Last)
         {
@@ -768,7 +768,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ehc(uint* _First, uint* _Last, std.afk* _Al, std._Scalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(uint* _First, uint* _Last, std.afk* _Al, std._Scalar_ptr_iterator_tag tag)
     {
     }
 
@@ -784,7 +784,7 @@ internal partial class Module1
         return res;
     }
 
-    internal static unsafe void ehs(Scripting.ActionVariable* _First, Scripting.ActionVariable* _Last, std.ahc* _Al, std._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyRange(Scripting.ActionVariable* _First, Scripting.ActionVariable* _Last, std.ahc* _Al, std._Nonscalar_ptr_iterator_tag tag)
     {
         if (_First != _Last)
         {
