@@ -858,7 +858,7 @@ internal partial class Module1
     /// _invalid_parameter_noinfo is raised. The result is a raw difference and is not divided by
     /// the element size.
     /// </summary>
-    internal static unsafe int emc(std.nq* left, std.nq* _Right)
+    internal static unsafe int IteratorDifference(std.nq* left, std.nq* _Right)
     {
         uint container = (uint)(*(int*)left);
         // The first word of an iterator is its owning container. Zero means it is unattached, and
@@ -877,7 +877,7 @@ internal partial class Module1
     /// as a one-byte bool.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool emd(std.nq* left, std.nq* _Right)
+    internal static unsafe bool IteratorEqual(std.nq* left, std.nq* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
@@ -888,11 +888,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Inequality of two nq iterators. emi and emm do the same for oa and oz iterators, and emv and
-    /// emx are the equality forms.
+    /// Inequality of two nq iterators. The next two do the same for oa and oz iterators, and the
+    /// IteratorEqual overloads are the equality forms.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool eme(std.nq* left, std.nq* _Right)
+    internal static unsafe bool IteratorNotEqual(std.nq* left, std.nq* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
@@ -903,7 +903,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool emi(std.oa.ob* left, std.oa.ob* _Right)
+    internal static unsafe bool IteratorNotEqual(std.oa.ob* left, std.oa.ob* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
@@ -914,7 +914,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool emm(std.oz.pa* left, std.oz.pa* _Right)
+    internal static unsafe bool IteratorNotEqual(std.oz.pa* left, std.oz.pa* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
@@ -938,7 +938,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool emv(std.oa.ob* left, std.oa.ob* _Right)
+    internal static unsafe bool IteratorEqual(std.oa.ob* left, std.oa.ob* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
@@ -954,7 +954,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool emx(std.oz.pa* left, std.oz.pa* _Right)
+    internal static unsafe bool IteratorEqual(std.oz.pa* left, std.oz.pa* _Right)
     {
         uint container = (uint)(*(int*)left);
         if (container == 0u || (int)container != *(int*)_Right)
