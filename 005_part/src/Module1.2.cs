@@ -545,7 +545,7 @@ internal partial class Module1
     /// destroyed, and bit 0 clear means only the payload is destroyed. The same pointer is returned
     /// either way, so after a free the caller must not dereference it.
     /// </summary>
-    internal static unsafe void* ejh(std.aiz._Node* node, uint flags)
+    internal static unsafe void* ScalarDelete(std.aiz._Node* node, uint flags)
     {
         djj((Vega.aax*)((byte*)node + 8));
 
@@ -557,9 +557,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same flags convention as ejh, for aim nodes whose payload is at byte 12.
+    /// Same flags convention as the aiz overload, for aim nodes whose payload is at byte 12.
     /// </summary>
-    internal static unsafe void* eji(std.aim._Node* node, uint flags)
+    internal static unsafe void* ScalarDelete(std.aim._Node* node, uint flags)
     {
         std.cm* objPtr = (std.cm*)((byte*)node + 12);
         fht(objPtr);
@@ -574,7 +574,7 @@ internal partial class Module1
     /// <summary>
     /// Same flags convention; ejn does the per-node cleanup.
     /// </summary>
-    internal static unsafe void* ejj(std.aiu._Node* node, uint flags)
+    internal static unsafe void* ScalarDelete(std.aiu._Node* node, uint flags)
     {
         ejn(node);
 
@@ -1186,10 +1186,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same bit-0 delete convention as ejh, for cm objects. epf, eph, epi, epj and epk do the same
+    /// Same bit-0 delete convention as the node overloads, for cm objects. The next five do the same
     /// for their record types.
     /// </summary>
-    internal static unsafe void* epd(std.cm* obj, uint flags)
+    internal static unsafe void* ScalarDelete(std.cm* obj, uint flags)
     {
         fht(obj);
         if ((flags & 1u) != 0u)
@@ -1199,7 +1199,7 @@ internal partial class Module1
         return obj;
     }
 
-    internal static unsafe void* epf(PatientMonitorMenuDialogItem* obj, uint flags)
+    internal static unsafe void* ScalarDelete(PatientMonitorMenuDialogItem* obj, uint flags)
     {
         epo(obj);
         if ((flags & 1u) != 0u)
@@ -1209,7 +1209,7 @@ internal partial class Module1
         return obj;
     }
 
-    internal static unsafe void* eph(Aid.Algorithm* obj, uint flags)
+    internal static unsafe void* ScalarDelete(Aid.Algorithm* obj, uint flags)
     {
         epp(obj);
         if ((flags & 1u) != 0u)
@@ -1219,7 +1219,7 @@ internal partial class Module1
         return obj;
     }
 
-    internal static unsafe void* epi(Scripting.AtomicTest* obj, uint flags)
+    internal static unsafe void* ScalarDelete(Scripting.AtomicTest* obj, uint flags)
     {
         epq(obj);
         if ((flags & 1u) != 0u)
@@ -1229,7 +1229,7 @@ internal partial class Module1
         return obj;
     }
 
-    internal static unsafe void* epj(Scripting.ActionVariable* obj, uint flags)
+    internal static unsafe void* ScalarDelete(Scripting.ActionVariable* obj, uint flags)
     {
         epr(obj);
         if ((flags & 1u) != 0u)
@@ -1239,7 +1239,7 @@ internal partial class Module1
         return obj;
     }
 
-    internal static unsafe void* epk(Scripting.TestVariable* obj, uint flags)
+    internal static unsafe void* ScalarDelete(Scripting.TestVariable* obj, uint flags)
     {
         eps(obj);
         if ((flags & 1u) != 0u)
