@@ -967,12 +967,12 @@ internal partial class Module1
     /// <summary>
     /// A fixed maximum element count for this container type; the container argument is not read.
     /// </summary>
-    internal static unsafe uint emy(std.ux* container)
+    internal static unsafe uint MaxSize(std.ux* container)
     {
         return 71582788u;
     }
 
-    internal static unsafe uint enb(std.oa* container)
+    internal static unsafe uint MaxSize(std.oa* container)
     {
         return 536870911u;
     }
@@ -982,12 +982,12 @@ internal partial class Module1
         return ema((std.nq*)iterator);
     }
 
-    internal static unsafe uint eng(std.acn* allocator)
+    internal static unsafe uint MaxSize(std.acn* allocator)
     {
         return 71582788u;
     }
 
-    internal static unsafe uint enh(std.aec* allocator)
+    internal static unsafe uint MaxSize(std.aec* allocator)
     {
         return 536870911u;
     }
