@@ -268,7 +268,7 @@ internal partial class Module1
     /// Swaps two bytes. When both pointers are the same the swap is skipped, since it would change
     /// nothing.
     /// </summary>
-    internal static unsafe void ego(sbyte* _Left, sbyte* _Right)
+    internal static unsafe void SwapBytes(sbyte* _Left, sbyte* _Right)
     {
         if (_Left != _Right)
         {
@@ -808,7 +808,7 @@ internal partial class Module1
         return res;
     }
 
-    internal static unsafe void eld(boost.bad_lexical_cast* exception)
+    internal static unsafe void BadLexicalCastDestroy(boost.bad_lexical_cast* exception)
     {
         fij((std.bad_cast*)exception);
     }
