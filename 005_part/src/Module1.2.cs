@@ -1027,7 +1027,7 @@ internal partial class Module1
         // An empty range skips the call and returns _Dest unchanged.
         if (count > 0u)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return end;
     }
@@ -1158,7 +1158,7 @@ internal partial class Module1
         Formatter.PostIn.State** end = (Formatter.PostIn.State**)((byte*)_Dest + byteCount);
         if (count > 0u)
         {
-            memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
+            memmove_s(_Dest, (uint)byteCount, _First, (uint)byteCount);
         }
         return end;
     }
@@ -1255,7 +1255,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void epv(std.adg* _Al, std.cm* _Ptr, std.cm* _Val)
     {
-        void* rawmem = (void*)_Ptr;
+        void* rawmem = _Ptr;
 
         try
         {
@@ -1266,7 +1266,7 @@ internal partial class Module1
         }
         catch
         {
-            delete((void*)_Ptr, rawmem);
+            delete(_Ptr, rawmem);
             throw;
         }
     }

@@ -18,7 +18,7 @@ internal partial class Module1
 	{
 		// The pointer must come from Marshal.AllocHGlobal, since FreeHGlobal releases only memory
 		// from that allocator; free each buffer once.
-		IntPtr hglobal = new IntPtr((void*)bufferCpp);
+		IntPtr hglobal = new IntPtr(bufferCpp);
 		Marshal.FreeHGlobal(hglobal);
 	}
 

@@ -47,8 +47,8 @@ internal partial class Module1
         int hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
         if (hr < 0) {
             System.Runtime.CompilerServices.Unsafe.Write(self, (short)10);
-            System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 8), (int)hr);
-            AtlThrow(unchecked((int)hr));
+            System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 8), hr);
+            AtlThrow(hr);
         }
         return self;
     }
@@ -61,8 +61,8 @@ internal partial class Module1
         int hr = VariantCopy((tagVARIANT*)self, pSrc);
         if (hr < 0) {
             System.Runtime.CompilerServices.Unsafe.Write(self, (short)10);
-            System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 8), (int)hr);
-            AtlThrow(unchecked((int)hr));
+            System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 8), hr);
+            AtlThrow(hr);
         }
     }
 
@@ -300,7 +300,7 @@ internal partial class Module1
             constructed = true;
         } finally {
             if (!constructed) {
-                delete((void*)ptr);
+                delete(ptr);
             }
         }
         *(HandleValue.Counter**)self = counter;
@@ -316,7 +316,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CHandle* HandleMove(ATL.CHandle* self, ATL.CHandle* h) {
         void* h2 = (void*)System.Runtime.CompilerServices.Unsafe.Read<int>(h);
-        System.Runtime.CompilerServices.Unsafe.Write(h, (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write(h, 0);
         *(void**)self = h2;
         return self;
     }
@@ -327,7 +327,7 @@ internal partial class Module1
 
     internal static unsafe void* HandleDetach(ATL.CHandle* self) {
         void* result = (void*)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
-        System.Runtime.CompilerServices.Unsafe.Write(self, (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write(self, 0);
         return result;
     }
 
@@ -342,23 +342,23 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CRegKey* RegKeyMove(ATL.CRegKey* self, ATL.CRegKey* key) {
         void* h = (void*)System.Runtime.CompilerServices.Unsafe.Read<int>(key);
-        System.Runtime.CompilerServices.Unsafe.Write(key, (int)0);
-        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)key + 4), (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write(key, 0);
+        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)key + 4), 0);
         *(void**)self = h;
-        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), 0);
         return self;
     }
 
     internal static unsafe HKEY__* RegKeyDetach(ATL.CRegKey* self) {
         void* result = (void*)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
-        System.Runtime.CompilerServices.Unsafe.Write(self, (int)0);
-        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write(self, 0);
+        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), 0);
         return (HKEY__*)result;
     }
 
     internal static unsafe void RegKeyAttach(ATL.CRegKey* self, HKEY__* hKey) {
         *(HKEY__**)self = hKey;
-        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), 0);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -605,7 +605,7 @@ internal partial class Module1
         PictureCode.Module* ptr = *(PictureCode.Module**)self;
         if (ptr != null) {
             fil(ptr);
-            delete((void*)ptr);
+            delete(ptr);
         }
     }
 
@@ -678,7 +678,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe Util.xi* BufferMove(Util.xi* self, Util.xi* rhs) {
         void* ptr = (void*)System.Runtime.CompilerServices.Unsafe.Read<int>(rhs);
-        System.Runtime.CompilerServices.Unsafe.Write(rhs, (int)0);
+        System.Runtime.CompilerServices.Unsafe.Write(rhs, 0);
         *(void**)self = ptr;
         System.Runtime.CompilerServices.Unsafe.Write((void*)((nint)self + 4), System.Runtime.CompilerServices.Unsafe.Read<byte>((void*)((nint)rhs + 4)));
         return self;
@@ -709,7 +709,7 @@ internal partial class Module1
     internal static unsafe void* ModuleScalarDelete(PictureCode.Module* self, uint flags) {
         fil(self);
         if ((flags & 1u) != 0u) {
-            delete((void*)self);
+            delete(self);
         }
         return self;
     }
@@ -855,7 +855,7 @@ internal partial class Module1
     }
 
     internal static unsafe void Deallocate(std.ajq* self, int* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe std.ajw* DequeBegin(std.ux* self, std.ajw* result) {
@@ -959,7 +959,7 @@ internal partial class Module1
     }
 
     internal static unsafe void Deallocate(std.adg* self, std.cm* _Ptr, uint count) {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe uint VectorSize(std.vh* self) {
