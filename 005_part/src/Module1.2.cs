@@ -11,7 +11,6 @@ internal partial class Module1
     {
         void* rawmem = @new(4u);
         std._Aux_cont* ptr;
-        std._Aux_cont* ptr2;
 
         try
         {
@@ -35,11 +34,9 @@ internal partial class Module1
             throw;
         }
 
-        // ptr2 is written only after the try succeeds, so retval never gets a pointer to a freed
+        // retval is written only after the try succeeds, so it never gets a pointer to a freed
         // block.
-        ptr2 = ptr;
-
-        *(int*)retval = unchecked((int)(uint)ptr2);
+        *(int*)retval = unchecked((int)(uint)ptr);
 
         return retval;
     }
@@ -52,7 +49,6 @@ internal partial class Module1
     {
         void* rawmem = @new(4u);
         std._Aux_cont* ptr;
-        std._Aux_cont* ptr2;
 
         try
         {
@@ -72,9 +68,7 @@ internal partial class Module1
             throw;
         }
 
-        ptr2 = ptr;
-
-        *(int*)retval = unchecked((int)(uint)ptr2);
+        *(int*)retval = unchecked((int)(uint)ptr);
 
         return retval;
     }

@@ -859,28 +859,24 @@ internal partial class Module1
     }
 
     internal static unsafe std.ajw* DequeBegin(std.ux* self, std.ajw* result) {
-        uint next;
         uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
-        next = len;
         *(int*)result = 0;
-        if (next > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
+        if (len > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)self;
-        *(int*)((nint)result + 4) = (int)next;
+        *(int*)((nint)result + 4) = (int)len;
         return result;
     }
 
     internal static unsafe std.nq* DequeBegin(std.ux* self, std.nq* result) {
-        uint next;
         uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
-        next = len;
         *(int*)result = 0;
-        if (next > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
+        if (len > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)self;
-        *(int*)((nint)result + 4) = (int)next;
+        *(int*)((nint)result + 4) = (int)len;
         return result;
     }
 
