@@ -10,11 +10,11 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CComBSTR* ComBstrCopy(ATL.CComBSTR* self, ATL.CComBSTR* src) {
         char* ptr;
-        uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(src);
-        if ((byte)(len == 0u ? 1 : 0) != 0) {
+        uint bstr = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(src);
+        if ((byte)(bstr == 0u ? 1 : 0) != 0) {
             ptr = null;
-        } else if (len != 0u) {
-            ptr = SysAllocStringByteLen(System.Runtime.CompilerServices.Unsafe.Read<int>(src), SysStringByteLen(len));
+        } else if (bstr != 0u) {
+            ptr = SysAllocStringByteLen(System.Runtime.CompilerServices.Unsafe.Read<int>(src), SysStringByteLen(bstr));
         } else {
             ptr = SysAllocStringByteLen(0, 0u);
         }
@@ -26,12 +26,12 @@ internal partial class Module1
     }
 
     internal static unsafe char* ComBstrCopyString(ATL.CComBSTR* self) {
-        uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
-        if ((byte)(len == 0u ? 1 : 0) != 0) {
+        uint bstr = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
+        if ((byte)(bstr == 0u ? 1 : 0) != 0) {
             return null;
         }
-        if (len != 0u) {
-            return SysAllocStringByteLen(System.Runtime.CompilerServices.Unsafe.Read<int>(self), SysStringByteLen(len));
+        if (bstr != 0u) {
+            return SysAllocStringByteLen(System.Runtime.CompilerServices.Unsafe.Read<int>(self), SysStringByteLen(bstr));
         }
         return SysAllocStringByteLen(0, 0u);
     }
@@ -668,9 +668,9 @@ internal partial class Module1
 
     internal static unsafe void BufferDestroy(Util.xi* self) {
         if ((byte)System.Runtime.CompilerServices.Unsafe.Read<byte>((void*)((nint)self + 4)) != 0) {
-            uint size = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
-            if (size != 0u) {
-                fhw(size);
+            uint data = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>(self);
+            if (data != 0u) {
+                fhw(data);
             }
         }
     }
@@ -859,24 +859,24 @@ internal partial class Module1
     }
 
     internal static unsafe std.ajw* DequeBegin(std.ux* self, std.ajw* result) {
-        uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
+        uint start = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
         *(int*)result = 0;
-        if (len > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
+        if (start > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)start)) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)self;
-        *(int*)((nint)result + 4) = (int)len;
+        *(int*)((nint)result + 4) = (int)start;
         return result;
     }
 
     internal static unsafe std.nq* DequeBegin(std.ux* self, std.nq* result) {
-        uint len = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
+        uint start = (uint)System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 24));
         *(int*)result = 0;
-        if (len > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)len)) {
+        if (start > (uint)(System.Runtime.CompilerServices.Unsafe.Read<int>((void*)((nint)self + 28)) + (int)start)) {
             _invalid_parameter_noinfo();
         }
         *(int*)result = *(int*)self;
-        *(int*)((nint)result + 4) = (int)len;
+        *(int*)((nint)result + 4) = (int)start;
         return result;
     }
 
