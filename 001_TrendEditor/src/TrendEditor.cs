@@ -2938,7 +2938,7 @@ namespace TrendEditor
 						Marshal.ReadInt32(cds.lpData);
 						dataCount = dataCount + 4;
 						((TrendViewer)tRef).lastProtocolVersion = Marshal.ReadInt32(new IntPtr(cds.lpData.ToInt64() + dataCount));
-						if(((TrendViewer)tRef).lastProtocolVersion != 1005)
+						if(((TrendViewer)tRef).lastProtocolVersion != TrendViewer.currentProtocolVersion)
 						{
 							return;
 						}

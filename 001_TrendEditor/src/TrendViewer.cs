@@ -30,7 +30,7 @@ namespace TrendEditor
         protected ArrayList historyData = new ArrayList();
         protected ArrayList trendData = new ArrayList();
         protected ArrayList oldTrendData = new ArrayList();
-        public int lastProtocolVersion = 0x3ed;
+        public int lastProtocolVersion = currentProtocolVersion;
         protected int lastSelectedTrendIdx;
         protected string lastSelectedTrendName = "";
         protected string noTrendsString = "";
@@ -582,13 +582,13 @@ namespace TrendEditor
         {
             // The version field is set from outside; any mismatch with this build's protocol stops
             // the timer first so the message box is not shown again on later ticks.
-            if (this.lastProtocolVersion > 0x3ed)
+            if (this.lastProtocolVersion > currentProtocolVersion)
             {
                 this.startTimer(false);
                 MessageBox.Show(Translator.resTranslate("trendViewConflictApplicationTooOldText"), "Trend Viewer", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 this.Close();
             }
-            else if (this.lastProtocolVersion < 0x3ed)
+            else if (this.lastProtocolVersion < currentProtocolVersion)
             {
                 this.startTimer(false);
                 MessageBox.Show(Translator.resTranslate("trendViewConflictApplicationNewerThanValdaVoText"), "Trend Viewer", MessageBoxButtons.OK, MessageBoxIcon.Hand);
