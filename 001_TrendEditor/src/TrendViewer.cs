@@ -511,11 +511,11 @@ namespace TrendEditor
         {
             if (this.allTrendsPaused)
             {
-                Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 12, 0);
+                Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.ResumeAllTrendsCmd, 0);
             }
             else
             {
-                Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 11, 0);
+                Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.PauseAllTrendsCmd, 0);
             }
             // Only the local label toggles here; the main application is expected to report the
             // real state back through setAllTrendsPaused.
@@ -563,13 +563,13 @@ namespace TrendEditor
         {
             this.StopAll.Enabled = false;
             this.PauseAll.Enabled = false;
-            Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 10, 0);
+            Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.StopAllTrendsCmd, 0);
         }
 
         private void onStopTrendClicked(object sender, EventArgs e)
         {
             this.StopTrend.Enabled = false;
-            Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 13, ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).uniqueId);
+            Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.StopTrendCmd, ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).uniqueId);
         }
 
         private void onTimeScollChanged(object sender, EventArgs e)
@@ -665,14 +665,14 @@ namespace TrendEditor
             {
                 if (this.lastSelectedTrendIdx == 0)
                 {
-                    Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 14, lParam);
+                    Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.JumpForwardAllTrendsCmd, lParam);
                 }
                 else
                 {
                     // The per-trend command packs the trend's unique id in the upper 16 bits and
                     // the seconds in the lower 16, so the id must fit 16 bits and the step stays
                     // under 65536 seconds or it spills into the id.
-                    Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, 15, (((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).uniqueId << 0x10) + lParam);
+                    Win32.PostMessage(mainValdaVoWindowHandle, windowMessageValdaVoTrendViewTrendControl, (int)trendControlCommands.JumpForwardTrendCmd, (((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).uniqueId << 0x10) + lParam);
                 }
             }
         }
