@@ -62,9 +62,9 @@ namespace TrendEditor
         {
             // Incoming x is in seconds and becomes minutes; y arrives scaled by 1000, so 90500
             // becomes 90.5.
-            double num = ((double) _xVal) / 60.0;
-            double num2 = ((double) _yVal) / 1000.0;
-            bool flag = false;
+            double xMinutes = ((double) _xVal) / 60.0;
+            double yValue = ((double) _yVal) / 1000.0;
+            bool found = false;
             int num3 = this.historyData.Count;
             foreach (historyDataType datatype in this.historyData)
             {
@@ -73,23 +73,23 @@ namespace TrendEditor
                     // If the last stored sample is more than 4 seconds older than the new one, a
                     // copy of the last value is inserted 1 second before the new point, so the gap
                     // draws as a flat step instead of a slanted line.
-                    if ((datatype.xVal.Count > 0) && (((double) datatype.xVal[datatype.xVal.Count - 1]) < (num - 0.066666666666666666)))
+                    if ((datatype.xVal.Count > 0) && (((double) datatype.xVal[datatype.xVal.Count - 1]) < (xMinutes - 0.066666666666666666)))
                     {
-                        datatype.xVal.Add(num - 0.016666666666666666);
+                        datatype.xVal.Add(xMinutes - 0.016666666666666666);
                         datatype.yVal.Add(datatype.yVal[datatype.yVal.Count - 1]);
                     }
-                    flag = true;
-                    datatype.xVal.Add(num);
-                    datatype.yVal.Add(num2);
+                    found = true;
+                    datatype.xVal.Add(xMinutes);
+                    datatype.yVal.Add(yValue);
                     break;
                 }
             }
             // The first sample of an unknown trend/curve pair creates its history entry with the
             // default clamp range of -10000 to 10000.
-            if (!flag)
+            if (!found)
             {
-                historyDataType datatype2 = new historyDataType(_trendId, _curveId, num, num2);
-                this.historyData.Add(datatype2);
+                historyDataType newEntry = new historyDataType(_trendId, _curveId, xMinutes, yValue);
+                this.historyData.Add(newEntry);
             }
         }
 
@@ -181,62 +181,62 @@ namespace TrendEditor
             double maxVal;
             // A zero offset is always seeded so the projection starts at the current moment even
             // when no curve supplies future points.
-            ArrayList list = new ArrayList(0);
-            list.Add((int) 0);
-            foreach (TrendDataType type in this.trendData)
+            ArrayList offsets = new ArrayList(0);
+            offsets.Add((int) 0);
+            foreach (TrendDataType trend in this.trendData)
             {
-                foreach (trendCurveDataType type2 in type.curves)
+                foreach (trendCurveDataType curve in trend.curves)
                 {
-                    if ((type2.trendId == trendId) && (type2.curveId == curveId))
+                    if ((curve.trendId == trendId) && (curve.curveId == curveId))
                     {
-                        int[] array = type2.getFutureIndexess(type.currentPos, type.normalizing, type.normalizingStartPos, type.normalizeTime);
-                        list.AddRange(array);
+                        int[] futureOffsets = curve.getFutureIndexess(trend.currentPos, trend.normalizing, trend.normalizingStartPos, trend.normalizeTime);
+                        offsets.AddRange(futureOffsets);
                     }
                 }
             }
             // After sorting, offsets up to the first positive one are dropped except the last two
             // non-positive ones, so the projected line begins just before now. With offsets 0, 0,
             // 500 the first positive is at index 2 and the removal keeps 0, 500.
-            list.Sort();
-            bool flag = false;
-            for (int i = 0; i < list.Count; i++)
+            offsets.Sort();
+            bool positiveFound = false;
+            for (int i = 0; i < offsets.Count; i++)
             {
                 // If the very first entry were positive, i - 1 would be -1 and RemoveRange would
                 // throw; the seeded zero keeps index 0 non-positive.
-                if (((int) list[i]) > 0)
+                if (((int) offsets[i]) > 0)
                 {
-                    list.RemoveRange(0, i - 1);
-                    flag = true;
+                    offsets.RemoveRange(0, i - 1);
+                    positiveFound = true;
                     break;
                 }
             }
             // With no positive offset only the last two entries are kept.
-            if (!flag)
+            if (!positiveFound)
             {
-                list.RemoveRange(0, Math.Max(0, list.Count - 2));
+                offsets.RemoveRange(0, Math.Max(0, offsets.Count - 2));
             }
-            double[] numArray = new double[list.Count];
-            double[] numArray2 = new double[list.Count];
-            for (int j = 0; j < numArray.Length; j++)
+            double[] yValues = new double[offsets.Count];
+            double[] xValues = new double[offsets.Count];
+            for (int j = 0; j < yValues.Length; j++)
             {
-                numArray[j] = currentVal;
+                yValues[j] = currentVal;
                 // Offsets are thousandths of a minute, so 500 with currentSec 120 gives 0.5 + 2.0
                 // = 2.5 minutes.
-                numArray2[j] = (((double) ((int) list[j])) / 1000.0) + (((double) currentSec) / 60.0);
+                xValues[j] = (((double) ((int) offsets[j])) / 1000.0) + (((double) currentSec) / 60.0);
             }
-            foreach (TrendDataType type3 in this.trendData)
+            foreach (TrendDataType trend in this.trendData)
             {
-                foreach (trendCurveDataType type4 in type3.curves)
+                foreach (trendCurveDataType curve in trend.curves)
                 {
-                    if ((type4.trendId == trendId) && (type4.curveId == curveId))
+                    if ((curve.trendId == trendId) && (curve.curveId == curveId))
                     {
                         // Each matching curve adds its change relative to the first kept offset,
                         // so the projection starts at the last recorded value and contributions of
                         // several trends on the same curve add up.
-                        double num6 = type4.calcValue((int) list[0], type3.currentPos, type3.normalizing, type3.normalizingStartPos, type3.normalizeTime);
-                        for (int k = 1; k < numArray.Length; k++)
+                        double firstOffsetValue = curve.calcValue((int) offsets[0], trend.currentPos, trend.normalizing, trend.normalizingStartPos, trend.normalizeTime);
+                        for (int k = 1; k < yValues.Length; k++)
                         {
-                            numArray[k] = numArray[k] + (type4.calcValue((int) list[k], type3.currentPos, type3.normalizing, type3.normalizingStartPos, type3.normalizeTime) - num6);
+                            yValues[k] = yValues[k] + (curve.calcValue((int) offsets[k], trend.currentPos, trend.normalizing, trend.normalizingStartPos, trend.normalizeTime) - firstOffsetValue);
                         }
                     }
                 }
@@ -245,22 +245,22 @@ namespace TrendEditor
             {
                 // Index 0 is left unclamped because it is the current recorded value; later points
                 // are held within the history entry's min/max.
-                for (int m = 1; m < numArray.Length; m++)
+                for (int m = 1; m < yValues.Length; m++)
                 {
-                    if (numArray[m] > maxVal)
+                    if (yValues[m] > maxVal)
                     {
-                        numArray[m] = maxVal;
+                        yValues[m] = maxVal;
                         continue;
                     }
-                    if (numArray[m] < minVal)
+                    if (yValues[m] < minVal)
                     {
-                        numArray[m] = minVal;
+                        yValues[m] = minVal;
                     }
                 }
             }
-            xVal = numArray2;
-            yVal = numArray;
-            return numArray.Length;
+            xVal = xValues;
+            yVal = yValues;
+            return yValues.Length;
         }
 
         private bool getMinMaxVals(int trendId, int curveId, out double minVal, out double maxVal)
@@ -682,7 +682,7 @@ namespace TrendEditor
             int num2;
             int num3;
             double xTime = 0.0;
-            bool flag = false;
+            bool scrollChanged = false;
             // A trend that has just started normalizing forces a full rebuild so its curves are
             // redrawn with the normalizing tail.
             if ((idx > 0) && ((TrendDataType)this.trendData[idx - 1]).normalizing && !this.normalizingState.Visible)
@@ -705,31 +705,31 @@ namespace TrendEditor
                     {
                         continue;
                     }
-                    bool flag2 = false;
+                    bool alreadyShown = false;
                     int index = -1;
                     for (int i = 0; i < this.displayedTrendsList.Count; i++)
                     {
                         if (datatype.trendId == Convert.ToInt32(this.displayedTrendsList[i].ID))
                         {
                             index = i;
-                            flag2 = true;
+                            alreadyShown = true;
                             break;
                         }
                     }
-                    bool flag3 = false;
-                    foreach (TrendDataType type in this.trendData)
+                    bool hasCurves = false;
+                    foreach (TrendDataType trend in this.trendData)
                     {
-                        foreach (trendCurveDataType type2 in type.curves)
+                        foreach (trendCurveDataType curve in trend.curves)
                         {
-                            if (type2.trendId == datatype.trendId)
+                            if (curve.trendId == datatype.trendId)
                             {
-                                flag3 = true;
+                                hasCurves = true;
                             }
                         }
                     }
                     // A graph is added only for a trend that is not yet shown and still has curve
                     // data; a shown trend with no remaining curves is removed below.
-                    if (!(flag2 || !flag3))
+                    if (!(alreadyShown || !hasCurves))
                     {
                         this.AddTrend(datatype.trendId.ToString(), true);
                         num3 = this.displayedTrendsList.Count - 1;
@@ -738,30 +738,30 @@ namespace TrendEditor
                     {
                         num3 = index;
                     }
-                    if (flag3)
+                    if (hasCurves)
                     {
-                        double[] d = (double[]) datatype.xVal.ToArray(typeof(double));
-                        double[] numArray2 = (double[]) datatype.yVal.ToArray(typeof(double));
+                        double[] historyX = (double[]) datatype.xVal.ToArray(typeof(double));
+                        double[] historyY = (double[]) datatype.yVal.ToArray(typeof(double));
                         double[] xVal = null;
                         double[] yVal = null;
                         // The projection starts from the newest recorded y value, so every history
                         // entry must hold at least one sample.
-                        this.calcFutureTrendCurve(datatype.trendId, datatype.curveId, this.currentSecond, numArray2[numArray2.Length - 1], out xVal, out yVal);
+                        this.calcFutureTrendCurve(datatype.trendId, datatype.curveId, this.currentSecond, historyY[historyY.Length - 1], out xVal, out yVal);
                         if ((xVal.Length > 0) && (((int) (xVal[xVal.Length - 1] * 60.0)) > this.hscrollMaximum))
                         {
                             this.hscrollMaximum = ((int) (xVal[xVal.Length - 1] * 60.0)) + 1;
                         }
-                        double[] destinationArray = new double[d.Length + xVal.Length];
-                        Array.Copy(d, destinationArray, d.Length);
-                        Array.Copy(xVal, 0, destinationArray, d.Length, xVal.Length);
-                        double[] numArray5 = new double[numArray2.Length + yVal.Length];
-                        Array.Copy(numArray2, numArray5, numArray2.Length);
-                        Array.Copy(yVal, 0, numArray5, numArray2.Length, yVal.Length);
+                        double[] allX = new double[historyX.Length + xVal.Length];
+                        Array.Copy(historyX, allX, historyX.Length);
+                        Array.Copy(xVal, 0, allX, historyX.Length, xVal.Length);
+                        double[] allY = new double[historyY.Length + yVal.Length];
+                        Array.Copy(historyY, allY, historyY.Length);
+                        Array.Copy(yVal, 0, allY, historyY.Length, yVal.Length);
                         this.displayedTrendsList[num3].GraphPane.CursorPos = ((double) this.currentSecond) / 60.0;
                         xTime = ((double) this.currentSecond) / 60.0;
                         try
                         {
-                            this.displayedTrendsList[num3].ReplaceCurveData(datatype.curveId, destinationArray, numArray5);
+                            this.displayedTrendsList[num3].ReplaceCurveData(datatype.curveId, allX, allY);
                             this.displayedTrendsList[num3].Invalidate();
                         }
                         catch (Exception exception)
@@ -774,13 +774,13 @@ namespace TrendEditor
                                             "Curve id: " + datatype.curveId + 
                                             Environment.NewLine + exception.StackTrace);
                         }
-                        if (!flag2)
+                        if (!alreadyShown)
                         {
                             this.TrendEditor_Resize(null, null);
                             this.timeScrollBar.Location = new Point(this.timeScrollBar.Location.X, (((this.displayedTrendsList.Count + (cols / 2)) / cols) * ctrlHeight) + this.trendCtrlPanel.AutoScrollPosition.Y + 20);
                         }
                     }
-                    else if (flag2)
+                    else if (alreadyShown)
                     {
                         this.displayedTrendsList.Remove(num3);
                         this.TrendEditor_Resize(null, null);
@@ -794,7 +794,7 @@ namespace TrendEditor
                 num3 = -1;
                 foreach (trendCurveDataType pType in ((TrendDataType)this.trendData[idx - 1]).curves)
                 {
-                    int num6;
+                    int pointCount;
                     double[] xVals;
                     double[] yVals;
                     if (trendId != pType.trendId)
@@ -808,45 +808,45 @@ namespace TrendEditor
                     }
                     if (!((TrendDataType)this.trendData[idx - 1]).normalizing)
                     {
-                        num6 = pType.xVal.Length;
-                        xVals = new double[num6];
-                        yVals = new double[num6];
+                        pointCount = pType.xVal.Length;
+                        xVals = new double[pointCount];
+                        yVals = new double[pointCount];
                     }
                     else
                     {
-                        num6 = pType.xVal.Length;
+                        pointCount = pType.xVal.Length;
                         for (num2 = 0; num2 < pType.xVal.Length; num2++)
                         {
                             // Curve x values are thousandths of a minute while normalizingStartPos
                             // is in seconds, so seconds * 1000 / 60 converts it; 30 s gives 500.
                             if (pType.xVal[num2] > ((((TrendDataType)this.trendData[idx - 1]).normalizingStartPos * 0x3e8) / 60))
                             {
-                                num6 = num2;
+                                pointCount = num2;
                                 break;
                             }
                         }
                         // While normalizing, the curve is cut at the start position and two points
                         // are appended: the interpolated value at that start and 0 at start plus
                         // normalizeTime.
-                        xVals = new double[num6 + 2];
-                        yVals = new double[num6 + 2];
-                        if (num6 == pType.xVal.Length)
+                        xVals = new double[pointCount + 2];
+                        yVals = new double[pointCount + 2];
+                        if (pointCount == pType.xVal.Length)
                         {
-                            // If no point lies past the start, the last value is held; num6 is
+                            // If no point lies past the start, the last value is held; pointCount is
                             // then the curve length and must be at least 1.
-                            yVals[num6] = ((double) pType.yVal[num6 - 1]) / 1000.0;
+                            yVals[pointCount] = ((double) pType.yVal[pointCount - 1]) / 1000.0;
                         }
                         else
                         {
                             // Linear interpolation in integer arithmetic between the points around
                             // the start position, scaled by 1000 at the end.
-                            yVals[num6] = (pType.yVal[num6 - 1] + ((((pType.yVal[num6] - pType.yVal[num6 - 1]) * (((((TrendDataType)this.trendData[idx - 1]).normalizingStartPos * 0x3e8) / 60) - pType.xVal[num6 - 1])) / (pType.xVal[num6] - pType.xVal[num6 - 1])))) / 1000.0;
+                            yVals[pointCount] = (pType.yVal[pointCount - 1] + ((((pType.yVal[pointCount] - pType.yVal[pointCount - 1]) * (((((TrendDataType)this.trendData[idx - 1]).normalizingStartPos * 0x3e8) / 60) - pType.xVal[pointCount - 1])) / (pType.xVal[pointCount] - pType.xVal[pointCount - 1])))) / 1000.0;
                         }
-                        xVals[num6] = ((double) ((TrendDataType)this.trendData[idx - 1]).normalizingStartPos) / 60.0;
-                        xVals[num6 + 1] = ((double) (((TrendDataType)this.trendData[idx - 1]).normalizingStartPos + ((TrendDataType)this.trendData[idx - 1]).normalizeTime)) / 60.0;
-                        yVals[num6 + 1] = 0.0;
+                        xVals[pointCount] = ((double) ((TrendDataType)this.trendData[idx - 1]).normalizingStartPos) / 60.0;
+                        xVals[pointCount + 1] = ((double) (((TrendDataType)this.trendData[idx - 1]).normalizingStartPos + ((TrendDataType)this.trendData[idx - 1]).normalizeTime)) / 60.0;
+                        yVals[pointCount + 1] = 0.0;
                     }
-                    for (num2 = 0; num2 < num6; num2++)
+                    for (num2 = 0; num2 < pointCount; num2++)
                     {
                         xVals[num2] = ((double) pType.xVal[num2]) / 1000.0;
                         yVals[num2] = ((double) pType.yVal[num2]) / 1000.0;
@@ -889,7 +889,7 @@ namespace TrendEditor
                 if (this.hscrollMaximum != this.timeScrollBar.Maximum)
                 {
                     this.hscrollMaximum = this.timeScrollBar.Maximum;
-                    flag = true;
+                    scrollChanged = true;
                 }
                 // The visible window is centred on the cursor when it lies past half a window
                 // width, otherwise it starts at zero.
@@ -905,13 +905,13 @@ namespace TrendEditor
             }
             else if ((this.lastCursorPos * 60.0) <= (this.timeScrollBar.LargeChange + this.timeScrollBar.Value) && (xTime * 60.0) > (this.timeScrollBar.LargeChange + this.timeScrollBar.Value))
             {
-                int num7 = ((int)((xTime - ((this.timeScrollBar.LargeChange + this.timeScrollBar.Value) / 60.0)) + 0.99)) * 60;
-                this.timeScrollBar.Maximum += num7;
+                int extraSeconds = ((int)((xTime - ((this.timeScrollBar.LargeChange + this.timeScrollBar.Value) / 60.0)) + 0.99)) * 60;
+                this.timeScrollBar.Maximum += extraSeconds;
                 this.hscrollMaximum = this.timeScrollBar.Maximum;
-                this.timeScrollBar.Value += num7;
+                this.timeScrollBar.Value += extraSeconds;
             }
             this.lastCursorPos = xTime;
-            this.handleTimeScrollbar(flag);
+            this.handleTimeScrollbar(scrollChanged);
         }
 
         protected void handleTimeScrollbar(bool forceUpdate)
@@ -948,29 +948,29 @@ namespace TrendEditor
                 if (this.timeScrollBar.LargeChange != this.hscrollLargeStep)
                 {
                     this.timeScrollBar.LargeChange = this.hscrollLargeStep;
-                    double num;
+                    double cursorMinutes;
                     if (this.lastSelectedTrendIdx == 0)
                     {
                         // Integer division truncates to whole minutes before the 0.99 round-up.
-                        num = this.currentSecond / 60;
+                        cursorMinutes = this.currentSecond / 60;
                     }
                     else
                     {
-                        num = ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).currentPos / 60;
+                        cursorMinutes = ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).currentPos / 60;
                     }
-                    int num2 = (int)(num + 0.99) * 60;
-                    num2 -= ((int)((this.hscrollLargeStep / 2 / 60) + 0.99)) * 60;
-                    if (num2 < 0)
+                    int windowStart = (int)(cursorMinutes + 0.99) * 60;
+                    windowStart -= ((int)((this.hscrollLargeStep / 2 / 60) + 0.99)) * 60;
+                    if (windowStart < 0)
                     {
-                        num2 = 0;
+                        windowStart = 0;
                     }
-                    this.timeScrollBar.Value = num2;
+                    this.timeScrollBar.Value = windowStart;
                 }
                 this.timeScrollBar.Invalidate();
                 // If the window would run past the maximum, the value is clamped so the
                 // ValueChanged handler reruns this method with an in-range start.
-                int num3 = this.hscrollCurrentValue + this.hscrollLargeStep;
-                if (num3 > this.hscrollMaximum)
+                int windowEnd = this.hscrollCurrentValue + this.hscrollLargeStep;
+                if (windowEnd > this.hscrollMaximum)
                 {
                     this.timeScrollBar.Value = this.hscrollMaximum - this.hscrollLargeStep;
                 }
@@ -978,7 +978,7 @@ namespace TrendEditor
                 {
                     for (int i = 0; i < this.displayedTrendsList.Count; i++)
                     {
-                        this.displayedTrendsList[i].SetViewTimeRange(this.hscrollCurrentValue / 60, num3 / 60);
+                        this.displayedTrendsList[i].SetViewTimeRange(this.hscrollCurrentValue / 60, windowEnd / 60);
                     }
                 }
             }
