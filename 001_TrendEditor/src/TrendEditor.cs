@@ -2927,7 +2927,7 @@ namespace TrendEditor
 					}
 				}else if (cds.dwData == 555 && TrendEditor.editorMode==false)
 				{
-					lock (((TrendViewer)(TrendEditor)tRef).trendDataCriticalSection)
+					lock (((TrendViewer)tRef).trendDataCriticalSection)
 					{
 						long size = (long)cds.cbData;
 						if (!Fits(0, 8, size))

@@ -62,8 +62,8 @@ namespace TrendEditor
         {
             // Incoming x is in seconds and becomes minutes; y arrives scaled by 1000, so 90500
             // becomes 90.5.
-            double xMinutes = ((double) _xVal) / 60.0;
-            double yValue = ((double) _yVal) / 1000.0;
+            double xMinutes = _xVal / 60.0;
+            double yValue = _yVal / 1000.0;
             bool found = false;
             int num3 = this.historyData.Count;
             foreach (historyDataType datatype in this.historyData)
@@ -104,7 +104,7 @@ namespace TrendEditor
             {
                 if ((datatype.trendId == trendId) && (datatype.curveId == curveId))
                 {
-                    datatype.setMinMax(((double) minValx1000) / 1000.0, ((double) maxValx1000) / 1000.0);
+                    datatype.setMinMax(minValx1000 / 1000.0, maxValx1000 / 1000.0);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace TrendEditor
             // A zero offset is always seeded so the projection starts at the current moment even
             // when no curve supplies future points.
             ArrayList offsets = new ArrayList(0);
-            offsets.Add((int) 0);
+            offsets.Add(0);
             foreach (TrendDataType trend in this.trendData)
             {
                 foreach (trendCurveDataType curve in trend.curves)
@@ -222,7 +222,7 @@ namespace TrendEditor
                 yValues[j] = currentVal;
                 // Offsets are thousandths of a minute, so 500 with currentSec 120 gives 0.5 + 2.0
                 // = 2.5 minutes.
-                xValues[j] = (((double) ((int) offsets[j])) / 1000.0) + (((double) currentSec) / 60.0);
+                xValues[j] = (((int) offsets[j]) / 1000.0) + (currentSec / 60.0);
             }
             foreach (TrendDataType trend in this.trendData)
             {
@@ -757,8 +757,8 @@ namespace TrendEditor
                         double[] allY = new double[historyY.Length + yVal.Length];
                         Array.Copy(historyY, allY, historyY.Length);
                         Array.Copy(yVal, 0, allY, historyY.Length, yVal.Length);
-                        this.displayedTrendsList[num3].GraphPane.CursorPos = ((double) this.currentSecond) / 60.0;
-                        xTime = ((double) this.currentSecond) / 60.0;
+                        this.displayedTrendsList[num3].GraphPane.CursorPos = this.currentSecond / 60.0;
+                        xTime = this.currentSecond / 60.0;
                         try
                         {
                             this.displayedTrendsList[num3].ReplaceCurveData(datatype.curveId, allX, allY);
@@ -834,7 +834,7 @@ namespace TrendEditor
                         {
                             // If no point lies past the start, the last value is held; pointCount is
                             // then the curve length and must be at least 1.
-                            yVals[pointCount] = ((double) pType.yVal[pointCount - 1]) / 1000.0;
+                            yVals[pointCount] = pType.yVal[pointCount - 1] / 1000.0;
                         }
                         else
                         {
@@ -842,14 +842,14 @@ namespace TrendEditor
                             // the start position, scaled by 1000 at the end.
                             yVals[pointCount] = (pType.yVal[pointCount - 1] + ((((pType.yVal[pointCount] - pType.yVal[pointCount - 1]) * (((((TrendDataType)this.trendData[idx - 1]).normalizingStartPos * 0x3e8) / 60) - pType.xVal[pointCount - 1])) / (pType.xVal[pointCount] - pType.xVal[pointCount - 1])))) / 1000.0;
                         }
-                        xVals[pointCount] = ((double) ((TrendDataType)this.trendData[idx - 1]).normalizingStartPos) / 60.0;
-                        xVals[pointCount + 1] = ((double) (((TrendDataType)this.trendData[idx - 1]).normalizingStartPos + ((TrendDataType)this.trendData[idx - 1]).normalizeTime)) / 60.0;
+                        xVals[pointCount] = ((TrendDataType)this.trendData[idx - 1]).normalizingStartPos / 60.0;
+                        xVals[pointCount + 1] = (((TrendDataType)this.trendData[idx - 1]).normalizingStartPos + ((TrendDataType)this.trendData[idx - 1]).normalizeTime) / 60.0;
                         yVals[pointCount + 1] = 0.0;
                     }
                     for (num2 = 0; num2 < pointCount; num2++)
                     {
-                        xVals[num2] = ((double) pType.xVal[num2]) / 1000.0;
-                        yVals[num2] = ((double) pType.yVal[num2]) / 1000.0;
+                        xVals[num2] = pType.xVal[num2] / 1000.0;
+                        yVals[num2] = pType.yVal[num2] / 1000.0;
                     }
                     this.hscrollMaximum = (int) (xVals[xVals.Length - 1] * 60.0);
                     try
