@@ -65,7 +65,6 @@ namespace TrendEditor
             double xMinutes = _xVal / 60.0;
             double yValue = _yVal / 1000.0;
             bool found = false;
-            int num3 = this.historyData.Count;
             foreach (historyDataType datatype in this.historyData)
             {
                 if ((datatype.trendId == _trendId) && (datatype.curveId == _curveId))
@@ -524,7 +523,6 @@ namespace TrendEditor
 
         private void onSelectionChanged(object sender, EventArgs e)
         {
-            int normalizeTime;
             // Index 0 means all trends; a normalizing trend cannot be stopped from here.
             this.lastSelectedTrendIdx = this.TrendNamesListbox.SelectedIndex;
             this.lastSelectedTrendName = this.TrendNamesListbox.Text;
@@ -539,9 +537,7 @@ namespace TrendEditor
             }
             if ((this.lastSelectedTrendIdx > 0) && (((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).normalizeTime >= 0))
             {
-                TextBox textBox1 = this.txtInfusionSec;
-                normalizeTime = ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).normalizeTime;
-                textBox1.Text = normalizeTime.ToString();
+                this.txtInfusionSec.Text = ((TrendDataType)this.trendData[this.lastSelectedTrendIdx - 1]).normalizeTime.ToString();
                 this.txtInfusionSec.Visible = true;
                 this.lblSecToNorm.Visible = true;
                 this.chckBxInfusion.Checked = true;
@@ -799,8 +795,7 @@ namespace TrendEditor
                     double[] yVals;
                     if (trendId != pType.trendId)
                     {
-                        num2 = pType.trendId;
-                        this.AddTrend(num2.ToString());
+                        this.AddTrend(pType.trendId.ToString());
                         num3 = this.displayedTrendsList.Count - 1;
                         trendId = pType.trendId;
                         this.displayedTrendsList[num3].GraphPane.CursorPos = ((TrendDataType)this.trendData[idx - 1]).currentPos / 60.0;
