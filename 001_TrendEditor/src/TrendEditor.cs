@@ -69,7 +69,7 @@ namespace TrendEditor
 
 		protected int ctrlWidth, ctrlHeight;
 		private int secondsToNormalize = 0;
-		private bool flag = false;
+		private bool handlingTextEntry = false;
 
 		//Local variable set to true whenever we change anything that need to be saved
 		protected bool trends_changed = false;
@@ -2317,9 +2317,9 @@ namespace TrendEditor
 		private void txtInfusion_ValueChangedHandle()
 		{
 			int newInfusionTime = 0;
-			if (!flag)
+			if (!handlingTextEntry)
 			{
-				flag = true;
+				handlingTextEntry = true;
 				try
 				{
 					newInfusionTime = Convert.ToInt32(txtInfusionSec.Text);
@@ -2329,7 +2329,7 @@ namespace TrendEditor
 					MessageBox.Show(Translator.resTranslate("NotValidInteger"));
 					txtInfusionSec.Clear();
 				}
-				flag = false;
+				handlingTextEntry = false;
 				secondsToNormalize = newInfusionTime;
 				trends_changed = true;
 			}
@@ -2346,9 +2346,9 @@ namespace TrendEditor
 		private void txtTrendLength_ValueChangedHandler()
 		{
 			int newLength = 10;
-			if (!flag)
+			if (!handlingTextEntry)
 			{
-				flag = true;
+				handlingTextEntry = true;
 
 				try
 				{
@@ -2368,7 +2368,7 @@ namespace TrendEditor
 				{
 					SetTimeRange(newLength);
 				}
-				flag = false;
+				handlingTextEntry = false;
 			}
 		}
 
