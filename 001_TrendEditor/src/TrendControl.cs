@@ -1261,7 +1261,7 @@ namespace TrendEditor
 				Invalidate();
 			}
 		}
-		public void SetJumCursorEnabled (bool enabled)
+		public void SetJumpCursorEnabled (bool enabled)
 		{
 			graphPane.IsShowJumpCursor = enabled;
 			Invalidate();

@@ -26,7 +26,7 @@ namespace TrendEditor
 		{
 			return (xVal.Length);
 		}
-		public int[] getFutureIndexess(int currentPos, bool normalizing, int normalizingStartPos, int normalizingTime)
+		public int[] getFutureIndexes(int currentPos, bool normalizing, int normalizingStartPos, int normalizingTime)
 		{
 			int[] retVal;
 			if (normalizing)

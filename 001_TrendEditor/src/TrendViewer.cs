@@ -188,7 +188,7 @@ namespace TrendEditor
                 {
                     if ((curve.trendId == trendId) && (curve.curveId == curveId))
                     {
-                        int[] futureOffsets = curve.getFutureIndexess(trend.currentPos, trend.normalizing, trend.normalizingStartPos, trend.normalizeTime);
+                        int[] futureOffsets = curve.getFutureIndexes(trend.currentPos, trend.normalizing, trend.normalizingStartPos, trend.normalizeTime);
                         offsets.AddRange(futureOffsets);
                     }
                 }
@@ -634,7 +634,7 @@ namespace TrendEditor
         {
             foreach (TrendControl control in this.displayedTrendsList)
             {
-                control.SetJumCursorEnabled(enable);
+                control.SetJumpCursorEnabled(enable);
             }
         }
 
