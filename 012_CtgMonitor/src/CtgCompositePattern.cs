@@ -128,7 +128,7 @@ namespace CtgMonitor
             string count = "0";
             ExtractVersionAndType(ref pattern, ref version, ref patternType);
             ExtractString(ref pattern, ref count);
-            int sc = Int32.Parse(count);
+            int subPatternCount = Int32.Parse(count);
             CtgPatternType type = (CtgPatternType)Enum.Parse(typeof(CtgPatternType), patternType);
             switch (type)
             {
@@ -143,7 +143,7 @@ namespace CtgMonitor
                     // index step skips the ';' so the remainder starts at "Min=". Sub-patterns
                     // read here get a PatternChanged subscription, like those created by Add or
                     // Copy(int).
-                    for (int x = 0; x < sc; x++)
+                    for (int x = 0; x < subPatternCount; x++)
                     {
                         i = pattern.IndexOf(";Min=");
                         if (i == -1)

@@ -59,31 +59,31 @@ namespace CtgMonitor
 		/// not listed in the switch is still previewed but never staged, so it is not sent to the
 		/// model.
 		/// </summary>
-		void PresetSelection_PatternChanged(string obj)
+		void PresetSelection_PatternChanged(string patternText)
 		{
 			//apply pattern to CtgPreview.
-			CtgPattern pp = CtgPattern.NewPattern(obj);
-			switch(pp.PatternType)
+			CtgPattern newPattern = CtgPattern.NewPattern(patternText);
+			switch(newPattern.PatternType)
 			{
 				case CtgPatternType.SimpleFHR:
 				case CtgPatternType.CompositeFHR:
-					FHPattern = pp;
+					FHPattern = newPattern;
 					break;
 				case CtgPatternType.SimpleBV:
 				case CtgPatternType.CompositeBV:
-					BVPattern = pp;
+					BVPattern = newPattern;
 					break;
 				case CtgPatternType.SimpleUA:
 				case CtgPatternType.CompositeUA:
-					UAPattern = pp;
+					UAPattern = newPattern;
 					break;
 				case CtgPatternType.FetalHeartRateBaseLine:
-					SimplePattern = pp;
+					SimplePattern = newPattern;
 					break;
 			}
-			CtgPreview.ApplyPattern(pp);
-			CustomPattern.SetPattern(pp);
-			PresetSelection.SetPattern(pp);
+			CtgPreview.ApplyPattern(newPattern);
+			CustomPattern.SetPattern(newPattern);
+			PresetSelection.SetPattern(newPattern);
 		}
 
 		/// <summary>
