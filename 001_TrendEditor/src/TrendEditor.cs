@@ -730,7 +730,7 @@ namespace TrendEditor
 			this.txtInfusionSec.Visible = false;
 			this.txtInfusionSec.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtInfusion_KeyDown);
 			this.txtInfusionSec.Leave += new System.EventHandler(this.txtInfusion_Leave);
-			this.txtInfusionSec.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtInfosion_KeyPressed);
+			this.txtInfusionSec.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtInfusion_KeyPressed);
 			// 
 			// lblSecToNorm
 			// 
@@ -2592,7 +2592,7 @@ namespace TrendEditor
 			}
 		}
 
-		private void txtInfosion_KeyPressed(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void txtInfusion_KeyPressed(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			if(e.KeyChar=='\r')
 			{
