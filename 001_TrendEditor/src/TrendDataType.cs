@@ -52,14 +52,14 @@ namespace TrendEditor
 			{
 				double normalizeValue = calcValue(0, normalizingStartPos, false, normalizingStartPos, normalizeTime);
 				// This converts back with rounding, e.g. 116 gives (6960+500)/1000 = 7.
-				int currentPos02 = (X*60+500)/1000;
+				int futurePos = (X*60+500)/1000;
 				// This returns before the division, so a normalizeTime of zero is reached only
 				// when the elapsed time is negative.
-				if (currentPos02-normalizingStartPos >= normalizeTime)
+				if (futurePos-normalizingStartPos >= normalizeTime)
 					return (0);
 				// The fall is linear from the start value, e.g. it is half the start value at half
 				// the normalizeTime.
-				return (normalizeValue-(normalizeValue*(currentPos02-normalizingStartPos))/normalizeTime);
+				return (normalizeValue-(normalizeValue*(futurePos-normalizingStartPos))/normalizeTime);
 			}
 			for (int i = 0; i < xVal.Length-1; i ++)
 			{
