@@ -212,7 +212,7 @@ namespace CtgMonitor
 
         private static void CheckFormatVersion()
         {
-            // If we don't have the misc table we know that we have an old pre XONT-101-patch version of the preset file (that means version 1)
+            // If we don't have the misc table we know that we have an old version of the preset file, from before the misc table (that means version 1)
             if (misc == null)
             {
                 // A file without the Misc table has no version keys at all, so it is treated as
@@ -338,7 +338,7 @@ namespace CtgMonitor
                 case 2:
                     if (typeSplit[0] == "Version")
                     {
-                        // XONT-101 version 1 has the version number, we have a pre XONT-101 version saved as Version0
+                        // Version 1 has the version number, we have an older version saved as Version0
                         version = int.Parse(typeSplit[1]);
                     }
                     break;
