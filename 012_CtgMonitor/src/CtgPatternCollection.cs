@@ -257,7 +257,7 @@ namespace CtgMonitor
 
             // A file format newer than this code can read is thrown away and replaced by factory
             // data, after warning the user.
-            if (currentFileFormatVersion > 1)
+            if (currentFileFormatVersion > FileFormatVersion)
             {
                 System.Windows.Forms.MessageBox.Show(Resources.ErrorInvalidPresetFileFormat);
                 CreateTables();
@@ -269,7 +269,7 @@ namespace CtgMonitor
             // and so SaveUserPatterns, which would otherwise overwrite the user file with an empty
             // user set. The copy is moved back afterwards and read again, so the user presets are
             // merged on top of the new factory rows.
-            if (curPresetVersion < 2)
+            if (curPresetVersion < FactoryPresetVersion)
             {
                 // The user file is only kept aside when it exists. File.Copy throws if the "_old"
                 // file is already there, so a leftover copy is never overwritten.
