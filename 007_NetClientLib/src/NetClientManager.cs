@@ -290,11 +290,9 @@ namespace NetClientLib
         /// </summary>
         public int getSimulationID()
         {
-            int simID;
             try
             {
-                simID = mSapsManikinProxy.getSimulationID();
-                return simID;
+                return mSapsManikinProxy.getSimulationID();
             }
             catch (Exception)
             {
@@ -461,7 +459,6 @@ namespace NetClientLib
 
         public virtual string getParameterValue(string aHostName, string aParameterName, int aParameterType)
         {
-            string parameterValue;
             IGenericUserControl parameterHandler = null;
             try
             {
@@ -469,8 +466,7 @@ namespace NetClientLib
                 {
                    if (aHostName.Length > 0 && aHostName.ToLower().Equals("client"))
                    {
-                       parameterValue = mParameterManager.GetParameterValue(aParameterName, (ParameterType)aParameterType);
-                       return parameterValue;
+                       return mParameterManager.GetParameterValue(aParameterName, (ParameterType)aParameterType);
                    }
                    parameterHandler = null;
                    if (!mComponentsList.TryGetValue(aHostName, out parameterHandler))
@@ -614,11 +610,9 @@ namespace NetClientLib
         /// </summary>
         public virtual long setException(ExceptionData aException)
         {
-            long wasVoided;
             try
             {
-                wasVoided = mSapsManikinProxy.SetException(aException);
-                return wasVoided;
+                return mSapsManikinProxy.SetException(aException);
             }
             catch (Exception e)
             {
@@ -630,11 +624,9 @@ namespace NetClientLib
         }
         public virtual int getNewLockId()
         {
-            int lockId;
             try
             {
-                lockId = mSapsManikinProxy.GetNewLockId();
-                return lockId;
+                return mSapsManikinProxy.GetNewLockId();
             }
             catch (Exception e)
             {
@@ -911,12 +903,9 @@ namespace NetClientLib
 
         public virtual MediaAction[] getMedia(MediaAction.MediaType type)
         {
-            MediaAction[] media;
-
             try
             {
-                media = mSapsManikinProxy.getMedia(type);
-                return media;
+                return mSapsManikinProxy.getMedia(type);
             }
             catch (Exception e)
             {
@@ -928,12 +917,9 @@ namespace NetClientLib
 
         public virtual MediaAction[] getMediaDelayed(MediaAction.MediaType type)
         {
-            MediaAction[] media;
-
             try
             {
-                media = mSapsManikinProxy.getMediaDelayed(type);
-                return media;
+                return mSapsManikinProxy.getMediaDelayed(type);
             }
             catch (Exception e)
             {
@@ -945,12 +931,9 @@ namespace NetClientLib
 
         public virtual PendingRFID getCurrentRFIDTag()
         {
-            PendingRFID tag;
-
             try
             {
-                tag = mSapsManikinProxy.getCurrentRFIDTag();
-                return tag;
+                return mSapsManikinProxy.getCurrentRFIDTag();
             }
             catch (Exception e)
             {
@@ -1014,12 +997,9 @@ namespace NetClientLib
         //
         public virtual PatientDescription[] getPatients()
         {
-            PatientDescription[] patients;
-
             try
             {
-                patients = mSapsManikinProxy.getPatients();
-                return patients;
+                return mSapsManikinProxy.getPatients();
             }
             catch (Exception e)
             {
@@ -1057,12 +1037,9 @@ namespace NetClientLib
 
         public virtual ModelControlVariable[] getModelControlVariables()
         {
-            ModelControlVariable[] values;
-
             try
             {
-                values = mSapsManikinProxy.getModelControlVariables();
-                return values;
+                return mSapsManikinProxy.getModelControlVariables();
             }
             catch (Exception e)
             {
@@ -1074,12 +1051,9 @@ namespace NetClientLib
 
         public virtual DrugAdminInfo[] getDrugAdminInfo()
         {
-            DrugAdminInfo[] allDrugs;
-
             try
             {
-                allDrugs = mSapsManikinProxy.getDrugAdminInfo();
-                return allDrugs;
+                return mSapsManikinProxy.getDrugAdminInfo();
             }
             catch (Exception e)
             {
@@ -1091,12 +1065,9 @@ namespace NetClientLib
 
         public virtual bool administerDrug(DrugAdministration drugAdmin)
         {
-            bool retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.administerDrug(drugAdmin);
-                return retVal;
+                return mSapsManikinProxy.administerDrug(drugAdmin);
             }
             catch (Exception e)
             {
@@ -1108,12 +1079,9 @@ namespace NetClientLib
 
         public virtual bool endDrugAdministration(int indexKey)
         {
-            bool retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.endDrugAdministration(indexKey);
-                return retVal;
+                return mSapsManikinProxy.endDrugAdministration(indexKey);
             }
             catch (Exception e)
             {
@@ -1126,12 +1094,9 @@ namespace NetClientLib
         //infusion capacities are in ml and mg respectively for volume and drug, so for adrenaline, if you set to 1.5, it means 1.5mg of adrenaline is infused total...
         public virtual bool changeDrugAdministration(int indexKey, double newRate, double newCapTotal, bool putOnHold)
         {
-            bool retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.changeDrugAdministration(indexKey, newRate, newCapTotal, putOnHold);
-                return retVal;
+                return mSapsManikinProxy.changeDrugAdministration(indexKey, newRate, newCapTotal, putOnHold);
             }
             catch (Exception e)
             {
@@ -1144,12 +1109,9 @@ namespace NetClientLib
         ///infusions have indexkeys for end/change use
         public virtual InfusionInfo[] getActiveInfusions()
         {
-            InfusionInfo[] retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.getActiveInfusions();
-                return retVal;
+                return mSapsManikinProxy.getActiveInfusions();
             }
             catch (Exception e)
             {
@@ -1162,12 +1124,9 @@ namespace NetClientLib
         ///nebulizers have indexkeys for end/change use
         public virtual NebulizerInfo[] getActiveNebulizers()
         {
-            NebulizerInfo[] retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.getActiveNebulizers();
-                return retVal;
+                return mSapsManikinProxy.getActiveNebulizers();
             }
             catch (Exception e)
             {
@@ -1180,12 +1139,9 @@ namespace NetClientLib
         ///dermals have indexkeys for end/change use
         public virtual DermalInfo[] getActiveDermals()
         {
-            DermalInfo[] retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.getActiveDermals();
-                return retVal;
+                return mSapsManikinProxy.getActiveDermals();
             }
             catch (Exception e)
             {
@@ -1199,11 +1155,9 @@ namespace NetClientLib
         /// convert to string and parse in C#
         public virtual string getEventsViewAsXML()
         {
-            string retVal;
             try
             {
-                retVal = mSapsManikinProxy.getEventsViewAsXML();
-                return retVal;
+                return mSapsManikinProxy.getEventsViewAsXML();
             }
             catch (Exception e)
             {
@@ -1214,12 +1168,9 @@ namespace NetClientLib
 
         public virtual ProbableEvent[] getProbableEvents()
         {
-            ProbableEvent[] events;
-
             try
             {
-                events = mSapsManikinProxy.getProbableEvents();
-                return events;
+                return mSapsManikinProxy.getProbableEvents();
             }
             catch (Exception e)
             {
@@ -1271,12 +1222,9 @@ namespace NetClientLib
         ///currently the only valid category is Performance Criteria - send 'null' if you want all Auscultation Presets
         public virtual List<String> getAuscultationPresets(String category)
         {
-            List<String> retVal;
-
             try
             {
-                retVal = mSapsManikinProxy.getAuscultationPresets(category);
-                return retVal;
+                return mSapsManikinProxy.getAuscultationPresets(category);
             }
             catch (Exception e)
             {
@@ -1496,12 +1444,9 @@ namespace NetClientLib
         /// A for all the above
         public virtual String[] getLabReport(String reportType)
         {
-            String[] reportList;
-
             try
             {
-                reportList = mSapsManikinProxy.getLabReport(reportType);
-                return reportList;
+                return mSapsManikinProxy.getLabReport(reportType);
             }
             catch (Exception e)
             {
@@ -1528,12 +1473,9 @@ namespace NetClientLib
         /// Report format: scenario name + profile + user id + startTime; 
         public virtual String[] getSavedSessionSummaryInfo()
         {
-            String[] sessionList;
-
             try
             {
-                sessionList = mSapsManikinProxy.getSavedSessionSummaryInfo();
-                return sessionList;
+                return mSapsManikinProxy.getSavedSessionSummaryInfo();
             }
             catch (Exception e)
             {
@@ -1546,12 +1488,9 @@ namespace NetClientLib
         /// Report format: 0 - name of trend, 1 - index of running trend -- mostly for debugging
         public virtual String[] getRunningTrends()
         {
-            String[] trendList;
-
             try
             {
-                trendList = mSapsManikinProxy.getRunningTrends();
-                return trendList;
+                return mSapsManikinProxy.getRunningTrends();
             }
             catch (Exception e)
             {
@@ -1563,12 +1502,9 @@ namespace NetClientLib
 
         public virtual String[] getRunningHandlers()
         {
-            String[] handlerList;
-
             try
             {
-                handlerList = mSapsManikinProxy.getRunningHandlers();
-                return handlerList;
+                return mSapsManikinProxy.getRunningHandlers();
             }
             catch (Exception e)
             {
@@ -1581,12 +1517,9 @@ namespace NetClientLib
         /// Report format: 0 -- count of layouts, 1 ... n -- names of available layouts
         public virtual String[] getMonitorLayoutNames()
         {
-            String[] layoutList;
-
             try
             {
-                layoutList = mSapsManikinProxy.getMonitorLayoutNames();
-                return layoutList;
+                return mSapsManikinProxy.getMonitorLayoutNames();
             }
             catch (Exception e)
             {
@@ -1616,12 +1549,9 @@ namespace NetClientLib
         /// <param name="filter">DOS type wildcard filter to limit which files are hits on the search.</param>
         public virtual String[] getFilesInDirectory(String path, bool recursive, String filter)
         {
-            String[] fileList;
-
             try
             {
-                fileList = mSapsManikinProxy.getFilesInDirectory(path, recursive, filter);
-                return fileList;
+                return mSapsManikinProxy.getFilesInDirectory(path, recursive, filter);
             }
             catch (Exception e)
             {
