@@ -905,7 +905,6 @@ namespace NetDataLib
 
         public double getWanStrength(String InstanceName)
         {
-            double strength;
             try
             {
                 ManagementScope scope = new ManagementScope("root\\wmi");
@@ -922,8 +921,7 @@ namespace NetDataLib
                 foreach (ManagementObject result in resultCollection)
                 {
                     // The first matching adapter's value is returned.
-                    strength = double.Parse(result["Ndis80211ReceivedSignalStrength"].ToString());
-                    return strength;
+                    return double.Parse(result["Ndis80211ReceivedSignalStrength"].ToString());
 
                 }
             }
