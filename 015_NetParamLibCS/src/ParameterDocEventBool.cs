@@ -125,7 +125,7 @@ namespace NetParamLibCS
                         // through SetValue.
                         if (mSetParamCall != null && mSetParamCall.GetInvocationList().Length > 0)
                         {
-                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, (int)mVariantData.mParameterType, val);
+                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, mVariantData.mParameterType, val);
                         }
                         else
                         {

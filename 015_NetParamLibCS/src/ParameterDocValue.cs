@@ -190,11 +190,11 @@ namespace NetParamLibCS
             {
                 if (this.meth.GetParameters().Length > 1)
                 {
-                    t = (T)this.meth.Invoke(t, new object[] { (string)sb.ToString(), (NumberFormatInfo)CultureConverter.NumberFormat });
+                    t = (T)this.meth.Invoke(t, new object[] { sb.ToString(), CultureConverter.NumberFormat });
                 }
                 else
                 {
-                    t = (T)this.meth.Invoke(t, new object[] { (string)sb.ToString() });
+                    t = (T)this.meth.Invoke(t, new object[] { sb.ToString() });
                 }
             }
             else
@@ -261,7 +261,7 @@ namespace NetParamLibCS
                         // through SetValue.
                         if (mSetParamCall != null && mSetParamCall.GetInvocationList().Length > 0)
                         {
-                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, (int)mVariantData.mParameterType, val);
+                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, mVariantData.mParameterType, val);
                         }
                         else
                         {

@@ -265,7 +265,7 @@ namespace NetParamLibCS
             int ret = param.SetValue(val);
             // Multiplying by ten keeps a successful zero at zero while telling a SetValue result
             // apart from the skip code 1; a negative SetValue result still ends the whole read.
-            return ((int)ret) * (int)10;
+            return ret * 10;
             
         }
 
@@ -287,7 +287,7 @@ namespace NetParamLibCS
                 }
                 ++count;
             }
-            return (long)count;
+            return count;
         }
     
         /**

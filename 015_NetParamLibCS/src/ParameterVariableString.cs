@@ -153,7 +153,7 @@ namespace NetParamLibCS
                         // that data.
                         if (mSetParamCall != null && mSetParamCall.GetInvocationList().Length > 0)
                         {
-                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, (int)mVariantData.mParameterType, val);
+                            mSetParamCall(mVariantData.mHostName, mVariantData.mParameterName, mVariantData.mParameterType, val);
                         }
                         else
                         {
