@@ -46,10 +46,10 @@ namespace mDNSServiceUtils
                 myClassAdapter = (ILinkBoxSelection)myClassAdapterInstance;
 				// The handler is registered before RunForm so that an address picked in the dialog
 				// reaches DoEvent.
-				myClassAdapter.SetCallBackObject((IIPSelectedHandler)linkboxFoundHandler);
+				myClassAdapter.SetCallBackObject(linkboxFoundHandler);
 				
 				myClassAdapter.RunForm(connectAndClose, 
-					(IAForManikin)(int)(IAForManikin.IAForManikin_None));
+					IAForManikin.IAForManikin_None);
             }
             catch (Exception ex)
             {
