@@ -1727,22 +1727,22 @@ namespace NetClientLib
         {
             if (mSapsManikinProxy != null && !mSapsManikinProxy.CanCallback)
             {
-                CompressedDataPacket[] cpk = mSapsManikinProxy.GetCompressedParameterListUpdates();
+                CompressedDataPacket[] compressedPackets = mSapsManikinProxy.GetCompressedParameterListUpdates();
 
-                if (cpk != null)
+                if (compressedPackets != null)
                 {
-                    foreach (CompressedDataPacket c in cpk)
+                    foreach (CompressedDataPacket compressedPacket in compressedPackets)
                     {
                         // Each packet is dispatched by the name in its job data; a packet whose
                         // job no longer exists is dropped.
-                        DataPacket k = c.GetDataPacket(true);
-                        String w = k.mJobData.mName;
+                        DataPacket packet = compressedPacket.GetDataPacket(true);
+                        String jobName = packet.mJobData.mName;
                         try
                         {
-                            DataTransmitJob q = this.mClientFacade.GetJob(w);
+                            DataTransmitJob job = this.mClientFacade.GetJob(jobName);
 
-                            if (q != null)
-                                q.Receive(k);
+                            if (job != null)
+                                job.Receive(packet);
                         }
                         catch (Exception e)
                         {
