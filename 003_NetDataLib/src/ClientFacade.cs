@@ -460,14 +460,13 @@ namespace NetDataLib
             {
                 foreach (AliveData lAliveData in this.mAliveDataList)
                 {
-                    AliveData lAlv = lAliveData;
-                    if (lAlv.mSender.ToUpper().Contains(aServerNameOrIp.ToUpper()))
+                    if (lAliveData.mSender.ToUpper().Contains(aServerNameOrIp.ToUpper()))
                     {
-                        return lAlv;
+                        return lAliveData;
                     }
-                    if (lAlv.mRPC != null && lAlv.mRPC.Contains(aServerNameOrIp))
+                    if (lAliveData.mRPC != null && lAliveData.mRPC.Contains(aServerNameOrIp))
                     {
-                        return lAlv;
+                        return lAliveData;
                     }
                 }
             }
