@@ -695,10 +695,10 @@ namespace NetDataLib
                         {
                             // The extra links are rewritten the same way and collected alongside
                             // the RPC addresses.
-                            String lD = aLink.Replace(IPAddress.Any.ToString(), lAliveData.mIP);
-                            if (!distinctAdr.Contains(lD))
+                            String lLinkAdr = aLink.Replace(IPAddress.Any.ToString(), lAliveData.mIP);
+                            if (!distinctAdr.Contains(lLinkAdr))
                             {
-                                distinctAdr.Add(lD);
+                                distinctAdr.Add(lLinkAdr);
                             }
                         }
 
