@@ -869,9 +869,7 @@ namespace NetRpcLib.Wcf.Client
 
                 // Un-base64 encode the value
                 byte[] unbase64enc2 = Convert.FromBase64String(retValue);
-                String base64ValueFinal = DataSerialization.DefaultEncoding.GetString(unbase64enc2);
-
-                return base64ValueFinal;
+                return DataSerialization.DefaultEncoding.GetString(unbase64enc2);
             }, TimeoutLength.Default);
         }
 
