@@ -868,8 +868,8 @@ namespace NetRpcLib.Wcf.Client
                 string retValue = mSapsManikinServiceProxy.GetParameterValue(aParameterName, aParameterType);
 
                 // Un-base64 encode the value
-                byte[] unbase64enc2 = Convert.FromBase64String(retValue);
-                return DataSerialization.DefaultEncoding.GetString(unbase64enc2);
+                byte[] decodedBytes = Convert.FromBase64String(retValue);
+                return DataSerialization.DefaultEncoding.GetString(decodedBytes);
             }, TimeoutLength.Default);
         }
 
@@ -878,8 +878,8 @@ namespace NetRpcLib.Wcf.Client
             return makeRpcCall<int>(() => (0), () =>
             {
                 // First Base64 encode X'.' chars, to avoid xml decoding problems
-                byte[] base64enc = DataSerialization.DefaultEncoding.GetBytes(aParameterValue);
-                String base64Value = Convert.ToBase64String(base64enc);
+                byte[] valueBytes = DataSerialization.DefaultEncoding.GetBytes(aParameterValue);
+                String base64Value = Convert.ToBase64String(valueBytes);
                 return mSapsManikinServiceProxy.SetParameterValue(aParameterName, aParameterType, base64Value);
             }, TimeoutLength.Default);
         }
@@ -889,8 +889,8 @@ namespace NetRpcLib.Wcf.Client
             return makeRpcCall<int>(() => (0), () =>
             {
                 // First Base64 encode X'.' chars, to avoid xml decoding problems
-                byte[] base64enc = DataSerialization.DefaultEncoding.GetBytes(aParameterValue);
-                String base64Value = Convert.ToBase64String(base64enc);
+                byte[] valueBytes = DataSerialization.DefaultEncoding.GetBytes(aParameterValue);
+                String base64Value = Convert.ToBase64String(valueBytes);
                 return mSapsManikinServiceProxy.SetParameterValueSynchronous(aParameterName, aParameterType, base64Value);
             }, TimeoutLength.Default);
         }
