@@ -1695,13 +1695,13 @@ namespace NetClientLib
         {
             try
             {
-                List<string> js = new List<string>();
+                List<string> jobNames = new List<string>();
 
                 //The lifetime of the jobs must be extended in case one is removed in the middle of
                 //processBufferedData.
-                js.AddRange(mJobNameList);
+                jobNames.AddRange(mJobNameList);
 
-                foreach (string jobName in js)
+                foreach (string jobName in jobNames)
                 {
                     mClientFacade.ProcessBufferedData(jobName);
                 }
