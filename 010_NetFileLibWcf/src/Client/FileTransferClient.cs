@@ -119,11 +119,11 @@ namespace NetFileLib.Wcf.Client
                     serverAddress = new Uri(aServerRpcAddress.Replace(System.Net.Dns.GetHostName().ToLower(), "localhost"));
                 }
 
-                var serverAddre = new EndpointAddress(serverAddress);
+                var serverEndpoint = new EndpointAddress(serverAddress);
                 // The endpoint configuration is picked by scheme, so "net.tcp" looks up
                 // "FileTransferService_NET.TCP"; a config entry with that exact name must exist.
-                mFileTransferChannelFactory = new ChannelFactory<IFileTransferService>("FileTransferService_" + serverAddress.Scheme.ToUpper(), serverAddre);   
-                mFileTransferServiceProxy = mFileTransferChannelFactory.CreateChannel(serverAddre);
+                mFileTransferChannelFactory = new ChannelFactory<IFileTransferService>("FileTransferService_" + serverAddress.Scheme.ToUpper(), serverEndpoint);   
+                mFileTransferServiceProxy = mFileTransferChannelFactory.CreateChannel(serverEndpoint);
                 ((IContextChannel)mFileTransferServiceProxy).OperationTimeout = operationTimeout;
             }
             catch (Exception e)
