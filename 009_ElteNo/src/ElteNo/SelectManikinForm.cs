@@ -1139,11 +1139,10 @@ namespace ElteNo {
             if (selection < 0) {
                return;
             }
-            string scon = ClientFacade.sGet().getConnectionUri(selection);
-            string dcon = scon;
-            dcon = ClientFacade.sGet().getConnectionDataUri(selection);
-            manikinAddressTextBox.Text = scon;
-            manikinDataAddressTextBox.Text = dcon;
+            string connectionUri = ClientFacade.sGet().getConnectionUri(selection);
+            string dataUri = ClientFacade.sGet().getConnectionDataUri(selection);
+            manikinAddressTextBox.Text = connectionUri;
+            manikinDataAddressTextBox.Text = dataUri;
          }
          catch (Exception ex) {
             ClientWarningManager.get().reportException(ex, "SelectManikinForm.manikinConnectionListbox_SelectedIndexChanged");
