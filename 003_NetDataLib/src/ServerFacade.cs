@@ -565,12 +565,12 @@ namespace NetDataLib
 
         public void SetPlaybackState(bool toPlayBackState)
         {
-            int temp = sendCounter;
+            int sendCounterAtStart = sendCounter;
             while (true)
             {
                 lock (mDataTransmitJobList)
                 {
-                    if (temp != sendCounter)
+                    if (sendCounterAtStart != sendCounter)
                     {
                         SaveRestore.PlaybackManagerRef.sGet().setIsPerformingPlayback(toPlayBackState) ;
                         break;
