@@ -384,7 +384,7 @@ namespace NetDataLib
                 {
                     // maxTime is in milliseconds and a tick is 100 ns, so it is multiplied by
                     // 10000. For example, 5000 ms is 50,000,000 ticks.
-                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * 10000))
+                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * TimeSpan.TicksPerMillisecond))
                     {
                         lOutList.Add(lAliveData.mSender);
                     }
@@ -402,7 +402,7 @@ namespace NetDataLib
                 {
                     // Only the first entry per sender is kept. Entries are appended as they
                     // arrive, so this is the oldest one still within maxTime.
-                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * 10000) && !lnames.ContainsKey(lAliveData.mSender))
+                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * TimeSpan.TicksPerMillisecond) && !lnames.ContainsKey(lAliveData.mSender))
                     {
                         lnames[lAliveData.mSender] = lAliveData;
                         lOutList.Add(lAliveData);
@@ -423,7 +423,7 @@ namespace NetDataLib
             {
                 foreach (AliveData lAliveData in this.mAliveDataList)
                 {
-                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * 10000))
+                    if ((DateTime.Now.Ticks - lAliveData.mTime) < (long)(maxTime * TimeSpan.TicksPerMillisecond))
                     {
                         if (hostName == null || lAliveData.mSender.ToUpper().Contains(hostName.ToUpper()) || lAliveData.mIP.Contains(hostName.ToLower()))
                         {

@@ -180,7 +180,7 @@ namespace NetDataLib
             return -1;
          }
          // Dividing ticks by 10,000 gives milliseconds; -1 means nothing has been received yet.
-         return ( DateTime.Now.Ticks - mLastReceiveTick) / 10000;
+         return ( DateTime.Now.Ticks - mLastReceiveTick) / TimeSpan.TicksPerMillisecond;
       }
       /// <summary>
       /// Returns -1 when no interval is set, 0 when the interval has passed, else the milliseconds
@@ -192,7 +192,7 @@ namespace NetDataLib
          {
             return -1;
          }
-         long lTimeSinceLastSend = (DateTime.Now.Ticks - mLastSendTick) / 10000;
+         long lTimeSinceLastSend = (DateTime.Now.Ticks - mLastSendTick) / TimeSpan.TicksPerMillisecond;
          if (lTimeSinceLastSend > mJobData.mSendInterval)
          {
             return 0;
