@@ -80,9 +80,9 @@ namespace ValdaVo
 			{
 				// The handler is detached while Active is cleared so that deactivating the button
 				// does not raise tb_Toggled, then reattached for later user clicks.
-				toolPressedDown.Toggled -= this.bk;
+				toolPressedDown.Toggled -= this.standardHandler;
 				toolPressedDown.Active = false;
-				toolPressedDown.Toggled += this.bk;
+				toolPressedDown.Toggled += this.standardHandler;
 			}
 		}
 

@@ -17,57 +17,57 @@ namespace ValdaVo
 
 		private void InitializeEventHandling()
 		{
-			// One shared Toggled handler is kept in bk so onToggleDown can detach and re-attach it
+			// One shared Toggled handler is kept in standardHandler so onToggleDown can detach and re-attach it
 			// around programmatic Active changes.
-			this.bk = new System.EventHandler(this.onToggleDown);
-			this.commentActionTool.Toggled			+= this.bk;
-			this.trendMaxMinActionTool.Toggled		+= this.bk;
-			this.timeoutActionTool.Toggled			+= this.bk;
-			this.trendActionTool.Toggled			+= this.bk;
-			this.vitalSignsActionTool.Toggled		+= this.bk;
-			this.breathingActionTool.Toggled		+= this.bk;
-			this.vocalSoundActionTool.Toggled		+= this.bk;
-			this.airwayActionTool.Toggled			+= this.bk;
-			this.genericHandlerActionTool.Toggled	+= this.bk;
-			this.auscultationActionTool.Toggled		+= this.bk;
-			this.pacingActionTool.Toggled			+= this.bk;
-			this.shockActionTool.Toggled			+= this.bk;
-			this.bpActionTool.Toggled				+= this.bk;
-			this.ecgActionTool.Toggled				+= this.bk;
-			this.fontanelleActionTool.Toggled		+= this.bk;
-			this.seizureActionTool.Toggled			+= this.bk;
-			this.bleedingUtActionTool.Toggled		+= this.bk;
-			this.boggyUtActionTool.Toggled			+= this.bk;
-			this.urinePressActionTool.Toggled		+= this.bk;
-			this.torsoMotionActionTool.Toggled		+= this.bk;
-			this.xrayActionTool.Toggled				+= this.bk;
-			this.mediaActionTool.Toggled			+= this.bk;
-			this.pulseStrengthActionTool.Toggled	+= this.bk;
-			this.cardioTocoGraphActionTool.Toggled	+= this.bk;
+			this.standardHandler = new System.EventHandler(this.onToggleDown);
+			this.commentActionTool.Toggled			+= this.standardHandler;
+			this.trendMaxMinActionTool.Toggled		+= this.standardHandler;
+			this.timeoutActionTool.Toggled			+= this.standardHandler;
+			this.trendActionTool.Toggled			+= this.standardHandler;
+			this.vitalSignsActionTool.Toggled		+= this.standardHandler;
+			this.breathingActionTool.Toggled		+= this.standardHandler;
+			this.vocalSoundActionTool.Toggled		+= this.standardHandler;
+			this.airwayActionTool.Toggled			+= this.standardHandler;
+			this.genericHandlerActionTool.Toggled	+= this.standardHandler;
+			this.auscultationActionTool.Toggled		+= this.standardHandler;
+			this.pacingActionTool.Toggled			+= this.standardHandler;
+			this.shockActionTool.Toggled			+= this.standardHandler;
+			this.bpActionTool.Toggled				+= this.standardHandler;
+			this.ecgActionTool.Toggled				+= this.standardHandler;
+			this.fontanelleActionTool.Toggled		+= this.standardHandler;
+			this.seizureActionTool.Toggled			+= this.standardHandler;
+			this.bleedingUtActionTool.Toggled		+= this.standardHandler;
+			this.boggyUtActionTool.Toggled			+= this.standardHandler;
+			this.urinePressActionTool.Toggled		+= this.standardHandler;
+			this.torsoMotionActionTool.Toggled		+= this.standardHandler;
+			this.xrayActionTool.Toggled				+= this.standardHandler;
+			this.mediaActionTool.Toggled			+= this.standardHandler;
+			this.pulseStrengthActionTool.Toggled	+= this.standardHandler;
+			this.cardioTocoGraphActionTool.Toggled	+= this.standardHandler;
 
-			this.precordEventTool.Toggled			+= this.bk;
-			this.parameterLimitsEventTool.Toggled	+= this.bk;
-			this.pulseEventTool.Toggled				+= this.bk;
-			this.defibEventTool.Toggled				+= this.bk;
-			this.pacingEventTool.Toggled			+= this.bk;
-			this.stomachDistentionEventTool.Toggled += this.bk;
-			this.abcEventTool.Toggled				+= this.bk;
-			this.cprEventTool.Toggled				+= this.bk;
-			this.miscEventTool.Toggled				+= this.bk;
-			this.medicationEventTool.Toggled		+= this.bk;
-			this.timeEventTool.Toggled				+= this.bk;
-			this.headTiltChinLiftTool.Toggled		+= this.bk;
-			this.eventCommentTool.Toggled			+= this.bk;
+			this.precordEventTool.Toggled			+= this.standardHandler;
+			this.parameterLimitsEventTool.Toggled	+= this.standardHandler;
+			this.pulseEventTool.Toggled				+= this.standardHandler;
+			this.defibEventTool.Toggled				+= this.standardHandler;
+			this.pacingEventTool.Toggled			+= this.standardHandler;
+			this.stomachDistentionEventTool.Toggled += this.standardHandler;
+			this.abcEventTool.Toggled				+= this.standardHandler;
+			this.cprEventTool.Toggled				+= this.standardHandler;
+			this.miscEventTool.Toggled				+= this.standardHandler;
+			this.medicationEventTool.Toggled		+= this.standardHandler;
+			this.timeEventTool.Toggled				+= this.standardHandler;
+			this.headTiltChinLiftTool.Toggled		+= this.standardHandler;
+			this.eventCommentTool.Toggled			+= this.standardHandler;
 
-			this.createFrameTool.Toggled			+= this.bk;
-			this.connectTool.Toggled				+= this.bk;
-			this.selectTool.Toggled					+= this.bk;
+			this.createFrameTool.Toggled			+= this.standardHandler;
+			this.connectTool.Toggled				+= this.standardHandler;
+			this.selectTool.Toggled					+= this.standardHandler;
 
 			this.deleteTool.Click += new System.EventHandler(this.onDelete);
 
 
-			this.bl = new System.Windows.Forms.MouseEventHandler (this.bigPanel_MouseDown);
-			this.panel2.MouseDown					+= this.bl;
+			this.panel2MouseDownHandler = new System.Windows.Forms.MouseEventHandler (this.bigPanel_MouseDown);
+			this.panel2.MouseDown					+= this.panel2MouseDownHandler;
 			this.panel2.MouseUp						+= new MouseEventHandler(this.bigPanel_MouseUp);
 			this.panel2.MouseMove					+= new MouseEventHandler(this.BigPanel_MouseMove);
 			this.panel2.MouseLeave	+= new System.EventHandler(this.bigPanel_MouseLeave);
@@ -75,12 +75,12 @@ namespace ValdaVo
 			this.KeyDown							+= new System.Windows.Forms.KeyEventHandler(this.OnPanelKeyPressed);
 
 
-			this.bn = new System.EventHandler(this.onPrint);
-			this.bo = new System.EventHandler(this.onHelp);
+			this.printHandler = new System.EventHandler(this.onPrint);
+			this.helpHandler = new System.EventHandler(this.onHelp);
 
-			// newTool's handler is taken from bm, which is not assigned in this method, so bm must
+			// newTool's handler is taken from newHandler, which is not assigned in this method, so it must
 			// already be set before this runs or the subscription adds nothing.
-			this.newTool.Click += this.bm;
+			this.newTool.Click += this.newHandler;
 		}
 
 		#region ToolTip
@@ -299,18 +299,18 @@ namespace ValdaVo
 			// onToggleDown.
 			if (toolPressedDown != null && toolPressedDown == tool)
 			{
-				tool.Toggled -= this.bk;
+				tool.Toggled -= this.standardHandler;
 				tool.Active = true;
-				tool.Toggled += this.bk;
+				tool.Toggled += this.standardHandler;
 			}
 			else if (tool.Active)
 			{
 				// A newly pressed tool releases the previous one first, so at most one tool stays
 				// down at a time.
 				deselectToolPressedDown();
-				tool.Toggled -= this.bk;
+				tool.Toggled -= this.standardHandler;
 				tool.Active = true;
-				tool.Toggled += this.bk;
+				tool.Toggled += this.standardHandler;
 				toolPressedDown = tool;
 			}
 

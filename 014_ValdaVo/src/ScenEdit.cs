@@ -166,9 +166,6 @@ namespace ValdaVo
 
         private OpenSaveLibrary.ScenarioSaveDialog.SaveMenusDelegate OnSaveMenusClickHandler;
         private OpenSaveLibrary.ScenarioSaveDialog.OKDelegate OnSaveClickHandler;
-        // the tool and canvas handlers kept by InitializeEventHandling (ScenEdit.ToolsAndModes.cs)
-        private System.EventHandler bk, bm, bn, bo;
-        private MouseEventHandler bl;
 
 		[DllImport("kernel32.dll")]
 		private static extern int GetSystemDefaultLCID();
