@@ -93,9 +93,9 @@ public partial class ScenEdit
 	{
 	    // Unhooks the handler while Active is cleared, so deactivating the pressed tool in code
 	    // does not fire its own Toggled logic. The handler is hooked back on afterwards.
-	    toolPressedDown.Toggled -= am;
+	    toolPressedDown.Toggled -= standardHandler;
 	    toolPressedDown.Active = false;
-	    toolPressedDown.Toggled += am;
+	    toolPressedDown.Toggled += standardHandler;
 	}
     }
 

@@ -30,72 +30,72 @@ namespace ValdaVo
         #region Private
 
         /// <summary>
-        /// All tool buttons share the single delegate held in am, so onToggleDown can detach and
+        /// All tool buttons share the single delegate held in standardHandler, so onToggleDown can detach and
         /// reattach that same instance while it forces a button's Active state.
         /// </summary>
         private void InitializeEventHandling()
         {
             // Every action, event, frame and select tool funnels through onToggleDown, which keeps
             // at most one tool pressed at a time.
-            this.am = new EventHandler(this.onToggleDown);
-            this.commentActionTool.Toggled += this.am;
-            this.trendMaxMinActionTool.Toggled += this.am;
-            this.trendActionTool.Toggled += this.am;
-            this.vitalSignsActionTool.Toggled += this.am;
-            this.breathingActionTool.Toggled += this.am;
-            this.cardioTocoGraphActionTool.Toggled += this.am;
-            this.vocalSoundActionTool.Toggled += this.am;
-            this.airwayActionTool.Toggled += this.am;
-            this.auscultationActionTool.Toggled += this.am;
-            this.pacingActionTool.Toggled += this.am;
-            this.shockActionTool.Toggled += this.am;
-            this.bpActionTool.Toggled += this.am;
-            this.ecgActionTool.Toggled += this.am;
-            this.fontanelleActionTool.Toggled += this.am;
-            this.seizureActionTool.Toggled += this.am;
-            this.boggyUtActionTool.Toggled += this.am;
-            this.bleedingUtActionTool.Toggled += this.am;
-            this.urinePressActionTool.Toggled += this.am;
-            this.torsoMotionActionTool.Toggled += this.am;
-            this.xrayActionTool.Toggled += this.am;
-            this.mediaActionTool.Toggled += this.am;
-            this.pulseStrengthActionTool.Toggled += this.am;
-            this.timeoutActionTool.Toggled += this.am;
+            this.standardHandler = new EventHandler(this.onToggleDown);
+            this.commentActionTool.Toggled += this.standardHandler;
+            this.trendMaxMinActionTool.Toggled += this.standardHandler;
+            this.trendActionTool.Toggled += this.standardHandler;
+            this.vitalSignsActionTool.Toggled += this.standardHandler;
+            this.breathingActionTool.Toggled += this.standardHandler;
+            this.cardioTocoGraphActionTool.Toggled += this.standardHandler;
+            this.vocalSoundActionTool.Toggled += this.standardHandler;
+            this.airwayActionTool.Toggled += this.standardHandler;
+            this.auscultationActionTool.Toggled += this.standardHandler;
+            this.pacingActionTool.Toggled += this.standardHandler;
+            this.shockActionTool.Toggled += this.standardHandler;
+            this.bpActionTool.Toggled += this.standardHandler;
+            this.ecgActionTool.Toggled += this.standardHandler;
+            this.fontanelleActionTool.Toggled += this.standardHandler;
+            this.seizureActionTool.Toggled += this.standardHandler;
+            this.boggyUtActionTool.Toggled += this.standardHandler;
+            this.bleedingUtActionTool.Toggled += this.standardHandler;
+            this.urinePressActionTool.Toggled += this.standardHandler;
+            this.torsoMotionActionTool.Toggled += this.standardHandler;
+            this.xrayActionTool.Toggled += this.standardHandler;
+            this.mediaActionTool.Toggled += this.standardHandler;
+            this.pulseStrengthActionTool.Toggled += this.standardHandler;
+            this.timeoutActionTool.Toggled += this.standardHandler;
 
-            this.precordEventTool.Toggled += this.am;
-            this.parameterLimitsEventTool.Toggled += this.am;
-            this.pulseEventTool.Toggled += this.am;
-            this.defibEventTool.Toggled += this.am;
-            this.pacingEventTool.Toggled += this.am;
-            this.stomachDistentionEventTool.Toggled += this.am;
-            this.abcEventTool.Toggled += this.am;
-            this.cprEventTool.Toggled += this.am;
-            this.miscEventTool.Toggled += this.am;
-            this.medicationEventTool.Toggled += this.am;
-            this.timeEventTool.Toggled += this.am;
-            this.headTiltChinLiftTool.Toggled += this.am;
+            this.precordEventTool.Toggled += this.standardHandler;
+            this.parameterLimitsEventTool.Toggled += this.standardHandler;
+            this.pulseEventTool.Toggled += this.standardHandler;
+            this.defibEventTool.Toggled += this.standardHandler;
+            this.pacingEventTool.Toggled += this.standardHandler;
+            this.stomachDistentionEventTool.Toggled += this.standardHandler;
+            this.abcEventTool.Toggled += this.standardHandler;
+            this.cprEventTool.Toggled += this.standardHandler;
+            this.miscEventTool.Toggled += this.standardHandler;
+            this.medicationEventTool.Toggled += this.standardHandler;
+            this.timeEventTool.Toggled += this.standardHandler;
+            this.headTiltChinLiftTool.Toggled += this.standardHandler;
 
-            this.createFrameTool.Toggled += this.am;
-            this.selectTool.Toggled += this.am;
+            this.createFrameTool.Toggled += this.standardHandler;
+            this.selectTool.Toggled += this.standardHandler;
             // Delete is wired to Click rather than Toggled, so it acts at once and never becomes
             // the pressed tool.
             this.deleteTool.Click += new System.EventHandler(this.onDelete);
 
-            // The mouse-down handler is kept in an, so the same instance stays available for later
+            // The mouse-down handler is kept in panel2MouseDownHandler, so the same instance stays available for later
             // detaching.
-            this.an = new System.Windows.Forms.MouseEventHandler(this.bigPanel_MouseDown);
-            this.panel2.MouseDown += this.an;
+            this.panel2MouseDownHandler = new System.Windows.Forms.MouseEventHandler(this.bigPanel_MouseDown);
+            this.panel2.MouseDown += this.panel2MouseDownHandler;
             this.panel2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.bigPanel_MouseUp);
             this.panel2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.BigPanel_MouseMove);
             this.panel2.MouseLeave += new System.EventHandler(this.bigPanel_MouseLeave);
             this.KeyDown += new KeyEventHandler(OnPanelKeyPressed);
 
-            this.ap = new System.EventHandler(this.onPrint);
-            this.aq = new System.EventHandler(this.onHelp);
+            this.printHandler = new System.EventHandler(this.onPrint);
+            this.helpHandler = new System.EventHandler(this.onHelp);
 
-            this.newTool.Click += this.ao;
-            this.newTool.Click += this.ao;
-            this.newTool.Click += this.ao;
+            this.newTool.Click += this.newHandler;
+            this.newTool.Click += this.newHandler;
+            this.newTool.Click += this.newHandler;
         }
 
         private void InitializeToolTip()
@@ -339,9 +339,9 @@ namespace ValdaVo
             // Toggled, this method is not re-entered.
             if (this.toolPressedDown != null && toolPressedDown == gtb)
             {
-                gtb.Toggled -= this.am;
+                gtb.Toggled -= this.standardHandler;
                 gtb.Active = true;
-                gtb.Toggled += this.am;
+                gtb.Toggled += this.standardHandler;
             }
             else if (gtb.Active)
             {
@@ -349,9 +349,9 @@ namespace ValdaVo
                 // is then forced active with the handler detached, for the same re-entry reason as
                 // above.
                 deselectToolPressedDown();
-                gtb.Toggled -= this.am;
+                gtb.Toggled -= this.standardHandler;
                 gtb.Active = true;
-                gtb.Toggled += this.am;
+                gtb.Toggled += this.standardHandler;
                 this.toolPressedDown = gtb;
             }
 
