@@ -43,19 +43,19 @@ namespace ValdaVo
 
         #region EVENT HANDLERS
 
-        private event PaintEventHandler bm = null;
-        private event ScenEdit.EventsClickedHandler bn = null;
+        private event PaintEventHandler myPaintEventListener = null;
+        private event ScenEdit.EventsClickedHandler eventsClicked = null;
 
         private event PaintEventHandler MyPaintEventListener
         {
-            add { bm += value; }
-            remove { bm -= value; }
+            add { myPaintEventListener += value; }
+            remove { myPaintEventListener -= value; }
         }
 
         public event ScenEdit.EventsClickedHandler EventsClicked
         {
-            add { bn += value; }
-            remove { bn -= value; }
+            add { eventsClicked += value; }
+            remove { eventsClicked -= value; }
         }
 
         #endregion
@@ -306,8 +306,8 @@ namespace ValdaVo
         private void InitializeEventHandlers()
         {
             //Not necessary, but useful if we want to perform special drawing upon creation
-            bm = new PaintEventHandler(OnFrameIconComponentRedrawn);
-            Paint += bm;
+            myPaintEventListener = new PaintEventHandler(OnFrameIconComponentRedrawn);
+            Paint += myPaintEventListener;
 
             // When the event button is clicked, disable paint events from redrawing the component and initiate drag behavior
             eventLabel.MouseDown += new MouseEventHandler(OnEventButtonMouseDown);
@@ -1194,9 +1194,9 @@ namespace ValdaVo
         /// </summary>
         protected void OnEventButtonClicked(object sender, EventArgs e)
         {
-            if (bn != null)
+            if (eventsClicked != null)
             {
-                bn(this, new EventArgs(), "");
+                eventsClicked(this, new EventArgs(), "");
             }
         }
 
