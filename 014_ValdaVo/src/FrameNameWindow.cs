@@ -13,19 +13,19 @@ namespace ValdaVo
 	{
 		private System.Windows.Forms.TextBox frameName;
 
-		private NameChangedEventHandler ar;
+		private NameChangedEventHandler nameFinished;
 		public event NameChangedEventHandler NameFinished
 		{
 			// Add and remove lock on the instance.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add 
 			{
-				ar+=value;
+				nameFinished+=value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove 
 			{
-				ar-=value;
+				nameFinished-=value;
 			}
 		}
 
@@ -143,8 +143,8 @@ namespace ValdaVo
 		/// </summary>
 		protected void endThis()
 		{
-			if (ar != null)
-				ar(this.oldName, this.frameName.Text);
+			if (nameFinished != null)
+				nameFinished(this.oldName, this.frameName.Text);
 		}
 
 		/// <summary>
