@@ -69,17 +69,17 @@ namespace ValdaVo
         /// IsEncrypted does not affect the image index. It is also not part of serialization, Clone
         /// or loadFromXml.
         /// </summary>
-        private bool bs;
+        private bool isEncrypted;
         public bool IsEncrypted
         {
             get
             {
-                return bs;
+                return isEncrypted;
             }
 
             set
             {
-                bs = value;
+                isEncrypted = value;
             }
         }
         private String barcode = "";
