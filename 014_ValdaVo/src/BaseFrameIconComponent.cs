@@ -1126,7 +1126,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("CardioTocoGraphAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 
 					// Patterns are joined by " > "; empty pieces are dropped.
 					string[] toInsert = s.Split(new String[] {" > "},StringSplitOptions.RemoveEmptyEntries);
@@ -1147,7 +1147,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("AirwayHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					// Attributes look like "name;S...". Only states 1 and 2 count as active. The
 					// last matching action wins, and an inactive last one gives null.
@@ -1169,7 +1169,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("AirwayHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					int activestate = int.Parse(s.Substring(index+1, 1));
 					// Unlike the overload without the flag, the name is returned whether or not it
@@ -1188,7 +1188,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("VocalSoundHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					int activestate = int.Parse(s.Substring(index+1, 1));
 					if(activestate == 1 || activestate == 2) 
@@ -1209,7 +1209,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("VocalSoundHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					int activestate = int.Parse(s.Substring(index+1, 1));
 					startFlag = (activestate == 1 || activestate == 2);
@@ -1226,7 +1226,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("DrugHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					int activestate = int.Parse(s.Substring(index+1, 1));
 					if(activestate == 1 || activestate == 2) 
@@ -1247,7 +1247,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("DrugHandlerAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(";");
 					int activestate = int.Parse(s.Substring(index+1, 1));
 					startFlag = (activestate == 1 || activestate == 2);
@@ -1266,7 +1266,7 @@ namespace ValdaVo
 			{
 				if(alo.Name.Equals("VocalSoundsAction"))
 				{
-					string s = (string)alo.Attributes;
+					string s = alo.Attributes;
 					int index = s.IndexOf(splitter);
 					int index2 = s.LastIndexOf(splitter);
 					// The value sits between the first and last ';', e.g. "snd;12;x" gives 12. 999
