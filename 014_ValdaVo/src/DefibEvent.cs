@@ -192,7 +192,7 @@ namespace ValdaVo
 			// throws on non-numeric text, and NumericUpDown throws for a value outside 1 to 10.
 			numShocksUpDown.Value = 1;
 			if (attributes.Length >= 1)
-				numShocksUpDown.Value = (int) Int32.Parse(attributes);
+				numShocksUpDown.Value = Int32.Parse(attributes);
 		}
 		
 		/// <summary>
