@@ -1211,7 +1211,7 @@ namespace ValdaVo
 			}
 
 			// Calculate the position of the mouse relative to the tree under the mouse pointer.
-			Point screenPoint = new Point((int) e.X, (int) e.Y);
+			Point screenPoint = new Point(e.X, e.Y);
 			Point clientPoint = tree.PointToClient(screenPoint);
 			// Find the node under the mouse pointer on the tree.
 			MyTreeNode2 dropNode = (MyTreeNode2) tree.GetNodeAt(clientPoint);
