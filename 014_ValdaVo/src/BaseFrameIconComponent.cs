@@ -1489,8 +1489,7 @@ namespace ValdaVo
 				else if(actionsIndex == 0) // title always at the first box
 					return null;
 
-				ActionListObject alo = getActionListObjectFromIndex(actionsIndex);
-				return alo;
+				return getActionListObjectFromIndex(actionsIndex);
 			}
 		}
 

@@ -866,8 +866,7 @@ namespace ValdaVo
 			String isCorrectString = "2";
 			if (correctButton.Checked) isCorrectString = "1";
 			if (wrongButton.Checked) isCorrectString = "0";
-			String cmd = "SendDebriefCommentAction {" + tempstring + "} {" + isCorrectString + "}";
-			return cmd;
+			return "SendDebriefCommentAction {" + tempstring + "} {" + isCorrectString + "}";
 		}
 
 		public override string getIdentification()
