@@ -1534,8 +1534,7 @@ namespace ValdaVo
 			} // end special case for selecting the title line
 			else
 			{
-				ActionListObject alo = getActionListObjectFromIndex(currSelectedItem);
-				return alo;
+				return getActionListObjectFromIndex(currSelectedItem);
 			} // end if, else if, else none selected, or title, or normal selection
 
 		} // end getSelectedAction method

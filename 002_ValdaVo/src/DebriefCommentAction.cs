@@ -947,9 +947,7 @@ namespace ValdaVo
 			if (wrongButton.Checked)
 				qualifier = "0";
 
-			String returnStr = "SendDebriefCommentAction {" + printedSrc + "} {" + qualifier + "}";
-
-			return returnStr;
+			return "SendDebriefCommentAction {" + printedSrc + "} {" + qualifier + "}";
 
 		}
 		

@@ -572,9 +572,7 @@ namespace ValdaVo
 
         public string getEventAttributes(string compType)
         {
-            string att = "";
-
-            return att;
+            return "";
         }
 
         /// <summary>
@@ -743,8 +741,7 @@ namespace ValdaVo
         /// </summary>
         public MyCanvas addOutput()
         {
-            MyCanvas newOutput = addOutputAndReturnIt();
-            return newOutput;
+            return addOutputAndReturnIt();
         }
 
         public void insertOutputField(int _outputField)
