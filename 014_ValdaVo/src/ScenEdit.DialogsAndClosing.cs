@@ -767,7 +767,7 @@ namespace ValdaVo
 					Marshal.PtrToStructure( m.LParam, cds );
 
 					// change handler
-					if (cds.dwData == 1235)
+					if (cds.dwData == Win32.HANDLERNAME)
 					{
 						messageFromOtherApp = Marshal.PtrToStringAuto(cds.lpData);
 
