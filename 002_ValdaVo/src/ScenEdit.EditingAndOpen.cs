@@ -675,25 +675,25 @@ namespace ValdaVo
       // Any grade used in a frame but missing from the shared scale is added with an empty second
       // value. Existing scale entries are never removed.
       StringCollection grades = GetUsedGrades();
-      StringCollection removedGrades = new StringCollection();
+      StringCollection missingGrades = new StringCollection();
 
       foreach (string grade in grades)
       {
-        bool doRemove = false;
+        bool inScale = false;
         foreach (StringPair sp in DebriefCommentAction.gradeScale)
         {
           if (sp.First.Equals(grade))
           {
-            doRemove = true;
+            inScale = true;
             break;
           }
         }
-        // Despite its name, removedGrades holds the grades that are missing from the scale and
+        // missingGrades holds the grades that are missing from the scale and
         // still need to be added.
-        if (!doRemove)
-          removedGrades.Add(grade);
+        if (!inScale)
+          missingGrades.Add(grade);
       }
-      foreach (string grade in removedGrades)
+      foreach (string grade in missingGrades)
       {
         // New entries are added in a second loop so the scale is not changed while it is being
         // searched.
