@@ -461,11 +461,11 @@ namespace ValdaVo
 			this.MainApp.lastKeyDown = "¤";
 			System.Drawing.Point offset = new Point(me.X - this.XPosPressed,
 													me.Y - this.YPosPressed);
-			if (((ScenEdit)this.MainApp).DrawState == 1)
+			if (this.MainApp.DrawState == 1)
 			{	// if it's a move
 				if (isMoving)
 				{
-					((ScenEdit)this.MainApp).moveSelectedComponents(offset);
+					this.MainApp.moveSelectedComponents(offset);
 				}
 			}
 			if (isResizing)
@@ -506,7 +506,7 @@ namespace ValdaVo
 			}
 			this.select();
 			
-			if( ((ScenEdit)this.MainApp).DrawState == 1)
+			if( this.MainApp.DrawState == 1)
 			{
 				// The bottom and right 10 pixels of the box are resize handles; the corner resizes
 				// both ways.
@@ -540,12 +540,12 @@ namespace ValdaVo
 		{       
 			System.Drawing.Point p;
 
-			if (((ScenEdit)this.MainApp).DrawState == 1)
+			if (this.MainApp.DrawState == 1)
 			{
 				if(isMoving)
 				{
 					p = new System.Drawing.Point(me.X - XPosPressed, me.Y - YPosPressed);
-					((ScenEdit)this.MainApp).moveSelectedComponentSkeletons(p);
+					this.MainApp.moveSelectedComponentSkeletons(p);
 					return;
 				} // end if mouse is moving
 				
