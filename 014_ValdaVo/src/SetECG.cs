@@ -850,19 +850,19 @@ namespace ValdaVo
         /// </summary>
         private void UnPackAttributes3X(string attributes)
         {
-            SupportClass.Tokenizer fegga = new SupportClass.Tokenizer(attributes, ";");
-            string foo = "";
+            SupportClass.Tokenizer attrTokenizer = new SupportClass.Tokenizer(attributes, ";");
+            string strData = "";
             string Rhythm = "";
             
             
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                Rhythm = fegga.NextToken();
-                int foo2 = EcgUtil.findEcgIndex(Rhythm);
+                Rhythm = attrTokenizer.NextToken();
+                int ecgIndex = EcgUtil.findEcgIndex(Rhythm);
                 // If the rhythm code is unknown, the current selection is kept.
-                if (foo2 != -1)
+                if (ecgIndex != -1)
                 {
-                    setSelectedText(RhythmChoice, EcgUtil.getEcgDesc(foo2));
+                    setSelectedText(RhythmChoice, EcgUtil.getEcgDesc(ecgIndex));
                 }
             }
 
@@ -872,23 +872,23 @@ namespace ValdaVo
             UpdateGUIControls();
             
             
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                EcgVesSvesType whichVes = EcgUtil.getEcgVesSvesTypeFromSystemName(foo);
+                strData = attrTokenizer.NextToken();
+                EcgVesSvesType whichVes = EcgUtil.getEcgVesSvesTypeFromSystemName(strData);
                 // lastVesSvesType is the "not found" result, and in that case the list selection
                 // is left as it is.
                 if (whichVes != EcgVesSvesType.lastVesSvesType)
                 {
-                    string foo2 = EcgUtil.getVesSvesName(whichVes);
-                    setSelectedText(ExtraSystChoice, Params.resTranslate(foo2));
+                    string vesSvesName = EcgUtil.getVesSvesName(whichVes);
+                    setSelectedText(ExtraSystChoice, Params.resTranslate(vesSvesName));
                 }
             }
   
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                if (foo.Equals("-"))
+                strData = attrTokenizer.NextToken();
+                if (strData.Equals("-"))
                 {
                     ExtraSysNoChange.Checked = true;
                     ExtrasystoleFrequency.Enabled = false;
@@ -897,36 +897,36 @@ namespace ValdaVo
                 {
                     ExtraSysNoChange.Checked = false;
                     ExtrasystoleFrequency.Enabled = true;
-                    int foo2 = Int32.Parse(foo);
+                    int frequency = Int32.Parse(strData);
                     // Out-of-range values are ignored rather than clamped, so the slider keeps its
                     // previous value. The range is 10..100, set in the constructor.
-                    if (foo2 >= ExtrasystoleFrequency.Minimum && foo2 <= ExtrasystoleFrequency.Maximum)
+                    if (frequency >= ExtrasystoleFrequency.Minimum && frequency <= ExtrasystoleFrequency.Maximum)
                     {
-                        ExtrasystoleFrequency.Value = foo2;
+                        ExtrasystoleFrequency.Value = frequency;
                     }
                 }
             }
 
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                int foo2 = Int32.Parse(foo);
+                strData = attrTokenizer.NextToken();
+                int heartRate = Int32.Parse(strData);
                 // In ValdaVo mode the stored number is used directly as the slider value. In other
                 // modes, when the rhythm uses a list of allowed rates, the stored rate is turned
                 // into its index in that list, which is what the slider holds.
                 if (RuntimeModeController.IsValdaVoMode())
                 {
-                    if (foo2 >= HeartRateChoice.Minimum && foo2 <= HeartRateChoice.Maximum)
+                    if (heartRate >= HeartRateChoice.Minimum && heartRate <= HeartRateChoice.Maximum)
                     {
-                        HeartRateChoice.Value = foo2;
-                        HeartRateTxt.Text = foo2.ToString();
+                        HeartRateChoice.Value = heartRate;
+                        HeartRateTxt.Text = heartRate.ToString();
                     }
                 }
                 else
                 {
                     int sliderValue = EcgUtil.allowedValuesSet(getCurrentEcgIndex())
-                        ? EcgUtil.getAllowedHrIndex(getCurrentEcgIndex(), foo2)
-                        : EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), foo2);
+                        ? EcgUtil.getAllowedHrIndex(getCurrentEcgIndex(), heartRate)
+                        : EcgUtil.getAllowedIntValue(getCurrentEcgIndex(), heartRate);
                     if (sliderValue >= HeartRateChoice.Minimum
                         && sliderValue <= HeartRateChoice.Maximum)
                     {
@@ -937,15 +937,15 @@ namespace ValdaVo
                 }
             }
 
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                int foo2 = Int32.Parse(foo);
+                strData = attrTokenizer.NextToken();
+                int severity = Int32.Parse(strData);
                 // Severity is range-checked against the range updateSeverityControls just set for
                 // this rhythm. For example, vf accepts 20..300 and asystole accepts 1..3.
-                if (foo2 >= SeveritySlider.Minimum && foo2 <= SeveritySlider.Maximum)
+                if (severity >= SeveritySlider.Minimum && severity <= SeveritySlider.Maximum)
                 {
-                    SeveritySlider.Value = foo2;
+                    SeveritySlider.Value = severity;
                 }
                 // For asystole, severity also fixes the heart rate, so the rate slider is narrowed
                 // again after the severity is applied.
@@ -955,33 +955,33 @@ namespace ValdaVo
                 }
             }
             
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
+                strData = attrTokenizer.NextToken();
 
                 // "M" and "E" check one artifact box and "-" clears both; any other token leaves
                 // them as they were.
-                if (foo.Equals("M"))
+                if (strData.Equals("M"))
                 {
                     MuscularCheckBox.Checked = true;
                     Hz5060CheckBox.Checked = false;
                 }
-                else if (foo.Equals("E"))
+                else if (strData.Equals("E"))
                 {
                     Hz5060CheckBox.Checked = true;
                     MuscularCheckBox.Checked = false;
                 }
-                else if (foo.Equals("-"))
+                else if (strData.Equals("-"))
                 {
                     Hz5060CheckBox.Checked = false;
                     MuscularCheckBox.Checked = false;
                 }
             }
 
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                if (foo.Equals("P"))
+                strData = attrTokenizer.NextToken();
+                if (strData.Equals("P"))
                 {
                     PulseEnabled.Checked = true;
                 }
@@ -991,34 +991,34 @@ namespace ValdaVo
                 }
             }
 
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
+                strData = attrTokenizer.NextToken();
                 // Assigning outside the control's range throws: minutes go up to 999 and seconds
                 // up to 59.
-                minuteUpDown.Value = (System.Decimal)Int32.Parse(foo);
+                minuteUpDown.Value = (System.Decimal)Int32.Parse(strData);
             }
 
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                secondUpDown.Value = (System.Decimal)Int32.Parse(foo);
+                strData = attrTokenizer.NextToken();
+                secondUpDown.Value = (System.Decimal)Int32.Parse(strData);
             }
 
             // This PEA token is last. If it is missing or unrecognised, the radio selection from
             // the designer or from an earlier unpack stays in place.
-            if (fegga.HasMoreTokens())
+            if (attrTokenizer.HasMoreTokens())
             {
-                foo = fegga.NextToken();
-                if (foo.Equals("P"))
+                strData = attrTokenizer.NextToken();
+                if (strData.Equals("P"))
                 {
                     radioBtnPEApea.Checked = true;
                 }
-                else if (foo.Equals("p"))
+                else if (strData.Equals("p"))
                 {
                     radioBtnPEAnoPEA.Checked = true;
                 }
-                else if (foo.Equals("-"))
+                else if (strData.Equals("-"))
                 {
                     radioBtnPEAnoChange.Checked = true;
                 }
@@ -1038,9 +1038,9 @@ namespace ValdaVo
             
             string premature = " "; // Empty string.
             string arrhythmia = " ";
-            string bred = " ";
-            int frek = -1;
-            int ok = -1;
+            string qrsType = " ";
+            int heartRate = -1;
+            int extraSysRate = -1;
             int mapIndex = -1;
 
             // An empty string falls back to the last ECG attributes. This goes back through
@@ -1049,50 +1049,50 @@ namespace ValdaVo
                 UnPackAttributes(Params.LAST_ECG_ATTRIBUTES);
             else
             {
-                SupportClass.Tokenizer res = new SupportClass.Tokenizer(attributes, ";");
-                string foo;
+                SupportClass.Tokenizer attrTokenizer = new SupportClass.Tokenizer(attributes, ";");
+                string strData;
 
-                if (res.HasMoreTokens())
+                if (attrTokenizer.HasMoreTokens())
                 {
-                    foo = res.NextToken();
-                    if (foo.Equals("M"))
+                    strData = attrTokenizer.NextToken();
+                    if (strData.Equals("M"))
                     {
                         MuscularCheckBox.Checked = true;
                     }
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
-                        if (foo.Equals("E")) Hz5060CheckBox.Checked = true;
+                        strData = attrTokenizer.NextToken();
+                        if (strData.Equals("E")) Hz5060CheckBox.Checked = true;
                     }
 
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
-                        if (foo.Equals("P"))
+                        strData = attrTokenizer.NextToken();
+                        if (strData.Equals("P"))
                         {
                             //this sets the EMD/PEA setting.
                             radioBtnPEApea.Checked = true;
                            
                         }
-                        else if (foo.Equals("p"))
+                        else if (strData.Equals("p"))
                         {
                             radioBtnPEAnoPEA.Checked = true;
                         }
-                        else if (foo.Equals("-"))
+                        else if (strData.Equals("-"))
                         {
                             radioBtnPEAnoChange.Checked = true;
                         }
 
                     }
 
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
+                        strData = attrTokenizer.NextToken();
                         try
                         {
                             // In this format a single space, not "-", means "no change" for the
                             // frequency.
-                            if (foo.Equals(" "))
+                            if (strData.Equals(" "))
                             {
                                 ExtraSysNoChange.Checked = true;
                                 ExtrasystoleFrequency.Enabled = false;
@@ -1102,18 +1102,18 @@ namespace ValdaVo
                                 ExtraSysNoChange.Checked = false;
                                 ExtrasystoleFrequency.Enabled = true;
                                 // "bigem." selects the highest frequency, which is 100.
-                                if (foo.Equals("bigem."))
+                                if (strData.Equals("bigem."))
                                 {
-                                    ok = ExtrasystoleFrequency.Maximum;
+                                    extraSysRate = ExtrasystoleFrequency.Maximum;
                                 }
                                 else
                                 {
-                                    ok = Int32.Parse(foo);
+                                    extraSysRate = Int32.Parse(strData);
                                     int calcFreq = -1;
                                     // Older files stored a small rate code, and it is mapped onto
                                     // the 10..100 slider scale. For example, 15 becomes 45, and
                                     // any unlisted code becomes 10.
-                                    switch(ok)
+                                    switch(extraSysRate)
                                     {
                                         case 2: calcFreq = 10; break;     //2:0.08
                                         case 5: calcFreq = 20; break;    //5:0.16
@@ -1127,11 +1127,11 @@ namespace ValdaVo
                                     // Keeps the mapped value inside the slider range before it is
                                     // applied further down.
                                     if(calcFreq > ExtrasystoleFrequency.Maximum)
-                                        ok = ExtrasystoleFrequency.Maximum;
+                                        extraSysRate = ExtrasystoleFrequency.Maximum;
                                     else if(calcFreq < ExtrasystoleFrequency.Minimum)
-                                        ok = ExtrasystoleFrequency.Minimum;
+                                        extraSysRate = ExtrasystoleFrequency.Minimum;
                                     else
-                                        ok = calcFreq;
+                                        extraSysRate = calcFreq;
                                 }
                             }
                         }
@@ -1141,56 +1141,56 @@ namespace ValdaVo
                         }
                     }
 
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        arrhythmia = res.NextToken();
+                        arrhythmia = attrTokenizer.NextToken();
                     }
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        bred = res.NextToken();
+                        qrsType = attrTokenizer.NextToken();
                     }
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        premature = res.NextToken();
+                        premature = attrTokenizer.NextToken();
                     }
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
+                        strData = attrTokenizer.NextToken();
 
-                        if (foo.Equals(" "))
+                        if (strData.Equals(" "))
                         {
-                            frek = -1;
+                            heartRate = -1;
                         }
                         else
                         {
-                            frek = Int32.Parse(foo);
+                            heartRate = Int32.Parse(strData);
                         }
                     }
 
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
                         // The artifact token is read only to move past it. Artifacts in this
                         // format come from the first two tokens.
-                        string artifactNum = res.NextToken();
+                        string artifactNum = attrTokenizer.NextToken();
                     }
               
                     // delay in minute
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
-                        minuteUpDown.Value = (System.Decimal)Int32.Parse(foo);
+                        strData = attrTokenizer.NextToken();
+                        minuteUpDown.Value = (System.Decimal)Int32.Parse(strData);
                     }
 
                     // delay in second
-                    if (res.HasMoreTokens())
+                    if (attrTokenizer.HasMoreTokens())
                     {
-                        foo = res.NextToken();
-                        secondUpDown.Value = (System.Decimal)Int32.Parse(foo);
+                        strData = attrTokenizer.NextToken();
+                        secondUpDown.Value = (System.Decimal)Int32.Parse(strData);
                     }
                 }
                 // The arrhythmia, rate type and heart rate are looked up together in a map. When
                 // there is no match (-1), the rhythm and severity are left unchanged.
-                mapIndex = EcgUtil.getMapIndex(arrhythmia, bred, frek);
+                mapIndex = EcgUtil.getMapIndex(arrhythmia, qrsType, heartRate);
                 int rhythmIndex = -1;
 
                 if (mapIndex != -1)
@@ -1223,15 +1223,15 @@ namespace ValdaVo
                     }
                 }
                 EcgVesSvesType whichVes;
-                string foo2;
+                string vesSvesName;
 
                 // The old PJC and PAC entries are both shown as the SVES choice.
                 if (premature == "PJC" || premature == "PAC")
                 {
                     premature = "SVES";
                     whichVes = EcgUtil.getEcgVesSvesTypeFromSystemName(premature);
-                    foo2 = EcgUtil.getVesSvesName(whichVes);
-                    setSelectedText(ExtraSystChoice, foo2);
+                    vesSvesName = EcgUtil.getVesSvesName(whichVes);
+                    setSelectedText(ExtraSystChoice, vesSvesName);
                 }
                 else if (premature == "" || premature == " ")
                 {
@@ -1247,23 +1247,23 @@ namespace ValdaVo
                 else
                 {
                     whichVes = EcgUtil.getEcgVesSvesTypeFromSystemName(premature);
-                    foo2 = EcgUtil.getVesSvesName(whichVes);
-                    setSelectedText(ExtraSystChoice, foo2);
+                    vesSvesName = EcgUtil.getVesSvesName(whichVes);
+                    setSelectedText(ExtraSystChoice, vesSvesName);
                 }
 
                 // The frequency is applied only after the extrasystole list has been rebuilt for
                 // the new rhythm.
-                if (ok != -1)
+                if (extraSysRate != -1)
                 {
-                    ExtrasystoleFrequency.Value = ok;
+                    ExtrasystoleFrequency.Value = extraSysRate;
                 }
-                if (frek != -1)
+                if (heartRate != -1)
                 {
                     // The rate is used directly as a slider value, and only if it lies in the
                     // range the rhythm just set.
-                    if (frek >= HeartRateChoice.Minimum && frek <= HeartRateChoice.Maximum)
+                    if (heartRate >= HeartRateChoice.Minimum && heartRate <= HeartRateChoice.Maximum)
                     {
-                        HeartRateChoice.Value = frek;
+                        HeartRateChoice.Value = heartRate;
                         HeartRateTxt.Text = "XXX";
                     }
                 }
@@ -1280,9 +1280,9 @@ namespace ValdaVo
         private void setSelectedText(ComboBox c, String s)
         {
             int i = 0;	// The current index.
-            foreach (string foo in c.Items)
+            foreach (string item in c.Items)
             {
-                if (foo.Equals(s))
+                if (item.Equals(s))
                 {
                     c.SelectedIndex = i;
                     return;
@@ -1303,9 +1303,9 @@ namespace ValdaVo
 
             if (c.Items[0] is EcgUtilFuncs.ListBoxItemExtraSys)
             {
-                foreach (EcgUtilFuncs.ListBoxItemExtraSys foo in c.Items)
+                foreach (EcgUtilFuncs.ListBoxItemExtraSys item in c.Items)
                 {
-                    if (foo.description.Equals(s))
+                    if (item.description.Equals(s))
                     {
                         c.SelectedIndex = i;
                         return;
@@ -1315,9 +1315,9 @@ namespace ValdaVo
             }
             else
             {
-                foreach (string foo in c.Items)
+                foreach (string item in c.Items)
                 {
-                    if (foo.Equals(s))
+                    if (item.Equals(s))
                     {
                         c.SelectedIndex = i;
                         return;
