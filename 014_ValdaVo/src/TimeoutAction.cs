@@ -461,10 +461,10 @@ namespace ValdaVo
 
         public override void onExit()
         {
-            int kars = (int) (minuteUpDown.Value * 60 + secondUpDown.Value);
+            int totalSeconds = (int) (minuteUpDown.Value * 60 + secondUpDown.Value);
             // 6000 seconds is 100 minutes. Since the up-downs stop at 99 and 59, the largest
             // reachable total is 5999.
-            if (kars > 6000)
+            if (totalSeconds > 6000)
             {
                 InvalidExit(Params.resTranslate("valueOutOfRangeText"), Params.resTranslate("titleTimeEventText"));
             }
