@@ -1177,8 +1177,8 @@ namespace ValdaVo
 		private PatientDescriptionStruct GenerateReturn()
 		{
 			PatientDescriptionStruct retStruct = new PatientDescriptionStruct();
-			retStruct.name = (string)nameField.Text;
-			retStruct.age = (string)ageField.Text;
+			retStruct.name = nameField.Text;
+			retStruct.age = ageField.Text;
 			// All flags start false, so an unmatched age unit comes back as years.
 			retStruct.ageInMonths = false;
 			retStruct.ageInWeeks = false;
