@@ -592,8 +592,7 @@ namespace ValdaVo
                 // walk entries of a closed ZipFile.
                 using (ZipFile _zip = new ZipFile(fullpath))
                 {
-                    IEnumerator ie = _zip.GetEnumerator();
-                    return ie;
+                    return _zip.GetEnumerator();
                 }
             }
             catch (Exception e)
@@ -610,8 +609,7 @@ namespace ValdaVo
         {
             try
             {
-                IEnumerator ie = zipFile.GetEnumerator();
-                return ie;
+                return zipFile.GetEnumerator();
             }
             catch (Exception e)
             {

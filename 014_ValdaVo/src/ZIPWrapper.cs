@@ -631,8 +631,7 @@ namespace ValdaVo
 				// caller uses the returned enumerator.
 				using(ZipFile file = new ZipFile(fullpath))
 				{
-					IEnumerator baseEnumerator = file.GetEnumerator();
-					return baseEnumerator;
+					return file.GetEnumerator();
 				}
 			}
 			catch (Exception exc)
@@ -651,8 +650,7 @@ namespace ValdaVo
 		{
 			try
 			{
-				IEnumerator baseEnumerator = zipFile.GetEnumerator();
-				return baseEnumerator;
+				return zipFile.GetEnumerator();
 			}
 			catch (Exception exc)
 			{
