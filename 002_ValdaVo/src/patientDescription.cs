@@ -1017,9 +1017,7 @@ namespace ValdaVo
 			}
 			SetNewImage((string)inRow["picturefile"]);
 
-			PatientDescriptionStruct retStruct = GenerateReturn();
-			
-			return retStruct;
+			return GenerateReturn();
 			
 		}
 

@@ -1031,8 +1031,7 @@ namespace ValdaVo
 			// the working directory.
 			SetNewImage((string) row["picturefile"]);
 			
-			PatientDescriptionStruct tempStruct = GenerateReturn();
-			return tempStruct;
+			return GenerateReturn();
 		}
 
 		public PatientDescriptionStruct StoreXml()
@@ -1181,9 +1180,7 @@ namespace ValdaVo
 				MessageBox.Show(Params.resTranslate("ErrWriteXmlText") + e.Message);
 			}
 			
-			PatientDescriptionStruct tempStruct = GenerateReturn();
-			
-			return tempStruct;
+			return GenerateReturn();
 			}
 
 		/// <summary>
