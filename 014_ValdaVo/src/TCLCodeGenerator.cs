@@ -995,9 +995,7 @@ namespace ValdaVo
 
 			FrameIconComponent Dest = c.destComponent;
 			
-			string StateName = Dest.nativeID+"_State";
-			
-			return StateName;
+			return Dest.nativeID+"_State";
 		}
 
 		public void WriteScenarioProlog()
