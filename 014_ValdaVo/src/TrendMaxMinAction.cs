@@ -2639,8 +2639,7 @@ namespace ValdaVo
 		public override string getAssociatedCode() 
 		{
 			//Not in use
-			string code = " ";
-			return code;
+			return " ";
 		}
 		
 		public override string getIdentification() 
