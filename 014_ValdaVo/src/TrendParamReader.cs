@@ -181,8 +181,7 @@ namespace ValdaVo {
             DataRow[] myRow = Table.Select(strExpr);
             try {
                 // GetParentRow returns null when the curve has no parent trend.
-                DataRow parent = myRow[0].GetParentRow(relation);
-                return parent;
+                return myRow[0].GetParentRow(relation);
             } catch (Exception ex) {
                 Console.WriteLine(ex.StackTrace); ;
                 return null;
