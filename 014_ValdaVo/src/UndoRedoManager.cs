@@ -1213,8 +1213,7 @@ namespace ValdaVo
 			String undoStrHelper1 = "Change\nFrameLocation\n"+_frameName+"\n";
 			String undoStrHelper2 = _offset.X+"\n"+_offset.Y;
 			String undoStr = undoStrHelper1+undoStrHelper2;
-			UndoItem ui = new UndoItem(undoStr, "\""+Params.resTranslate("Move Frame")+"\"");
-			return ui;
+			return new UndoItem(undoStr, "\""+Params.resTranslate("Move Frame")+"\"");
 		}
 
 		public void ChangedAction(string _objectType, string _frameName, string _oldattribs, string _oldCode, string _oldID, string _newAttribs, string _newCode, string _newID)
@@ -1270,16 +1269,14 @@ namespace ValdaVo
 			String undoStrHelper1 = "Remove\nAction\n"+_frameName+"\n"+_alo.Name+"\n";
 			String undoStrHelper2 = ((Int32)_indexInList)+"\n"+_alo.Attributes+"\n";
 			String undoStrHelper3 = _alo.AssociatedCode+"\n"+_alo.Identification;
-			UndoItem ai = new UndoItem(undoStrHelper1+undoStrHelper2+undoStrHelper3,"\""+Params.resTranslate("Remove Action Item")+"\"");
-			return ai;
+			return new UndoItem(undoStrHelper1+undoStrHelper2+undoStrHelper3,"\""+Params.resTranslate("Remove Action Item")+"\"");
 		}
 		private UndoItem RemovedEvent( string _frameName, MyCanvas _mc )
 		{
 			String undoStrHelper1 = "Remove\nEvent\n"+_frameName+"\n"+_mc.outputField+"\n";
 			String undoStrHelper2 = _mc.OutputType+"\n"+_mc.OutputAttr+"\n";
 			String undoStrHelper3 = _mc.OutputCode+"\n"+_mc.OutputText;
-			UndoItem ei = new UndoItem(undoStrHelper1+undoStrHelper2+undoStrHelper3,"\""+Params.resTranslate("Remove Event")+"\"");
-			return ei;
+			return new UndoItem(undoStrHelper1+undoStrHelper2+undoStrHelper3,"\""+Params.resTranslate("Remove Event")+"\"");
 		}
 		private UndoItem RemovedConnection( Connection con )
 		{
@@ -1288,8 +1285,7 @@ namespace ValdaVo
 			String undoStrHelper1 = "Remove\nConnection\n";
 			String undoStrHelper2 = sourceName+"\n"+destName+"\n"+(con.StartArea)+"\n"+((con.StateLabel)?"Label":"Line");
 			String undoStr = undoStrHelper1+undoStrHelper2;
-			UndoItem ei = new UndoItem(undoStr,"\""+Params.resTranslate("Remove Connection")+"\"");
-			return ei;
+			return new UndoItem(undoStr,"\""+Params.resTranslate("Remove Connection")+"\"");
 		}
 
 		private UndoItem RemovedOutput( string _frameName, MyCanvas _mc )
@@ -1300,16 +1296,14 @@ namespace ValdaVo
 			{
 				undoStr +="\n"+_mc.Comment+"\n"+_mc.CommentOutputText;
 			}
-			UndoItem ei = new UndoItem(undoStr,"\""+Params.resTranslate("Remove Event Output Field")+"\"");
-			return ei;
+			return new UndoItem(undoStr,"\""+Params.resTranslate("Remove Event Output Field")+"\"");
 		}
 		public UndoItem RemovedComment(string _frameName, int _outputfield, string _comment, string _commentOutputText)
 		{
 			String undoStrHelper1 = "Remove\nComment\n"+_frameName+"\n"+_outputfield;
 			String undoStrHelper2 = "\n"+_comment+"\n"+_commentOutputText+"\n";
 			String undoStr = undoStrHelper1+undoStrHelper2;
-			UndoItem ei = new UndoItem(undoStr,"\""+Params.resTranslate("Remove Comment")+"\"");
-			return ei;
+			return new UndoItem(undoStr,"\""+Params.resTranslate("Remove Comment")+"\"");
 		}
 		private UndoItem RemovedFrame( FrameIconComponent _fic )
 		{
