@@ -1267,7 +1267,7 @@ namespace ValdaVo
 		private UndoItem RemovedAction( string _frameName, int _indexInList, ActionListObject _alo )
 		{
 			String undoStrHelper1 = "Remove\nAction\n"+_frameName+"\n"+_alo.Name+"\n";
-			String undoStrHelper2 = ((Int32)_indexInList)+"\n"+_alo.Attributes+"\n";
+			String undoStrHelper2 = _indexInList+"\n"+_alo.Attributes+"\n";
 			String undoStrHelper3 = _alo.AssociatedCode+"\n"+_alo.Identification;
 			return new UndoItem(undoStrHelper1+undoStrHelper2+undoStrHelper3,"\""+Params.resTranslate("Remove Action Item")+"\"");
 		}
