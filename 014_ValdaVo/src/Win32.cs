@@ -348,7 +348,7 @@ namespace ValdaVo {
 			// the sender; it is 0 if no window has that title.
 			int hWnd = FindWindow(null, ScenEdit.windowTitle);
 
-			SendMessage(targetWindowHandle, WM_COPYDATA, (Int32)hWnd, ref cds);
+			SendMessage(targetWindowHandle, WM_COPYDATA, hWnd, ref cds);
 
 			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ptrCopyOfString);
 		}
