@@ -174,7 +174,7 @@ namespace ValdaVo
                 // The value is clamped to 0 through the slider's Maximum before it is assigned.
                 if (value > targetPressureBar.Maximum)
                 {
-                    targetPressureBar.Value = (int)targetPressureBar.Maximum;
+                    targetPressureBar.Value = targetPressureBar.Maximum;
                 } // End of IF_Then
 
                 else if (value < 0)
