@@ -924,11 +924,9 @@ namespace ValdaVo
         param = tokens.NextToken();
       }
       int durationCheckInt = 0; 
-      string dummy = "";
       if (tokens.HasMoreTokens())
       {
         param = tokens.NextToken();
-        dummy = param;
         this.durationUpDown.Value = int.Parse(param);
       }
       if (tokens.HasMoreTokens())
