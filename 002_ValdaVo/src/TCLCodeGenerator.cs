@@ -874,19 +874,19 @@ namespace ValdaVo
                 {
                     // The output field number is shifted down by one, so field 1 gives result "00"
                     // and field 10 gives "09". From 11 up the result is the last digit followed by
-                    // the whole shifted number: field 13 gives ji 12, ee 2, and result "212".
-                    int ji = ((MyCanvas)proc.outputEvents[i]).outputField - 1;
-                    if (ji > 9)
+                    // the whole shifted number: field 13 gives exit number 12, last digit 2, and result "212".
+                    int exitNumber = ((MyCanvas)proc.outputEvents[i]).outputField - 1;
+                    if (exitNumber > 9)
                     {
-                        int ee = ji % 10;
+                        int lastDigit = exitNumber % 10;
                         resTmp = ""
-                            + ee + ji;
+                            + lastDigit + exitNumber;
 
                     }
                     else
                     {
                         resTmp = "0"
-                            + ji;
+                            + exitNumber;
                     }
                 }
                 else
