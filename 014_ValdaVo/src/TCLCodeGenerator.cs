@@ -769,10 +769,8 @@ namespace ValdaVo
 
 			string CodeV = "";
 
-			foreach (MyCanvas output2 in proc.outputEvents)
+			foreach (MyCanvas output in proc.outputEvents)
 			{
-				MyCanvas output = output2;
-
 				if (output.OutputText != null && !(output.OutputText.Equals("")))
 				{	
 					// outputField is one-based while exit numbers are zero-based; outputField 1
