@@ -717,10 +717,10 @@ namespace ValdaVo
             System.TimeSpan span = new System.TimeSpan(System.DateTime.UtcNow.Ticks);
 
             //Using milliseconds as a unique number for the current temp media folder
-            double doub = span.TotalMilliseconds;
-            long doub2 = (long)doub;
-            loadedTempNumber = doub2.ToString();
-            return doub2.ToString();
+            double timestep = span.TotalMilliseconds;
+            long tempTimestep = (long)timestep;
+            loadedTempNumber = tempTimestep.ToString();
+            return tempTimestep.ToString();
         }
 
 
