@@ -321,12 +321,12 @@ namespace ValdaVo
 					cds3.lpData = Marshal.StringToCoTaskMemAnsi(code);
 
 					int   intptr = this.Handle.ToInt32();
-					// 0x4A is WM_COPYDATA. Three messages carry identification (dwData 2),
+					// Three WM_COPYDATA messages carry identification (dwData 2),
 					// attributes (1) and code (3), in that order. SendMessage returns only after
 					// the receiver has handled each message, so the buffers are freed afterwards.
-					Win32.SendMessage(doodWindow, 0x4A, intptr, ref cds1);
-					Win32.SendMessage(doodWindow, 0x4A, intptr, ref cds2);
-					Win32.SendMessage(doodWindow, 0x4A, intptr, ref cds3);
+					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds1);
+					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds2);
+					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds3);
 					Marshal.FreeCoTaskMem(cds1.lpData);
 					Marshal.FreeCoTaskMem(cds2.lpData);
 					Marshal.FreeCoTaskMem(cds3.lpData);
