@@ -299,37 +299,37 @@ namespace ValdaVo
             else if (sender == testButton) {
 				// The test button acts only when a window titled "DEBUGGER" exists. The dialog
 				// stays open either way.
-				int doodWindow = Win32.FindWindow(null, "DEBUGGER");
-				if (doodWindow != 0) {
-					Win32.COPYDATASTRUCT cds1;
-					Win32.COPYDATASTRUCT cds2;
-					Win32.COPYDATASTRUCT cds3;
-					cds1 = new Win32.COPYDATASTRUCT();
-					cds2 = new Win32.COPYDATASTRUCT();
-					cds3 = new Win32.COPYDATASTRUCT();
+				int debuggerWindow = Win32.FindWindow(null, "DEBUGGER");
+				if (debuggerWindow != 0) {
+					Win32.COPYDATASTRUCT identity;
+					Win32.COPYDATASTRUCT attrib;
+					Win32.COPYDATASTRUCT codeData;
+					identity = new Win32.COPYDATASTRUCT();
+					attrib = new Win32.COPYDATASTRUCT();
+					codeData = new Win32.COPYDATASTRUCT();
 					string id = getIdentification();
 					string att = getAttributes();
 					string code = getAssociatedCode();
-					cds1.dwData = 2;
-					cds1.cbData = System.Text.Encoding.Default.GetByteCount(id) + 1;
-					cds1.lpData = Marshal.StringToCoTaskMemAnsi(id);
-					cds2.dwData = 1;
-					cds2.cbData = System.Text.Encoding.Default.GetByteCount(att) + 1;
-					cds2.lpData = Marshal.StringToCoTaskMemAnsi(att);
-					cds3.dwData = 3;
-					cds3.cbData = System.Text.Encoding.Default.GetByteCount(code) + 1;
-					cds3.lpData = Marshal.StringToCoTaskMemAnsi(code);
+					identity.dwData = 2;
+					identity.cbData = System.Text.Encoding.Default.GetByteCount(id) + 1;
+					identity.lpData = Marshal.StringToCoTaskMemAnsi(id);
+					attrib.dwData = 1;
+					attrib.cbData = System.Text.Encoding.Default.GetByteCount(att) + 1;
+					attrib.lpData = Marshal.StringToCoTaskMemAnsi(att);
+					codeData.dwData = 3;
+					codeData.cbData = System.Text.Encoding.Default.GetByteCount(code) + 1;
+					codeData.lpData = Marshal.StringToCoTaskMemAnsi(code);
 
 					int   intptr = this.Handle.ToInt32();
 					// Three WM_COPYDATA messages carry identification (dwData 2),
 					// attributes (1) and code (3), in that order. SendMessage returns only after
 					// the receiver has handled each message, so the buffers are freed afterwards.
-					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds1);
-					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds2);
-					Win32.SendMessage(doodWindow, Win32.WM_COPYDATA, intptr, ref cds3);
-					Marshal.FreeCoTaskMem(cds1.lpData);
-					Marshal.FreeCoTaskMem(cds2.lpData);
-					Marshal.FreeCoTaskMem(cds3.lpData);
+					Win32.SendMessage(debuggerWindow, Win32.WM_COPYDATA, intptr, ref identity);
+					Win32.SendMessage(debuggerWindow, Win32.WM_COPYDATA, intptr, ref attrib);
+					Win32.SendMessage(debuggerWindow, Win32.WM_COPYDATA, intptr, ref codeData);
+					Marshal.FreeCoTaskMem(identity.lpData);
+					Marshal.FreeCoTaskMem(attrib.lpData);
+					Marshal.FreeCoTaskMem(codeData.lpData);
 				}
 			}					
 		}
