@@ -2873,14 +2873,7 @@ namespace TrendEditor
 		//True if a null terminator exists between 'offset' and the end of the payload
 		private static bool HasTerminator(IntPtr basePtr, int offset, long size)
 		{
-			for (long i = offset; i < size; i++)
-			{
-				if (Marshal.ReadByte(new IntPtr(basePtr.ToInt64() + i)) == 0)
-				{
-					return true;
-				}
-			}
-			return false;
+			return offset + AnsiByteLength(basePtr, offset, size) < size;
 		}
 		
 		[PermissionSet(SecurityAction.Demand, Name="FullTrust")]
