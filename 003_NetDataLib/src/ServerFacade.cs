@@ -39,7 +39,6 @@ namespace NetDataLib
         private List<Uri> mRpcServerUriList = null;
         private SortedList<string, DataTransmitJob> mDataTransmitJobList = null;
         private SortedList<string, ITransportation> mTransportationLinkList = null;
-        private List<ITransportation> mLastTransportationLinks = new List<ITransportation>();
         private string mSimplifiedRPC = null;
         private string mInterfaceNames = "";
 
@@ -147,11 +146,7 @@ namespace NetDataLib
             {
                 if (null != aListeningUri && 0 < aListeningUri.Length)
                 {
-                    lock (mTransportationLinkList)
-                    {
-                        transportationEndpoint = AddTransportationLink(aListeningUri, aServiceData);
-                        transportationEndpoints.AddRange(mLastTransportationLinks);
-                    }
+                    transportationEndpoint = AddTransportationLink(aListeningUri, aServiceData, transportationEndpoints);
                     if (null == transportationEndpoint)
                     {
                         return null;
@@ -193,6 +188,12 @@ namespace NetDataLib
 
         public ITransportation AddTransportationLink(string aServerUri, ServiceData aServiceData)
         {
+            return AddTransportationLink(aServerUri, aServiceData, new List<ITransportation>());
+        }
+
+        // aLinks gets the link of every address the URI stands for; the last one is returned
+        private ITransportation AddTransportationLink(string aServerUri, ServiceData aServiceData, List<ITransportation> aLinks)
+        {
             List<string> ipAddressList = new List<string>();
 
             ITransportation transportation = null;
@@ -200,7 +201,6 @@ namespace NetDataLib
             {
                 aServerUri = HostNameInfo.ReplaceLocalHostSynonymsWith(aServerUri, IPAddress.Any.ToString(), false);
                 aServerUri = HostNameInfo.AutoGeneratePortNumber(aServerUri);
-                mLastTransportationLinks = new List<ITransportation>();
 
                 if (aServerUri.Contains(IPAddress.Any.ToString()))
                 {
@@ -246,7 +246,7 @@ namespace NetDataLib
                         transportation.AddServiceData(aServiceData);
                         mTransportationLinkList.Add(uriFromSocket.ToString(), transportation);
                     }
-                    mLastTransportationLinks.Add(transportation);
+                    aLinks.Add(transportation);
                 }
             }
 
