@@ -527,23 +527,11 @@ namespace ValdaVo
 			return rtn.ToString();
 		}
 	
-		/// <summary>
-		/// The ALS pass sets description and notification, and the Junior pass then resets them, so
-		/// any sound alert from the first step is restored afterwards.
-		/// </summary>
 		public override string ValdaVoToSimJunior (string _attributeString, string _oldID)
 		{
 			// just do als to junior after running simvitals from valdavo to als
 			string als = ValdaVo_to_Als(_attributeString, _oldID);
-			bool alsMismatch = mismatch;
-			string alsDescription = description;
-			string result = AlsToSimJunior(als, _oldID);
-			if (alsMismatch)
-			{
-				notification = ConverterNotificationObject.NotificationTypes.ALERT;
-				description = alsDescription;
-			}
-			return result;
+			return keepAlsAlert(mismatch, description, AlsToSimJunior(als, _oldID));
 		}
 		
 		
@@ -551,9 +539,16 @@ namespace ValdaVo
 		{
 			// just do als to mom after running simvitals from valdavo to als
 			string als = ValdaVo_to_Als(_attributeString, _oldID);
-			bool alsMismatch = mismatch;
-			string alsDescription = description;
-			string result = AlsToSimMom(als, _oldID);
+			return keepAlsAlert(mismatch, description, AlsToSimMom(als, _oldID));
+		}
+
+		/// <summary>
+		/// The ALS pass sets mismatch and description, and the second pass resets them; the
+		/// caller reads them before the second pass runs, and a sound alert of the ALS pass is
+		/// put back here.
+		/// </summary>
+		private string keepAlsAlert(bool alsMismatch, string alsDescription, string result)
+		{
 			if (alsMismatch)
 			{
 				notification = ConverterNotificationObject.NotificationTypes.ALERT;
