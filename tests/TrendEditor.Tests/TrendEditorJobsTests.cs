@@ -56,31 +56,32 @@ namespace TrendEditor.Tests
 		{
 			FileDialog dialog = (FileDialog)Field(editor, "saveFileDialog1");
 			BindingFlags inside = BindingFlags.Instance | BindingFlags.NonPublic;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			Answer<Form>(form =>
 			{
-				Form form = (Form)typeof(FileDialog).GetField("form", inside).GetValue(dialog);
-				if (form == null || !form.Visible) return;
-				timer.Dispose();
 				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", inside).GetValue(dialog)).Text = path;
 				((Button)typeof(FileDialog).GetField("openSaveButton", inside).GetValue(dialog)).PerformClick();
-			};
-			timer.Start();
+			}, form => form == typeof(FileDialog).GetField("form", inside).GetValue(dialog));
 			Call(editor, "menuItemSave_Click", null, EventArgs.Empty);
 		}
 
 		// closes the next message box that the editor shows
 		static void CloseMessageBox()
 		{
+			Answer<Form>(box => box.Close(), box => box.GetType().Name == "MessageBoxForm");
+		}
+
+		// answers the first visible form of type T that 'which' picks, polled on the UI thread
+		// while a modal loop or the test waits
+		static void Answer<T>(Action<T> answer, Func<T, bool> which) where T : Form
+		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-				if (box == null) return;
+				T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && which(f));
+				if (form == null) return;
 				timer.Dispose();
-				box.Close();
+				answer(form);
 			};
 			timer.Start();
 		}
@@ -199,13 +200,8 @@ namespace TrendEditor.Tests
 			MethodInfo takesInput = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.NonPublic);
 			bool enabled = false;
 			int trends = 0, ticks = 0;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			Answer<TE.DialogTrendSelect>(dialog =>
 			{
-				TE.DialogTrendSelect dialog = Application.OpenForms.OfType<TE.DialogTrendSelect>().FirstOrDefault(d => d.Visible);
-				if (dialog == null || ++ticks < 3) return;
-				timer.Dispose();
 				TE.TrendEditor editor = (TE.TrendEditor)dialog.Owner;
 				((CheckBox)dialog.ParameterGroupBox.Controls[dialog.GroupBoxIdFromTrendId(1)]).Checked = true;
 				Call(dialog, "btnOk_Click", null, EventArgs.Empty);
@@ -213,8 +209,7 @@ namespace TrendEditor.Tests
 				enabled = (bool)takesInput.Invoke(null, new object[] { editor.Handle });   // Mono drops clicks and keys where this is false
 				typeof(TE.TrendEditor).GetField("trends_changed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(editor, false);
 				editor.Close();
-			};
-			timer.Start();
+			}, dialog => ++ticks >= 3);   // a few ticks after it shows
 			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			typeof(TE.TrendEditor).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[] { "trendsFolder=" + TrendEditorTests.TrendsFolder() } });
 			Assert.Equal(1, trends);
