@@ -388,18 +388,18 @@ namespace TrendEditor
 							ci.Y[ci.Y.Length-1] = ci.Y[ci.Y.Length-3];
 						}
 						ci.DeletePoint(selectedIndex);
+					}
 
-						//Pointer handling if it was the last point that was deleted
-						if(selectedCurve.SelectedIndex == selectedCurve.Y.Length-1 &&
-							selectedCurve.SelectedIndex >= 2)
-						{
-							selectedIndex = --selectedCurve.SelectedIndex;
-							PointSelected(this, selectedCurve);
-						}
-						else
-						{
-							PointSelected(this, null);
-						}
+					//Pointer handling if it was the last point that was deleted
+					if(selectedCurve.SelectedIndex == selectedCurve.Y.Length-1 &&
+						selectedCurve.SelectedIndex >= 2)
+					{
+						selectedIndex = --selectedCurve.SelectedIndex;
+						PointSelected(this, selectedCurve);
+					}
+					else
+					{
+						PointSelected(this, null);
 					}
 				}
 				Invalidate();

@@ -275,6 +275,23 @@ namespace TrendEditor.Tests
 		}
 
 		[Fact]
+		public void CoupledCurvesLoseTheSamePointBeforeTheLast()
+		{
+			using (TE.TrendEditor editor = Open(Demo))
+			{
+				TE.TrendControl bp = editor.DisplayedTrendList[0];
+				bp.EditEach = false;
+				bp.AlignCurves();
+				Mouse(bp, "Down", 5, 90);     // the point before the last
+				Mouse(bp, "Up", 5, 90);
+				bp.DeletePoint(null, null);
+				Assert.Equal(new double[] { 0, 2, 10 }, bp.GraphPane.CurveList[0].X);
+				Assert.Equal(new double[] { 0, 2, 10 }, bp.GraphPane.CurveList[1].X);
+				Assert.Equal(140, bp.GraphPane.CurveList[1].Y[2]);  // the last segment stays flat
+			}
+		}
+
+		[Fact]
 		public void ZoomStaysInsideTheRange()
 		{
 			using (TE.TrendEditor editor = Open(Demo))
