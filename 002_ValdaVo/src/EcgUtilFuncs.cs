@@ -227,7 +227,7 @@ namespace ValdaVo
                 new ValdaVoToMoldEcg("Sinus"     , "B", -1, "sinusIschaemia"         , "sinusIschaemia"          , -1),
                 new ValdaVoToMoldEcg("Sinus"     , "C", -1, "sinusAMIInferior"       , "inf_early_st_medium"     , -1),                                                        
                 new ValdaVoToMoldEcg("Sinus"     , "D", -1, "sinusLBBB"              , "sinusLBBB"               , -1),
-                new ValdaVoToMoldEcg("Sinus"     , "E", -1, "sinusRBBB"              , "sinusLBBB"               , -1),
+                new ValdaVoToMoldEcg("Sinus"     , "E", -1, "sinusLBBB"              , "sinusLBBB"               , -1),
                 new ValdaVoToMoldEcg("Sinus"     , "F", -1, "sinusRBBB"              , "sinusRBBB"               , -1),
                 new ValdaVoToMoldEcg("Sinus"     , "G", -1, "sinusRBBB"              , "sinusRBBB"               , -1),
                 new ValdaVoToMoldEcg("A. tach."  , " ", -1, "svt"                    , "ectopicAtrial"           , -1),   // atrial

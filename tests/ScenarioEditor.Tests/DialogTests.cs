@@ -358,6 +358,26 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// A 2.x ECG of sinus rhythm with QRS type E (LBBB without LAD) opens as sinus LBBB.
+		[Fact]
+		public void OldSinusQrsTypeEOpensAsLbbb()
+		{
+			ScenEdit ed = Editor.Start("ValdaVo");
+			try
+			{
+				RuntimeModeController.SetScenarioVersion(2, 0);
+				using (ScenarioElement se = ScenEdit.getScenarioElement("SetECG"))
+				{
+					se.UnPackAttributes("-;-;-; ;Sinus;E; ;80;0;0;0");
+					Assert.StartsWith("sinusLBBB;", se.getAttributes());
+				}
+			}
+			finally
+			{
+				Editor.Stop(ed);
+			}
+		}
+
 		// Cancel in the ECG dialog after ticking an artifact box gives back the ECG without artifact.
 		[Fact]
 		public void EcgCancelClearsATickedArtifact()
