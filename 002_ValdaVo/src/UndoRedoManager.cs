@@ -19,6 +19,7 @@ namespace ValdaVo
 		private ScenEdit MainApp;
 		private int ADDACTIONCOUNT = 6; //a + "add" + type + name + attribs + code + id + index
 		private int ADDFRAMECOUNT = 3;	//a + "add" + type + x + y
+		private int ADDEVENTCOUNT = 6; //a + "add" + type + frame + output field + attribs + code + id
 		private int CHANGEACTIONCOUNT = 8; //a + "change" + type + old values (remember to add two for attributes and vector code)
 		private int CHANGEEVENTCOUNT = 14; //a + "change" + type + old values
 		private int CHANGEFRAMELOCATIONCOUNT = 3;
@@ -430,6 +431,24 @@ namespace ValdaVo
 				}
 				throw new UndoRedoException("");
 			}
+			if (_item.Equals("Event"))
+			{
+				// Undoing an add empties the output named by frame and output field.
+				if (_args.Count != ADDEVENTCOUNT)
+					throw new UndoRedoException("");
+				FrameIconComponent tempficframe = MainApp.stringToFrameIconComponent((string)_args[1]);
+				if (tempficframe == null)
+					throw new UndoRedoException("");
+				MyCanvas mc = tempficframe.getCanvasFromPartNum(Convert.ToInt32((string)_args[2]));
+				if (mc == null)
+					throw new UndoRedoException("");
+				mc.OutputType = null;
+				mc.OutputAttr = null;
+				mc.OutputCode = null;
+				mc.OutputText = null;
+				tempficframe.RestoreText(mc);
+				return;
+			}
 		}
 
 		//this method is fed an UndoItem (undoitem) whose type is Remove, and reverses this into an add
@@ -669,6 +688,23 @@ namespace ValdaVo
 				ActionListObject alo = new ActionListObject((string)_args[1], (string)_args[4], (string)_args[3], (string)_args[2]);
 				ficframe.actionList.Insert(Int32.Parse((string)_args[5]), alo);
 				ficframe.CallCalculateBoxSizeAndRedrawActions();
+				return;
+			}
+			if (_item.Equals("Event"))
+			{
+				if (_args.Count != ADDEVENTCOUNT)
+					throw new UndoRedoException("");
+				FrameIconComponent ficframe = MainApp.stringToFrameIconComponent((string)_args[1]);
+				if (ficframe == null)
+					throw new UndoRedoException("");
+				MyCanvas mc = ficframe.getCanvasFromPartNum(Convert.ToInt32((string)_args[2]));
+				if (mc == null)
+					throw new UndoRedoException("");
+				mc.OutputType = (string)_args[0];
+				mc.OutputAttr = (string)_args[3];
+				mc.OutputCode = (string)_args[4];
+				mc.OutputText = (string)_args[5];
+				ficframe.RestoreText(mc);
 				return;
 			}
 		}
