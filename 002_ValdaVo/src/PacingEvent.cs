@@ -415,9 +415,9 @@ namespace ValdaVo
 			}
 			if (PacingCaptureButton.Checked) 
 			{
-				return "($SigNo == $S_PACING_MODE) && (${PacingMode.Mode} == $START)";
+				return "$SigNo == $S_PACINGRATEDATA";
 			}
-			return "$SigNo == $S_PACINGRATEDATA";
+			return "($SigNo == $S_PACING_MODE) && (${PacingMode.Mode} == $START)";
 		}
 		
 		public override string getIdentification()

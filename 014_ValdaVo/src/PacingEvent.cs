@@ -380,8 +380,8 @@ namespace ValdaVo
 		}
 		
 		/// <summary>
-		/// Builds the trigger expression for the chosen event. The captured choice tests for the
-		/// $START pacing mode. The started choice fires on $S_PACINGRATEDATA.
+		/// Builds the trigger expression for the chosen event. The captured choice fires on
+		/// $S_PACINGRATEDATA. The started choice tests for the $START pacing mode.
 		/// </summary>
 		public override string getAssociatedCode ()
 		{
@@ -390,9 +390,9 @@ namespace ValdaVo
 			else if (PacingAccumulatedButton.Checked)
 				return "${PacingProgress.Time} > " + ((int)numericUpDown1.Value);
 			else if (PacingCaptureButton.Checked)
-				return "($SigNo == $S_PACING_MODE) && (${PacingMode.Mode} == $START)";
+				return "$SigNo == $S_PACINGRATEDATA";
 			else 
-                return "$SigNo == $S_PACINGRATEDATA";
+                return "($SigNo == $S_PACING_MODE) && (${PacingMode.Mode} == $START)";
 		}
 		
 		/// <summary>

@@ -69,6 +69,7 @@ namespace ScenarioEditor.Tests
 		[InlineData("AlsIA", "ParameterLimitsEvent", "HR;>;130", null, "\"0\" == \"1\"", "> 130")]
 		[InlineData("AlsIA", "ParameterLimitsEvent", "TEMP;>;38", null, "\"0\" == \"1\"", "> 100")]
 		[InlineData("AlsIA", "PacingEvent", "A120", null, "${PacingProgress.Time} > 120", "120")]
+		[InlineData("AlsIA", "PacingEvent", "B", null, "($SigNo == $S_PACING_MODE) && (${PacingMode.Mode} == $START)", "Pacing started")]
 		[InlineData("AlsIA", "MiscActionEvent", "Miscellaneous/IV access", null, "($SigNo == $S_GUI_ACTION) && (${GuiAction.Action}==\"\\x49\\x56\\x20\\x61\\x63\\x63\\x65\\x73\\x73\")", "IV access")]
 		[InlineData("AlsIA", "TimeEvent", "P150", null, "$PatientTime <=150", "2:30")]
 		[InlineData("AlsIA", "HeadTilt_ChinLift_Event", "h", null, "( ($SigNo == $S_JAWTHRUSTPOS) || ($SigNo == $S_HEADTILTPOS) ) && (${JawThrustPos.JawThrustPos} == $OFF) && (${HeadTiltPos.HeadTiltPos} == $T_Up)", "No Head tilt/chin lift")]
