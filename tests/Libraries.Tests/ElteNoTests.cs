@@ -188,6 +188,25 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void RunForm_InvalidTypedIpIsNotConfirmed()
+        {
+            using (var dialog = new Dialog())
+            {
+                dialog.On(f => dialog.Field<TextBox>("manualAddress").Focus());
+                Assert.True(WaitFor(() => dialog.On(f => dialog.Field<TextBox>("manualAddress").Focused)));
+                dialog.On(f => dialog.Field<TextBox>("manualAddress").Text = "abc");
+                dialog.Form.BeginInvoke((Action)(() => dialog.Field<Button>("OKButton").PerformClick()));
+                Func<Form, Form> box = f => Application.OpenForms.Cast<Form>().FirstOrDefault(o => o != f && o.Visible);
+                Assert.True(WaitFor(() => dialog.On(box) != null)); // "IP address invalid!"
+                dialog.On(f => { box(f).Close(); return 0; });
+                // what ShowDialog would return: OK is the button's own result, set before its click handler runs
+                Assert.True(WaitFor(() => dialog.On(f => f.DialogResult) == DialogResult.None, 3000));
+                Assert.True(dialog.On(f => f.Visible));
+                Assert.Empty(dialog.Chosen);
+            }
+        }
+
+        [Fact]
         public void RunForm_CancelClosesWithoutAnAddress()
         {
             using (var dialog = new Dialog())

@@ -889,6 +889,7 @@ namespace ElteNo {
          else {
             if (!useManualConnection()) {
                MessageBox.Show(Translator.gettextTranslate("IP address invalid!"));
+               DialogResult = DialogResult.None;
                return;
             }
          }
