@@ -311,6 +311,13 @@ namespace Libraries.Tests
             }
         }
 
+        [Fact]
+        public void FolderManager_FileOutsideTheKnownFoldersIsUnderUserdata()
+        {
+            // no patients folder here, so the search finds no root
+            Assert.Equal(Path.Combine("userdata", "notes.txt"), FolderManager.get().makePathRelative("/elsewhere/notes.txt"));
+        }
+
         // ---- rules ----
 
         [Fact]

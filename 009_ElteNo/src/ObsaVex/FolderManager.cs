@@ -171,7 +171,7 @@ namespace ObsaVex
 			// Replace removes every "patients" in the found path, not only the last one, so a root
 			// that contains that word elsewhere gives a wrong prefix.
 			localBinaryRoot = findDirectory( "patients" ).Replace( "patients",  "" );
-			if( path.StartsWith( localBinaryRoot ) )
+			if( localBinaryRoot.Length > 0 && path.StartsWith( localBinaryRoot ) )
 			{
 				return path.Replace( localBinaryRoot, "" );
 			}
