@@ -318,6 +318,13 @@ namespace Libraries.Tests
             Assert.Equal(Path.Combine("userdata", "notes.txt"), FolderManager.get().makePathRelative("/elsewhere/notes.txt"));
         }
 
+        [Fact]
+        public void FolderManager_DefaultTrendsSitBesideDefaultHandlers()
+        {
+            FolderManager folders = FolderManager.get();
+            Assert.Equal(folders.getDefaultHandlerDirectory().Replace("handlers", "trends"), folders.getDefaultTrendDirectory());
+        }
+
         // ---- rules ----
 
         [Fact]

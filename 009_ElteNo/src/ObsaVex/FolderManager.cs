@@ -258,10 +258,9 @@ namespace ObsaVex
 
 		public string getDefaultTrendDirectory()
 		{
-			// No separator between "default" and the trends name, so the result ends in
-			// "defaulttrends", unlike the handlers and scenarios paths.
 			return( findDirectory( USERDATA_DIRECTORY ) +
-                Path.DirectorySeparatorChar + "default" + mValdaVoTrends );
+                Path.DirectorySeparatorChar + "default" +
+					Path.DirectorySeparatorChar + mValdaVoTrends );
 		}
 
 		public string getLocalUserdataDirectory()
