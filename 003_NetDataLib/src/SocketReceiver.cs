@@ -120,9 +120,9 @@ namespace NetDataLib
         }
         mReceiveBufferEnd += tReadCount;
 
-        // Reaching capacity counts as overflow, so one frame can hold at most capacity - 26 data
-        // bytes (8166 with the default 8192).
-        if (mReceiveBufferEnd >= mReceiveBufferCapacity)
+        // Only going past capacity counts as overflow; one frame can hold at most capacity - 26
+        // data bytes (8166 with the default 8192), which fills the buffer exactly.
+        if (mReceiveBufferEnd > mReceiveBufferCapacity)
           throw new Exception("Network receive buffer overflow!");
 
         // calculate packet size
