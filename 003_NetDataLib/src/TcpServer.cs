@@ -28,8 +28,21 @@ namespace NetDataLib
         public void OnConnectRequestFromClient(IAsyncResult aAsyncResult)
         {
             Socket serverSocket = (Socket)aAsyncResult.AsyncState;
-            CreateNewReceiveConnection(serverSocket.EndAccept(aAsyncResult));
-            serverSocket.BeginAccept(new AsyncCallback(OnConnectRequestFromClient), serverSocket);
+            try
+            {
+                // Posted first, so a client that fails below does not end accepting; once the
+                // listening socket is closed it throws ObjectDisposedException instead.
+                serverSocket.BeginAccept(new AsyncCallback(OnConnectRequestFromClient), serverSocket);
+                CreateNewReceiveConnection(serverSocket.EndAccept(aAsyncResult));
+            }
+            catch (ObjectDisposedException)
+            {
+                // the listening socket was closed: accepting ends here
+            }
+            catch (Exception e)
+            {
+                ClientWarningManager.get().reportException(e, "TCP client accept failed");
+            }
         }
 
 

@@ -336,6 +336,17 @@ public class NetDataLibTests
     }
 
     [Fact]
+    public void TcpServer_AcceptEndsQuietlyOnceTheListeningSocketIsClosed()
+    {
+        Socket listener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        listener.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+        listener.Listen(1);
+        IAsyncResult accept = listener.BeginAccept(null, listener);
+        listener.Close();
+        new TcpServer(null).OnConnectRequestFromClient(accept); // as the pool thread calls it when the accept ends
+    }
+
+    [Fact]
     public void VersionCheck_DropsTheFirstFrameOfAnotherVersionThenStopsChecking()
     {
         List<byte[]> received = new List<byte[]>();
