@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.Threading;
 using NetCommonLib;
@@ -171,6 +173,34 @@ public class NetRpcLibTests
         finally
         {
             poller.DisconnectAll();
+        }
+    }
+
+    // as NetClientManager.startClient replaces its proxy; the old one is left to the collector on return
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static void ReplaceAProxy(SapsManikinProxy proxy)
+    {
+        var old = new SapsManikinProxy();
+        Assert.Equal(0, old.ConnectToServer(Address, ClientType.Unspecified));
+        old.DisconnectAll();
+        Assert.Equal(0, proxy.ConnectToServer(Address, ClientType.Unspecified));
+        GC.KeepAlive(old);
+    }
+
+    [Fact]
+    public void AnOldProxyCollected_LeavesTheNewProxysReceiveFilter()
+    {
+        var proxy = new SapsManikinProxy();
+        try
+        {
+            ReplaceAProxy(proxy);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.Equal(193u, typeof(ClientFacade).GetField("mReceiveContentFilter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ClientFacade.sGet()));
+        }
+        finally
+        {
+            proxy.DisconnectAll();
         }
     }
 

@@ -78,12 +78,14 @@ namespace NetRpcLib.Wcf.Client
         }
 
         /// <summary>
-        /// The finalizer runs DisconnectAll on the finalizer thread, which closes the channels and
-        /// touches the shared ClientFacade.
+        /// The finalizer runs DisconnectAll on the finalizer thread only while this proxy still
+        /// holds a channel, so a proxy disconnected earlier leaves the shared ClientFacade's receive
+        /// filter to the proxy connected since.
         /// </summary>
         ~SapsManikinProxy()
         {
-            DisconnectAll();
+            if (mSapsManikinServiceProxy != null)
+                DisconnectAll();
         }
 
         public void SetOnReconnectCallback(OnReconnectDelegate onReconnect)
