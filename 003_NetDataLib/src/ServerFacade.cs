@@ -36,6 +36,8 @@ namespace NetDataLib
         private AliveData mAliveData = null;
         private List<string> mDoNotUseIpList = null;
         private List<string> mSimplifiedLinkList = new List<string>();
+        // job name, listening URI and service data of each send job on a wildcard address
+        private List<Tuple<string, string, ServiceData>> mWildcardSendJobLinks = new List<Tuple<string, string, ServiceData>>();
         private List<Uri> mRpcServerUriList = null;
         private SortedList<string, DataTransmitJob> mDataTransmitJobList = null;
         private SortedList<string, ITransportation> mTransportationLinkList = null;
@@ -180,6 +182,13 @@ namespace NetDataLib
                     dataTransmitJob.AddTransportationLink(linkDelegate);
                 }
 
+                // a wildcard address stands for every local one: AddLinksFromConfigFile adds its links again
+                Tuple<string, string, ServiceData> wildcardLink = Tuple.Create(aJobName, aListeningUri, aServiceData);
+                if (transportationEndpoints.Count > 0 && HostNameInfo.ReplaceLocalHostSynonymsWith(aListeningUri, IPAddress.Any.ToString(), false).Contains(IPAddress.Any.ToString()) && !mWildcardSendJobLinks.Contains(wildcardLink))
+                {
+                    mWildcardSendJobLinks.Add(wildcardLink);
+                }
+
                 PrepareServerAliveLink();
             }
 
@@ -266,6 +275,7 @@ namespace NetDataLib
                 }
 
                 mDataTransmitJobList.Remove(aJobName);
+                mWildcardSendJobLinks.RemoveAll(link => link.Item1 == aJobName);
 
                 PrepareServerAliveLink();
             }
@@ -706,6 +716,16 @@ namespace NetDataLib
                 aLinkUri = appSettings.Get("ParameterLinkUri" + (++i));
             }
 
+            // send jobs on a wildcard address get their links back, also on addresses that are new
+            foreach (Tuple<string, string, ServiceData> wildcardLink in mWildcardSendJobLinks)
+            {
+                if (mDataTransmitJobList.ContainsKey(wildcardLink.Item1))
+                {
+                    // the job exists, so only its links are added
+                    AddSendJob(wildcardLink.Item1, wildcardLink.Item2, null, null, FormatterType.C1, false, -1, false, wildcardLink.Item3);
+                }
+            }
+
             mRpcServerUriList.Clear();
             if (serviceHost != null)
             {
@@ -770,9 +790,14 @@ namespace NetDataLib
                     mUDPAliveRequestReceiver = null;
                 }
 
-                AddLinksFromConfigFile();
+                // the advertised link list is rebuilt where serialization and the send jobs cannot see it half done
+                lock (mDataTransmitJobList)
+                lock (mTransportationLinkList)
+                {
+                    AddLinksFromConfigFile();
 
-                PrepareServerAliveLink();
+                    PrepareServerAliveLink();
+                }
             }
 
             mInterfaceNames = nextInterfaceNames;

@@ -162,6 +162,24 @@ public class NetDataLibTests
         Assert.False(DataSerialization.GetIntFromStream(stream, out i)); // end of stream
     }
 
+    [Fact]
+    public void NetworkChange_KeepsTheAdvertisedLinkOfASendJobOnEveryAddress()
+    {
+        ServerFacade server = StartServer();
+        string anyUri = "tcp://0.0.0.0:" + FreePort() + "/";
+        Assert.NotNull(server.AddSendJob("ANYJOB", anyUri, null, (ref ContentsData c) => FetchInt(ref c, 1), FormatterType.C1, false, 200, false, null));
+        try
+        {
+            Assert.Contains(anyUri, server.GetServerAliveData().mLink);
+            server.ConfigureLinksOnNetworkChanges(true); // as when an interface comes or goes
+            Assert.Contains(anyUri, server.GetServerAliveData().mLink);
+        }
+        finally
+        {
+            server.DeleteFromSendJob("ANYJOB");
+        }
+    }
+
     [Theory]
     [InlineData(FormatterType.XML)]
     [InlineData(FormatterType.BINARY)]
