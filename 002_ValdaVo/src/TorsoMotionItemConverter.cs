@@ -39,12 +39,12 @@ namespace ValdaVo
 
 		/// <summary>
 		/// The first field is collapsed to a single value: 0 or 1 becomes 2, and anything else
-		/// becomes 0. An empty input also gives 0. All later fields are ignored, and no alert is
-		/// raised even though a notice text is set.
+		/// becomes 0. An empty input also gives 0. All later fields are ignored, and an alert
+		/// with the notice text is raised.
 		/// </summary>
 		public override string SimBaby_to_SimNewB(string _attributeString, string _oldID)
 		{
-			notification = ConverterNotificationObject.NotificationTypes.NONE;
+			notification = ConverterNotificationObject.NotificationTypes.ALERT;
 			description = Params.resTranslate("TorsoSettingsNoAvailSimNewBText");
 			description += "\r\n\r\n";
 			oldID = _oldID.Replace("§", "\r\n");

@@ -43,9 +43,8 @@ namespace ValdaVo
 		/// <summary> converts taskSetting for TorsoMotion action to SimNewB equivalent </summary>
 		public override System.String SimBaby_to_SimNewB(System.String _attributeString, System.String _oldID)
 		{
-            // Torso motion is translated, not dropped, so no alert is raised; the description is
-            // still set for display.
-            notification = ConverterNotificationObject.NotificationTypes.NONE;
+            // SimNewB keeps motion or no motion only, so the user is told the setting is lost.
+            notification = ConverterNotificationObject.NotificationTypes.ALERT;
             description = Params.resTranslate("TorsoSettingsNoAvailSimNewBText");
             description += "\r\n\r\n";
             oldID = _oldID.Replace("§", "\r\n");

@@ -242,6 +242,27 @@ namespace ScenarioEditor.Tests
 			}
 		}
 
+		// SimNewB has no slow torso motion: the action becomes spontaneous motion, and the log says so.
+		[Fact]
+		public void SimBabyTorsoMotionToSimNewBIsConvertedOnceAndListed()
+		{
+			ScenEdit se = Editor.Start("SimBaby");
+			try
+			{
+				Editor.Build(se, "TorsoMotionAction=0");   // slow
+				Directory.CreateDirectory(Params.UserBase.Replace("SimBaby", "ValdaVo"));
+				Editor.Menu(se, "convertToSimNewB", "OnMenuConvertToFrom");
+				Assert.Equal("2", Editor.Attributes(se, "TorsoMotionAction"));
+				ConverterLog log = Application.OpenForms.OfType<ConverterLog>().SingleOrDefault(l => l.Visible);
+				Assert.NotNull(log);
+				Assert.Equal(1, log.Count);
+			}
+			finally
+			{
+				Editor.Stop(se);
+			}
+		}
+
 		static string FromExt(string mode)
 		{
 			return mode == "ValdaVo" ? ".sce" : mode == "AlsIA" ? ".sca" : ".scb";
