@@ -507,11 +507,6 @@ namespace ValdaVo
                 converter.installRemoveItem(new StomachDistentionItemConverter());
                 converter.installRemoveItem(new PacingItemConverter());
                 converter.installRemoveItem(new SetPaceCaptureLevelItemConverter());
-
-                foreach (FrameIconComponent item in this.panel2.Controls)
-                {
-                    converter.convert(item);
-                }
             }
             else if (RuntimeModeController.IsAlsIAMode() && (sender == this.convertValdaVoToALSmenuItem))
             {
