@@ -318,33 +318,12 @@ public class NetDataLibTests
             Assert.True(WaitFor(() => client.IsReadyToSend()));
             Assert.Equal(26 + 3, client.SendMessage(new byte[] { 1, 2, 3 }));
             client.SendMessage(new byte[] { 4 });
-            Assert.True(WaitFor(() => { lock (received) return received.Count == 2; }));
+            byte[] largest = Enumerable.Range(0, 8192 - 26).Select(i => (byte)i).ToArray(); // fills the default buffer with header and footer
+            Assert.Equal(8192, client.SendMessage(largest));
+            Assert.True(WaitFor(() => { lock (received) return received.Count == 3; }));
             Assert.Equal(new byte[] { 1, 2, 3 }, received[0]);
             Assert.Equal(new byte[] { 4 }, received[1]);
-        }
-        finally
-        {
-            client.CloseConnection();
-            server.CloseConnection();
-        }
-    }
-
-    [Fact]
-    public void TcpTransport_DeliversAFrameThatFillsTheReceiveBuffer()
-    {
-        List<byte[]> received = new List<byte[]>();
-        TcpServer server = new TcpServer((data, local, remote) => { lock (received) received.Add(data); });
-        Uri uri = new Uri("tcp://127.0.0.1:" + FreePort() + "/");
-        Assert.Equal(0, server.Connect(uri));
-        NetDataLib.TcpClient client = new NetDataLib.TcpClient(null);
-        Assert.Equal(0, client.Connect(uri, IPAddress.Loopback));
-        try
-        {
-            Assert.True(WaitFor(() => client.IsReadyToSend()));
-            byte[] largest = Enumerable.Range(0, 8192 - 26).Select(i => (byte)i).ToArray(); // the default buffer, less header and footer
-            Assert.Equal(8192, client.SendMessage(largest));
-            Assert.True(WaitFor(() => { lock (received) return received.Count == 1; }));
-            Assert.Equal(largest, received[0]);
+            Assert.Equal(largest, received[2]);
         }
         finally
         {
